@@ -1,0 +1,18 @@
+using System;
+using Selvabex.Fenvetor.Framework.DataAccessLayer;
+using Selvabex.Fenvetor.Framework.Utility;
+
+namespace Selvabex.Fenvetor.PublicApi.Contracts.v11
+{
+    /// <summary>
+    /// How callers get into a conference; values follow declaration order.
+    /// </summary>
+    [Serializable]
+    public enum ConferenceEntryType
+    {
+        Pin,
+        PinAndPariticipantId,
+        Attended,
+        PinLessEntry
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using Selvabex.Fenvetor.Framework.DataAccessLayer;
+using Selvabex.Fenvetor.Framework.Utility;
+using Selvabex.Fenvetor.PublicApi.Contracts.v11;
+
+namespace Selvabex.Fenvetor.PublicApi.Contracts.v11.LiveView.Notification
+{
+    /// <summary>
+    /// Sent when lecture mode is switched on for a conference.
+    /// </summary>
+    [Serializable]
+    public class NotifConfLectureModeOn : NotifBaseV11
+    {
+        public String ConferenceId { get; set; }
+    }
+}

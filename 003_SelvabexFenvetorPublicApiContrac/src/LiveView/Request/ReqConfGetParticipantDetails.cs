@@ -1,0 +1,28 @@
+using System;
+
+namespace Selvabex.Fenvetor.PublicApi.Contracts.v11.LiveView.Request
+{
+    /// <summary>
+    /// Sample code
+    /// var request = new Request.ReqConfGetParticipantDetails();
+    ///  request.CallId = _callId;
+    ///  request.RegistrationId = _registrerId;
+    /// </summary>
+    [Serializable]
+    public class ReqConfGetParticipantDetails : ReqLiveView
+    {
+        /// <summary>
+        /// Call id of the participant whose details are requested.
+        /// </summary>
+        public string CallId { get; set; }
+        /// <summary>
+        /// Returns a string of all get/set parameters in the class.
+        /// For eg. ClientApiKey = X; RegistrartionId = Y ; and so on
+        /// </summary>
+        public override string ToString()
+        {
+            // Appends CallId to the RegistrationId text.
+            return base.ToString() + ", CallId: " + CallId;
+        }
+    }
+}

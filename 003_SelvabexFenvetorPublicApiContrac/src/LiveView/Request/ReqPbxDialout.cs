@@ -1,0 +1,23 @@
+using System;
+
+
+namespace Selvabex.Fenvetor.PublicApi.Contracts.v11.LiveView.Request
+{
+    /// <summary>
+    ///     This request type does not need an explicit class in the SDK
+    ///     SDK Team does not need to write any code for this
+    /// </summary>
+    [Serializable]
+    public class ReqPbxDialout
+    {
+        public string Email { get; set; }
+        public string PasswordMD5 { get; set; }
+        public string DialoutNumber { get; set; }
+
+        public override string ToString()
+        {
+            // PasswordMD5 is left out of the text.
+            return "Email: " + Email + ", DialoutNumber: " + DialoutNumber;
+        }
+    }
+}

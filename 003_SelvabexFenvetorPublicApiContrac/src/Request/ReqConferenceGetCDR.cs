@@ -1,0 +1,18 @@
+using System;
+
+namespace Selvabex.Fenvetor.PublicApi.Contracts.v11.Request
+{
+	/// <summary>
+	/// Requests the call records of one conference.
+	/// </summary>
+	[Serializable]
+	public class ReqConferenceGetCDR : ReqBaseV11
+	{
+		public string ConferenceId { get; set; }
+
+		public override string ToString()
+		{
+			return base.ToString() + ", Conference: " + ConferenceId;
+		}
+	}
+}

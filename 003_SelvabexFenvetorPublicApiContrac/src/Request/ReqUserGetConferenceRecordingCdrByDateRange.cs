@@ -1,0 +1,20 @@
+using System;
+
+namespace Selvabex.Fenvetor.PublicApi.Contracts.v11.Request
+{
+	/// <summary>
+	/// Requests conference recording records between StartDate and EndDate.
+	/// </summary>
+	[Serializable]
+	public class ReqUserGetConferenceRecordingCdrByDateRange : ReqBaseV11
+	{
+		public DateTime StartDate { get; set; }
+
+		public DateTime EndDate { get; set; }
+
+		public override string ToString()
+		{
+			return base.ToString() + ", StartDate: " + StartDate + ", EndDate: " + EndDate;
+		}
+	}
+}
