@@ -1,6 +1,4 @@
 using System;
-using Selvabex.Fenvetor.Framework.DataAccessLayer;
-using Selvabex.Fenvetor.Framework.Utility;
 
 namespace Selvabex.Fenvetor.PublicApi.Contracts.v11
 {

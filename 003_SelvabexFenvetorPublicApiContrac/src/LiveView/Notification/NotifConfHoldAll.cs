@@ -1,6 +1,4 @@
 using System;
-using Selvabex.Fenvetor.Framework.DataAccessLayer;
-using Selvabex.Fenvetor.Framework.Utility;
 using Selvabex.Fenvetor.PublicApi.Contracts.v11;
 
 namespace Selvabex.Fenvetor.PublicApi.Contracts.v11.LiveView.Notification

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Selvabex.Fenvetor.Framework.DataAccessLayer;
-using Selvabex.Fenvetor.Framework.Utility;
 using Selvabex.Fenvetor.PublicApi.Contracts.v11;
 
 namespace Selvabex.Fenvetor.PublicApi.Contracts.v11.LiveView.Notification
