@@ -11,6 +11,7 @@ namespace Selvabex.Fenvetor.PublicApi.Contracts.v11
         Pin,
         PinAndPariticipantId,
         Attended,
-        PinLessEntry
+        PinLessEntry,
+        Closed
     }
 }

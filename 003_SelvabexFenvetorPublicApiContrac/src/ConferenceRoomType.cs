@@ -11,5 +11,6 @@ namespace Selvabex.Fenvetor.PublicApi.Contracts.v11
     {
         ReservationLess, 
         Reserved,
+        MediaBridge
     }
 }

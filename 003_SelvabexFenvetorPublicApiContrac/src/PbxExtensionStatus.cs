@@ -12,6 +12,11 @@ namespace Selvabex.Fenvetor.PublicApi.Contracts.v11
         Online,
         Busy,
         Away,
-        TakingNote
+        TakingNote,
+        Unregistered,
+        NotInstalled,
+        Unsupported,
+        Corrupt,
+        Available
     }
 }

@@ -36,7 +36,8 @@ namespace Selvabex.Fenvetor.PublicApi.Contracts.v11
         RequestAlreadyInQueue = 22,
         InvalidAction = 23,
         ConfRecordingNotAllowed = 24,
-        ConfRecordingAlreadyStarted = 25
+        ConfRecordingAlreadyStarted = 25,
+        NoResponse = 26
 
     }
 }

@@ -96,49 +96,49 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared
                 {
                     switch(dtmf.Action)
                     {
-                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.ToggleSelfMute:
+                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.SelfMute:
                             {
                                 strMuteUnmute = dtmf.Digits;
                                 strMuteUnmuteAction = Utility.GetConfDtmfActionDescription(dtmf.Action);
                                 break;
                             }
-                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.PullQA:
+                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.QnaAskQuestion:
                             {
                                 strAskQuestion = dtmf.Digits;
                                 strAskQuestionAction = Utility.GetConfDtmfActionDescription(dtmf.Action);
                                 break;
                             }
-                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.ExitConference:
+                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.LeaveConference:
                             {
                                 strLeaveConference = dtmf.Digits;
                                 strLeaveConferenceAction = Utility.GetConfDtmfActionDescription(dtmf.Action);
                                 break;
                             }
-                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.PollResponseOne:
+                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.Poll1:
                             {
                                 strQp1 = dtmf.Digits;
                                 strQp1Action = Utility.GetConfDtmfActionDescription(dtmf.Action);
                                 break;
                             }
-                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.PollResponseTwo:
+                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.Poll2:
                             {
                                 strQp2 = dtmf.Digits;
                                 strQp2Action = Utility.GetConfDtmfActionDescription(dtmf.Action);
                                 break;
                             }
-                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.PollResponseThree:
+                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.Poll3:
                             {
                                 strQp3 = dtmf.Digits;
                                 strQp3Action = Utility.GetConfDtmfActionDescription(dtmf.Action);
                                 break;
                             }
-                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.PollResponseFour:
+                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.Poll4:
                             {
                                 strQp4 = dtmf.Digits;
                                 strQp4Action = Utility.GetConfDtmfActionDescription(dtmf.Action);
                                 break;
                             }
-                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.PollResponseFive:
+                        case Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceDtmfAction.Poll5:
                             {
                                 strQp5 = dtmf.Digits;
                                 strQp5Action = Utility.GetConfDtmfActionDescription(dtmf.Action);

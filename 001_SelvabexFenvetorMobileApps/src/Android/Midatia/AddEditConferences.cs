@@ -14,7 +14,6 @@ using Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer;
 using Android.Content.PM;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.View;
 using Android.Text;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.Data;
 using Android.Support.V4.Content;
 
 

@@ -245,21 +245,21 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
                 switch (item)
                 {
-                    case ConferenceAutoDialoutType.WaitForAllParticipantReady:
+                    case ConferenceAutoDialoutType.Time:
                         entey.Add(this.GetString(Resource.String.WaitUntilPaticipantReady));
-                        values.Add(ConferenceAutoDialoutType.WaitForAllParticipantReady.ToString());
+                        values.Add(ConferenceAutoDialoutType.Time.ToString());
                         break;
-                    case ConferenceAutoDialoutType.DialoutTimeBasedOnParticipantReady:
+                    case ConferenceAutoDialoutType.ParticipantCount:
                         entey.Add(this.GetString(Resource.String.DialoutAfterParticipantReadyAtSpecificTime));
-                        values.Add(ConferenceAutoDialoutType.DialoutTimeBasedOnParticipantReady.ToString());
+                        values.Add(ConferenceAutoDialoutType.ParticipantCount.ToString());
                         break;
-                    case ConferenceAutoDialoutType.DialoutForceStartConferenceOnScheduleTime:
+                    case ConferenceAutoDialoutType.ScheduledTime:
                         entey.Add(this.GetString(Resource.String.ForceStartConferenceAccordingToTime));
-                        values.Add(ConferenceAutoDialoutType.DialoutForceStartConferenceOnScheduleTime.ToString());
+                        values.Add(ConferenceAutoDialoutType.ScheduledTime.ToString());
                         break;
-                    case ConferenceAutoDialoutType.DialoutTimeStartTime:
+                    case ConferenceAutoDialoutType.ModeratorEntry:
                         entey.Add(this.GetString(Resource.String.StartConferenceAtSpecificTime));
-                        values.Add(ConferenceAutoDialoutType.DialoutTimeStartTime.ToString());
+                        values.Add(ConferenceAutoDialoutType.ModeratorEntry.ToString());
                         break;
                 }
             }
@@ -390,17 +390,17 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         {
             switch ((ConferenceAutoDialoutType)Enum.Parse(typeof(ConferenceAutoDialoutType), value))
             {
-                case ConferenceAutoDialoutType.WaitForAllParticipantReady:
+                case ConferenceAutoDialoutType.Time:
                     this.timeBase.Enabled = true;
                     this.ParticipantCount.Enabled = false;
                     this.dialOutType.Summary = this.dialOutEnteries[this.dialOutValues.IndexOf(value)] + "\n\n" + this.GetString(Resource.String.IfAnyoneParticZero);
                     break;
-                case ConferenceAutoDialoutType.DialoutTimeBasedOnParticipantReady:
+                case ConferenceAutoDialoutType.ParticipantCount:
                     this.ParticipantCount.Enabled = true;
                     this.timeBase.Enabled = false;
                     this.dialOutType.Summary = this.dialOutEnteries[this.dialOutValues.IndexOf(value)] + "\n\n" + this.GetString(Resource.String.IfAnyoneParticZero1);
                     break;
-                case ConferenceAutoDialoutType.DialoutForceStartConferenceOnScheduleTime:
+                case ConferenceAutoDialoutType.ScheduledTime:
                     this.timeBase.Enabled = false;
                     this.timeBase.SetValueIndex(0);
                     this.timeBase.Summary = this.timeBase.Entry;
@@ -409,7 +409,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                     this.ParticipantCount.Summary = this.ParticipantCount.Entry;
                     this.dialOutType.Summary = this.dialOutEnteries[this.dialOutValues.IndexOf(value)] + "\n\n" + this.GetString(Resource.String.IfAnyoneParticZero2);
                     break;
-                case ConferenceAutoDialoutType.DialoutTimeStartTime:
+                case ConferenceAutoDialoutType.ModeratorEntry:
                     this.timeBase.Enabled = false;
                     this.timeBase.SetValueIndex(0);
                     this.timeBase.Summary = this.timeBase.Entry;
@@ -438,7 +438,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                 this.dialOutType.SetValueIndex((int)this.AutoDialoutType);
                 switch (this.AutoDialoutType)
                 {
-                    case ConferenceAutoDialoutType.WaitForAllParticipantReady:
+                    case ConferenceAutoDialoutType.Time:
                         this.timeBase.Enabled = true;
 
                         x = 0;
@@ -453,7 +453,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                         this.ParticipantCount.Summary = this.ParticipantCount.Entry;
                         this.dialOutType.Summary = this.dialOutType.Entry + "\n\n" + this.GetString(Resource.String.IfAnyoneParticZero);
                         break;
-                    case ConferenceAutoDialoutType.DialoutTimeBasedOnParticipantReady:
+                    case ConferenceAutoDialoutType.ParticipantCount:
                         this.ParticipantCount.Enabled = true;
 
                         x = 0;
@@ -468,7 +468,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                         this.timeBase.Summary = this.timeBase.Entry;
                         this.dialOutType.Summary = this.dialOutType.Entry + "\n\n" + this.GetString(Resource.String.IfAnyoneParticZero1);
                         break;
-                    case ConferenceAutoDialoutType.DialoutForceStartConferenceOnScheduleTime:
+                    case ConferenceAutoDialoutType.ScheduledTime:
                         this.timeBase.Enabled = false;
                         this.timeBase.SetValueIndex(0);
                         this.timeBase.Summary = this.timeBase.Entry;
@@ -477,7 +477,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                         this.ParticipantCount.Summary = this.ParticipantCount.Entry;
                         this.dialOutType.Summary = this.dialOutType.Entry + "\n\n" + this.GetString(Resource.String.IfAnyoneParticZero2);
                         break;
-                    case ConferenceAutoDialoutType.DialoutTimeStartTime:
+                    case ConferenceAutoDialoutType.ModeratorEntry:
                         this.timeBase.Enabled = false;
                         this.timeBase.SetValueIndex(0);
                         this.timeBase.Summary = this.timeBase.Entry;
@@ -526,7 +526,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                 this.smsNotification.Checked = false;
                 // With dial-out off, the type list shows DialoutTimeStartTime, using its enum
                 // value as the list position.
-                this.dialOutType.SetValueIndex((int)ConferenceAutoDialoutType.DialoutTimeStartTime);
+                this.dialOutType.SetValueIndex((int)ConferenceAutoDialoutType.ModeratorEntry);
                 this.dialOutType.Summary = this.dialOutType.Entry + "\n\n" + this.GetString(Resource.String.IfAnyoneParticZero);
                 this.dialOutType.Summary = this.dialOutType.Entry + "\n\n" + this.GetString(Resource.String.IfAnyoneParticZero3);
                 this.timeBase.SetValueIndex(0);

@@ -73,7 +73,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 				CustomisePropertyOfControl.SetCustomiseNormalFont(view.FindViewById<TextView> (Resource.Id.txtParticipantInfo));
                 view.FindViewById<Button>(Resource.Id.btnActive).Visibility = ViewStates.Invisible;
 
-                if (conf.RoomType == ConferenceRoomType.RESERVATIONLESS) {
+                if (conf.RoomType == ConferenceRoomType.ReservationLess) {
                     view.FindViewById<ImageView> (Resource.Id.imgConfMode).SetImageResource (Resource.Drawable.Alwaysonstatus);
                 } else {
                     view.FindViewById<ImageView> (Resource.Id.imgConfMode).SetImageResource (Resource.Drawable.scheduledstatus);
@@ -96,13 +96,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
                             // Always-on conferences cannot be edited or deleted. Reserved
                             // conferences hide the option to change participant PINs.
-                            if(confs[currentRow].RoomType == ConferenceRoomType.RESERVATIONLESS){
+                            if(confs[currentRow].RoomType == ConferenceRoomType.ReservationLess){
                                 if(item.ItemId == Resource.Id.popup_edit || item.ItemId == Resource.Id.popup_delete){
                                     item.SetVisible (false);
                                 }
                             }
                             
-                            if(confs[currentRow].RoomType == ConferenceRoomType.RESERVED){
+                            if(confs[currentRow].RoomType == ConferenceRoomType.Reserved){
                                 if(item.ItemId == Resource.Id.popup_change_participants){
                                     item.SetVisible (false);
                                 }
@@ -168,7 +168,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 				CustomisePropertyOfControl.SetCustomiseNormalFont(view.FindViewById<TextView> (Resource.Id.txtParticipantInfo));
                 view.FindViewById<Button>(Resource.Id.btnActive).Visibility = ViewStates.Invisible;
                  
-                if(conf.RoomType == ConferenceRoomType.RESERVATIONLESS){
+                if(conf.RoomType == ConferenceRoomType.ReservationLess){
                     view.FindViewById<ImageView>(Resource.Id.imgConfMode).SetImageResource (Resource.Drawable.Alwaysonstatus);
 				}else{
                     view.FindViewById<ImageView>(Resource.Id.imgConfMode).SetImageResource (Resource.Drawable.scheduledstatus);
@@ -250,7 +250,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         /// </summary>
         string GetConferenceTime (ConferenceInfo conf)
         {
-            if (conf.RoomType == ConferenceRoomType.RESERVATIONLESS) {
+            if (conf.RoomType == ConferenceRoomType.ReservationLess) {
                 return OsSpecific.GetString ("ALWAYS_AVAILABLE");
             } else {
                 return Utility.GetFormatedDateTime (conf.StartTime);

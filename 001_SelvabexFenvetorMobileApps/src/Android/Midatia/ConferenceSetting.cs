@@ -54,8 +54,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
             // Same hand-off as the other screens: take the shared business object and clear the
             // slot.
-            editScheduleBl = (BlScheduleEditConference)Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer.SharedObjects.EditScheduleBl;
-            Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer.SharedObjects.EditScheduleBl = null;
+            editScheduleBl = (BlScheduleEditConference)Selvabex.Fenvetor.Mobile.Apps.Android.Midatia.SharedObjects.EditScheduleBl;
+            Selvabex.Fenvetor.Mobile.Apps.Android.Midatia.SharedObjects.EditScheduleBl = null;
             // Registering fills the boolean properties, so it must come before the list is built
             // from them.
             editScheduleBl.AddConferenceSettingView(this);

@@ -72,7 +72,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             txtEmail.Text = Contact.Email;
             txtDialoutNumber.Text = Contact.DialOutNumber;
             txtDialoutExtension.Text = Contact.DialOutExtn;
-            chkParticipantType.Checked = Contact.Type == ConferenceParticipantType.Internal ? true : false;
+            chkParticipantType.Checked = Contact.Type == ConferenceParticipantType.Moderator ? true : false;
 
             btnContactDelete.Click += BtnContactDelete_Click;
         }
@@ -118,7 +118,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             this.Contact.DialOutNumber = txtDialoutNumber.Text;
             this.Contact.DialOutExtn = txtDialoutExtension.Text;
             // An unchecked box maps to External, which mirrors how the box is set in OnCreate.
-            this.Contact.Type = chkParticipantType.Checked ? ConferenceParticipantType.Internal : ConferenceParticipantType.External;
+            this.Contact.Type = chkParticipantType.Checked ? ConferenceParticipantType.Moderator : ConferenceParticipantType.Participant;
 
             StatusDialog statusDialog = new StatusDialog(
                 this,

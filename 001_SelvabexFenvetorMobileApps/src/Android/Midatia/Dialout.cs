@@ -75,7 +75,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                     Heading = obj.Name,
                     SubHeading = AppUtility.GetPhoneExentsion(obj),
                     IsSelected = SelectedConferenceAddedParticipant.Contains(obj),
-                    ImageResourceId = (obj.Type == ConferenceParticipantType.General ?
+                    ImageResourceId = (obj.Type == ConferenceParticipantType.Participant ?
                                         Resource.Drawable.ios7_account_outline_normal : Resource.Drawable.ic_email),
                     OtherInfo = obj
                 });
@@ -125,7 +125,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                     Heading = obj.Name,
                     SubHeading = AppUtility.GetPhoneExentsion(obj),
                     IsSelected = SelectedContact.Contains(obj),
-                    ImageResourceId = (obj.Type == ConferenceParticipantType.General ?
+                    ImageResourceId = (obj.Type == ConferenceParticipantType.Participant ?
                                         Resource.Drawable.ios7_account_outline_normal : Resource.Drawable.ic_email),
                     OtherInfo = obj
                 });

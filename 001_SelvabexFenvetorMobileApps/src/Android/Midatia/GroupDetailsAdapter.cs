@@ -56,7 +56,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 			CustomisePropertyOfControl.SetCustomiseNormalFont (view.FindViewById<TextView> (Resource.Id.userName));
 			CustomisePropertyOfControl.SetCustomiseNormalFont (view.FindViewById<TextView> (Resource.Id.mobileNumber));	
 			// Set Icon as per Type of number	
-			if (item.Type==ConferenceParticipantType.Internal)
+			if (item.Type==ConferenceParticipantType.Moderator)
 			{
 				view.FindViewById<ImageView>(Resource.Id.imgParticipantType).SetImageResource(Resource.Drawable.call_internal);
 			}

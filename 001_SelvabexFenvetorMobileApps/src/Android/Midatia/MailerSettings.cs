@@ -55,7 +55,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             base.OnCreate(savedInstanceState);
 
             SetContentView(Resource.Layout.ConferenceMailerSettings);           
-            CustomActionBar cusActionBar = new CustomActionBar(this, Resource.String.str_title_conferencemailer, Resource.Drawable.back, backButtonclick: () => BackButtonClickEvent(), forwardButtonId: 0, forwardButtonclick: null);
+            CustomActionBar cusActionBar = new CustomActionBar(this, Resource.String.str_title_conferencemailer, Resource.Drawable.back, BackButtonClickEvent: () => BackButtonClickEvent());
 
             mailerSettingListView = FindViewById<ListView>(Resource.Id.ConferenceMailerSettingView_MailerSettingsListview);
             editScheduleBl = (BlScheduleEditConference)SharedObjects.EditScheduleBl;

@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Widget;
-using Selvabex.Fenvetor.PublicApi.Contracts.DataContracts;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.View;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Entity;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer;

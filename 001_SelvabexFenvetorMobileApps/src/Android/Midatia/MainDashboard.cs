@@ -679,6 +679,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                         menuList.Add(new MainMenu() { Heading = this.GetString(Resource.String.str_menu_recordings), imageId = Resource.Drawable.menu_recordings, ViewId = this.GetString(Resource.String.str_menu_recordings), isSelected = fragmentViewed == FragmentViewed.PbxCallRecording });
                         menuList.Add(new MainMenu() { Heading = this.GetString(Resource.String.str_menu_voicemails), imageId = Resource.Drawable.menu_voicemails, ViewId = this.GetString(Resource.String.str_menu_voicemails), isSelected = fragmentViewed == FragmentViewed.PbxVoiceMailRecording });
                         menuList.Add(new MainMenu() { Heading = this.GetString(Resource.String.str_menu_sip_account), imageId = Resource.Drawable.menu_upcoming_event, ViewId = this.GetString(Resource.String.str_menu_sip_account), isSelected = fragmentViewed == FragmentViewed.PbxSipAccountDetail });
+                        menuList.Add(new MainMenu() { Heading = this.GetString(Resource.String.str_menu_acd_queues), imageId = Resource.Drawable.menu_directory, ViewId = this.GetString(Resource.String.str_menu_acd_queues), isSelected = fragmentViewed == FragmentViewed.PbxAcdQueqe });
                         menuList.Add(new MainMenu() { Heading = this.GetString(Resource.String.str_menu_preferences), imageId = Resource.Drawable.menu_pbx_preferences, ViewId = this.GetString(Resource.String.str_menu_pbx_preferences), isSelected = fragmentViewed == FragmentViewed.PbxPreferences });
                     }
                     else
@@ -967,7 +968,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
             private void OnListItemClickDashBoard(object sender, AdapterView.ItemClickEventArgs e)
             {
-
+                obj.dashboardBL.AskToViewDetail(obj.conferences[e.Position].Id);
             }
         }
         #endregion
@@ -3700,6 +3701,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                 if (e.Position == 3 && this.Password != null)
                 {
                     this.blUserSipDetail.AskToShowResetPbxPasswordView();
+                }
+
+                if (e.Position == 4)
+                {
+                    this.blUserSipDetail.AskToShowInwardAccessView();
                 }
 
                 if (e.Position == 5)

@@ -81,7 +81,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
           }
           else
           {
-            this.list[(int)((CheckBox)sender).Tag].Type = ConferenceParticipantType.EndUser;
+            this.list[(int)((CheckBox)sender).Tag].Type = ConferenceParticipantType.Moderator;
           }
         };
         remove.Click += (sender, e) =>

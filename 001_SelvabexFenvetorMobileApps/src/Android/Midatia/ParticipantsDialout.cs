@@ -75,7 +75,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 			statusDialog.Start();
 		}
 
-		private void ContactListView_ItemClick (object sender, Android.Widget.AdapterView.ItemClickEventArgs e)
+		private void ContactListView_ItemClick (object sender, global::Android.Widget.AdapterView.ItemClickEventArgs e)
 		{
 			// Position indexes the Dialout's own added-participant list, so that list must be the
 			// same one the list view's adapter is showing, or the wrong row is toggled.

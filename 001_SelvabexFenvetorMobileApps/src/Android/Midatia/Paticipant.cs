@@ -9,13 +9,9 @@ using Android.Views;
 using Android.Widget;
 using Android.Util;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.View;
-using Selvabex.Fenvetor.PublicApi.Contracts.v12;
 using Selvabex.Fenvetor.PublicApi.Contracts.v11;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.Services.Async.Tasks;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.Services.Async;
 using Selvabex.Fenvetor.Mobile.Apps.Shared;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer;
-using Selvabex.Fenvetor.Mobile.Apps.Android.Helper;
 
 namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 {

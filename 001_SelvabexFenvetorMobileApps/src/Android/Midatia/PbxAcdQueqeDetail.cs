@@ -9,13 +9,8 @@ using Android.Widget;
 using Selvabex.Fenvetor.PublicApi.Contracts.v11;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.View;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.Services.Async;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.Services.Async.Tasks;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Common;
-using Selvabex.Fenvetor.PublicApi.Contracts.v12;
 using Android.Util;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.Services.RemoteAccess;
-using Selvabex.Fenvetor.Mobile.Apps.Android.Helper;
 using Selvabex.Fenvetor.Mobile.Apps.Shared;
 
 namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia

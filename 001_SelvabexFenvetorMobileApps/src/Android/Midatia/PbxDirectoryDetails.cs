@@ -7,14 +7,10 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Selvabex.Fenvetor.Mobile.Apps.Android.Helper;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Common;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.Services.Async;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.Services.RemoteAccess;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.View;
 using Selvabex.Fenvetor.PublicApi.Contracts.v11;
-using Selvabex.Fenvetor.PublicApi.Contracts.v12;
 using Selvabex.Fenvetor.Mobile.Apps.Shared;
 
 namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia

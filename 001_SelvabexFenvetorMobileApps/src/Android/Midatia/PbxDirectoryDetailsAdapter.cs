@@ -4,7 +4,6 @@ using Android.Widget;
 
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Common;
 using Android.Views;
-using Selvabex.Fenvetor.Mobile.Apps.Android.Helper;
 
 namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 {

@@ -7,11 +7,8 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.View;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.Services.RemoteAccess;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.Services.Async.Tasks;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer;
 using Android.Util;
-using Selvabex.Fenvetor.Mobile.Apps.Android.Helper;
 using Selvabex.Fenvetor.Mobile.Apps.Shared;
 
 namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia

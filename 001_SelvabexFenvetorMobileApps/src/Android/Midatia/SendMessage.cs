@@ -148,7 +148,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             // Positions are taken as 0 to 4 only for scheduled rooms, which assumes those rooms
             // are shown with the three editable rows; other rooms use positions 0 and 1 for SMS
             // and calendar.
-            if (conference.RoomType == ConferenceRoomType.Scheduled)
+            if (conference.RoomType == ConferenceRoomType.Reserved)
             {
                 if (e.Position == 0)
                 {

@@ -36,45 +36,45 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 			Regex specialCharRegex = new Regex (@"(<|>)");
 			if (string.IsNullOrEmpty (viewUserPasswordChange.OldPassword) || string.IsNullOrWhiteSpace (viewUserPasswordChange.OldPassword)) {
 				actionMessage = OsSpecific.GetString ("MSG_SPECIFY_OLD_PASSWORD");
-				actionResult = ResponseCode.ClientDefinedErrorUnknown;
+				actionResult = ResponseCode.InvalidDataOrArgument;
 				return false;
 			}
 			if (string.IsNullOrEmpty (viewUserPasswordChange.NewPassword) || string.IsNullOrWhiteSpace (viewUserPasswordChange.NewPassword)) {
 				actionMessage = OsSpecific.GetString ("MSG_SPECIFY_NEW_PASSWORD");
-				actionResult = ResponseCode.ClientDefinedErrorUnknown;
+				actionResult = ResponseCode.InvalidDataOrArgument;
 				return false;
 			}
 			if (string.IsNullOrEmpty (viewUserPasswordChange.ConfirmPassword) || string.IsNullOrWhiteSpace (viewUserPasswordChange.ConfirmPassword)) {
 				actionMessage = OsSpecific.GetString ("MSG_SPECIFY_CONFIRM_PASSWORD");
-				actionResult = ResponseCode.ClientDefinedErrorUnknown;
+				actionResult = ResponseCode.InvalidDataOrArgument;
 				return false;
 			}
 
 			if (Utility.GetMd5Hash (viewUserPasswordChange.OldPassword) != user.Password) {
 				actionMessage = OsSpecific.GetString ("MSG_SPECIFY_CORRECT_OLD_PASSWORD");
-				actionResult = ResponseCode.ClientDefinedErrorUnknown;
+				actionResult = ResponseCode.InvalidDataOrArgument;
 				return false;
 			}
 
 			if (viewUserPasswordChange.NewPassword != viewUserPasswordChange.ConfirmPassword) {
 				actionMessage = OsSpecific.GetString ("MSG_PASSWORD_NOT_MATCHING");
-				actionResult = ResponseCode.ClientDefinedErrorUnknown;
+				actionResult = ResponseCode.InvalidDataOrArgument;
 				return false;
 			}
 			if (viewUserPasswordChange.NewPassword.Length < 8) {
 				actionMessage = OsSpecific.GetString ("MSG_PASSWORD_LENGTH");
-				actionResult = ResponseCode.ClientDefinedErrorUnknown;
+				actionResult = ResponseCode.InvalidDataOrArgument;
 				return false;
 			}
 				
 			if (specialCharRegex.Match (viewUserPasswordChange.NewPassword).Success) {
 				actionMessage = OsSpecific.GetString ("MSG_PASSWORD_AVOIDING_CHARECTER");
-				actionResult = ResponseCode.ClientDefinedErrorUnknown;
+				actionResult = ResponseCode.InvalidDataOrArgument;
 				return false;
 			}
 			if (!alphanumeric.Match (viewUserPasswordChange.NewPassword).Success) {
 				actionMessage = OsSpecific.GetString ("MSG_PASSWORD_HINT");
-				actionResult = ResponseCode.ClientDefinedErrorUnknown;
+				actionResult = ResponseCode.InvalidDataOrArgument;
 				return false;
 			}
 			return true;
@@ -85,10 +85,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 			if (Validation ()) {
 				actionResult = user.ChangePassword (viewUserPasswordChange.NewPassword);
 				switch (actionResult) {
-				case ResponseCode.OK:
+				case ResponseCode.Ok:
 					actionMessage = OsSpecific.GetString ("MSG_USER_PASSWARD_CHANGED");
 					break;
-				case ResponseCode.AuthenticationFailed:
+				case ResponseCode.AuthenticationError:
 					actionMessage = OsSpecific.GetString ("MSG_AUTH_ERROR");
 					break;
 				default:
@@ -101,7 +101,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 		public void AfterChangePassword ()
 		{
 			viewUserPasswordChange.ShowMessage (actionMessage);
-			if (actionResult == ResponseCode.OK) {
+			if (actionResult == ResponseCode.Ok) {
 				viewUserPasswordChange.InitLogout ();
 			}
 		}

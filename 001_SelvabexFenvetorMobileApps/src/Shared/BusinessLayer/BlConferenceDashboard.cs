@@ -47,7 +47,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
                 // Both loads must succeed. Because of this, the error messages in AfterInitialize
                 // appear only when initStatus is true, and that condition never holds then.
-                if (actionResult == ResponseCode.Success && actionResult2 == ResponseCode.Success)
+                if (actionResult == ResponseCode.Ok && actionResult2 == ResponseCode.Ok)
                     initStatus = true;
                 else
                     initStatus = false;
@@ -64,10 +64,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 dashboardView.SetServices(user.ConferencingAllowed,user.ConferencingRecordingDisallowed,user.PbxAllowed,user.IsAnonymous);
                 if (user.ConferencingAllowed)
                 {
-                    if (actionResult != ResponseCode.Success)
+                    if (actionResult != ResponseCode.Ok)
                         dashboardView.ShowMessage(OsSpecific.GetString("MSG_CONFERENCE_LOAD_ERROR") + actionResult.ToString());
 
-                    if (actionResult2 != ResponseCode.Success)
+                    if (actionResult2 != ResponseCode.Ok)
                         dashboardView.ShowMessage(OsSpecific.GetString("MSG_USER_CONF_SETTING_LOAD_ERROR") + actionResult2.ToString());
 
                     dashboardView.ShowConferenceList();
@@ -175,13 +175,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         /// </summary>
         private int SortedPosition(ConferenceInfo conference,List<ConferenceInfo> conferenceList)
         {
-            if (conference.RoomType == ConferenceRoomType.Permanent)
+            if (conference.RoomType == ConferenceRoomType.ReservationLess)
                 return 0;
 
             int i = 0;
             foreach (var item in conferenceList)
             {
-                if (item.RoomType == ConferenceRoomType.Permanent)
+                if (item.RoomType == ConferenceRoomType.ReservationLess)
                 {
                     i++;
                     continue;
@@ -273,7 +273,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         private bool ValidateForEditSchedule(EnConference conference)
         {
-            if (conference.RoomType == ConferenceRoomType.Permanent)
+            if (conference.RoomType == ConferenceRoomType.ReservationLess)
             {
                 dashboardView.ShowMessage(OsSpecific.GetString("MSG_RL_NOT_EDIT"));
                 return false;
@@ -314,16 +314,16 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
             switch (actionResult)
             {
-                case ResponseCode.Success:
+                case ResponseCode.Ok:
                     actionMessage = OsSpecific.GetString("MSG_CONF_DELETED");
                     break;
-                case ResponseCode.ConferenceBusy:
+                case ResponseCode.ConferenceRunning:
                     actionMessage = OsSpecific.GetString("MSG_CONF_NOT_DELETED_RUNNING");
                     break;
-                case ResponseCode.InvalidCredentials:
+                case ResponseCode.AuthenticationError:
                     actionMessage = OsSpecific.GetString("MSG_AUTH_ERROR");
                     break;
-                case ResponseCode.PasswordExpired:
+                case ResponseCode.LoginPasswordExpired:
                     actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                     break;
                 default:
@@ -335,7 +335,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         public void AfterDeleteConference()
         {
             dashboardView.ShowMessage(actionMessage);
-            if (actionResult == ResponseCode.Success)
+            if (actionResult == ResponseCode.Ok)
             {
                 // The local calendar entry is removed only after the server delete succeeded.
                 dashboardView.DeleteCalenderInvite(ConferenceLastScheduleDate, InviteTitleLast);
@@ -380,7 +380,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
             switch (actionResult)
             {
-                case ResponseCode.Success:
+                case ResponseCode.Ok:
                     {
                         // After a successful reset, the number list is loaded only if it is still
                         // null. A failure here is stored separately and does not undo the PIN
@@ -388,22 +388,22 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                         if (conference.NumberList == null)
                         {
                             actionResult2 = conference.LoadNumberList();
-                            if (actionResult2 != ResponseCode.Success)
+                            if (actionResult2 != ResponseCode.Ok)
                                 actionMessage2 = OsSpecific.GetString("MSG_CONF_NUMBERLIST_LOAD_ERROR") + actionResult2.ToString();
                         }
 
                         break;
                     }
-                case ResponseCode.InvalidCredentials:
+                case ResponseCode.AuthenticationError:
                     actionMessage = OsSpecific.GetString("MSG_AUTH_ERROR");
                     break;
-                case ResponseCode.PasswordExpired:
+                case ResponseCode.LoginPasswordExpired:
                     actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                     break;
-                case ResponseCode.ConferenceInvalidPpin:
+                case ResponseCode.ReservedConferencingNotAllowed:
                     actionMessage = OsSpecific.GetString("MSG_RD_CONF_NOT_ALLOWED");
                     break;
-                case ResponseCode.ConferenceBusy:
+                case ResponseCode.ConferenceRunning:
                     actionMessage = OsSpecific.GetString("MSG_CONF_RESET_PIN_FAILED_RUNNING");
                     break;
                 default:
@@ -417,17 +417,17 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             var conference = user.Conferences.Find(obj => obj.Id == conf.Id);
             // actionResult2 is also set by Initialize, so an earlier settings-load failure can
             // show a stale or empty message here.
-            if (actionResult2 != ResponseCode.Success)
+            if (actionResult2 != ResponseCode.Ok)
                 dashboardView.ShowMessage(actionMessage2);
 
-            if (actionResult == ResponseCode.Success)
+            if (actionResult == ResponseCode.Ok)
             {
                 var inviteTitle = conference.Name + " | " + OsSpecific.GetString("PARTICIPNAT_PASSCODE") + ": " + conference.ParticipantPin + "#";
 
                 // Permanent rooms have no fixed schedule, so the current time is passed and the
                 // flag is set. Other rooms pass the start time captured before the reset.
-                dashboardView.UpdateCalenderInvite(InviteTitleLast, conference.RoomType == ConferenceRoomType.Permanent ? DateTime.Now : ConferenceLastScheduleDate,
-                                                    conference.RoomType == ConferenceRoomType.Permanent ? true : false, inviteTitle, conferenceLastPPin, conference.ParticipantPin);
+                dashboardView.UpdateCalenderInvite(InviteTitleLast, conference.RoomType == ConferenceRoomType.ReservationLess ? DateTime.Now : ConferenceLastScheduleDate,
+                                                    conference.RoomType == ConferenceRoomType.ReservationLess ? true : false, inviteTitle, conferenceLastPPin, conference.ParticipantPin);
                 
                 ReloadData();
 

@@ -1,4 +1,3 @@
-using Selvabex.Fenvetor.ApiCaller;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Entity;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Common;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.View;
@@ -33,7 +32,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             conferenceDetailView.Conf = conference;
 			// Always-available rooms have no meaningful start time, so a localized label replaces
 			// the formatted date.
-			if (conferenceDetailView.Conf.RoomType == ConferenceRoomType.AlwaysAvilable)
+			if (conferenceDetailView.Conf.RoomType == ConferenceRoomType.ReservationLess)
 			{
                 conferenceDetailView.StartTime = OsSpecific.GetString("ALWAYS_AVAILABLE");
 			}
@@ -52,7 +51,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         public void RelaodData()
         {
             conferenceDetailView.Conf = conference;
-			if (conferenceDetailView.Conf.RoomType == ConferenceRoomType.AlwaysAvilable)
+			if (conferenceDetailView.Conf.RoomType == ConferenceRoomType.ReservationLess)
 			{
 				conferenceDetailView.StartTime = OsSpecific.GetString("ALWAYS_AVAILABLE");
 			}
@@ -85,7 +84,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 		/// </summary>
 		private bool ValidateForEditSchedule()
 		{
-			if (conference.RoomType == ConferenceRoomType.AlwaysAvilable)
+			if (conference.RoomType == ConferenceRoomType.ReservationLess)
 			{
 				conferenceDetailView.ShowMessage(OsSpecific.GetString ("MSG_RL_NOT_EDIT"));
 				return false;

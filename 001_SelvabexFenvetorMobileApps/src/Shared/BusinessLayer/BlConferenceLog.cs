@@ -15,7 +15,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 		private IViewConferenceLogDetail conferenceLogDetailView;
 		private IViewConferenceParticipantLog confPartiLogView; 
 		private IViewConferenceParticipantLogDetail confPartiLogDetailView;
-		ResponseCode actionResult = ResponseCode.ClientDefinedErrorUnknown;
+		ResponseCode actionResult = ResponseCode.NoResponse;
 		string actionMessage = String.Empty;
 
 		private DateTime startDate;
@@ -65,7 +65,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 			DateTime start = end.AddDays (-logRange);
 
 			newlogs = user.GetConferenceLog (start, end, out actionResult);
-			if (actionResult == ResponseCode.OK) {
+			if (actionResult == ResponseCode.Ok) {
 				view.StartDate = this.startDate = start;
 				if (newlogs == null || newlogs.Count == 0) {
 
@@ -90,13 +90,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
 
 				switch (actionResult) {
-				case ResponseCode.AuthenticationFailed:
+				case ResponseCode.AuthenticationError:
 					actionMessage = OsSpecific.GetString ("MSG_AUTH_ERROR");
 					break;
-				case ResponseCode.RequestContentNoneLogAvailable:
+				case ResponseCode.NoLogsAvaiable:
 					actionMessage = OsSpecific.GetString ("MSG_NO_LOGS_AVAIABLE");
 					break;
-				case ResponseCode.AuthenticationPasswordExpired:
+				case ResponseCode.LoginPasswordExpired:
 					actionMessage = OsSpecific.GetString ("MSG_PASSWORD_EXPIRE");
 					break;
 				default:
@@ -109,9 +109,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
 		public void AfterAskToLoadLogs ()
 		{
-            if (actionResult != ResponseCode.OK) {
+            if (actionResult != ResponseCode.Ok) {
 				view.ShowError (actionMessage);
-				if (actionResult == ResponseCode.RequestContentNoneLogAvailable) {
+				if (actionResult == ResponseCode.NoLogsAvaiable) {
 					view.MoreDataAvailable = false;
 					view.ReloadView ();
 				}
@@ -235,7 +235,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 			confPartiLogDetailView.Duration = Math.Ceiling (confPartiLogView.SelecedParticipant.DisconnectionTime.Subtract (confPartiLogView.SelecedParticipant.JoinTime).TotalMinutes);
 			confPartiLogDetailView.JoinTime = confPartiLogView.SelecedParticipant.JoinTime;
 			confPartiLogDetailView.Name = confPartiLogView.SelecedParticipant.Name;
-			confPartiLogDetailView.Type = (confPartiLogView.SelecedParticipant.Type == ConferenceParticipantType.Chairperson) ? OsSpecific.GetString ("CHAIRPERSON") : OsSpecific.GetString ("PARTICIPNAT");
+			confPartiLogDetailView.Type = (confPartiLogView.SelecedParticipant.Type == ConferenceParticipantType.Moderator) ? OsSpecific.GetString ("CHAIRPERSON") : OsSpecific.GetString ("PARTICIPNAT");
 			confPartiLogDetailView.Phone = confPartiLogView.SelecedParticipant.Phone;
 		}
 	}

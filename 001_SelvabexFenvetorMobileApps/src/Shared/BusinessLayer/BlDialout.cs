@@ -6,8 +6,6 @@ using Selvabex.Fenvetor.Mobile.Apps.Shared.View;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Entity;
 using Selvabex.Fenvetor.PublicApi.Contracts.v11;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Common;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.ServiceGate;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.Service;
 
 namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 {
@@ -75,7 +73,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                         DialOutExtn = user.PhoneExtn,
                         Phone = user.Phone,
                         PhoneExtn = user.PhoneExtn,
-                        Type = ConferenceParticipantType.MODERATOR
+                        Type = ConferenceParticipantType.Moderator
                     };
                 }
                 confAddedPartis.Insert(0, p);
@@ -193,7 +191,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             if (String.IsNullOrWhiteSpace(phone))
             {
                 actionMessage = OsSpecific.GetString("MSG_SPECIFY_PARTI_NUM");
-                actionResult = ResponseCode.FAILED_INVALID_INPUT;
+                actionResult = ResponseCode.InvalidDataOrArgument;
                 return;
             }
 
@@ -201,7 +199,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             if (String.IsNullOrWhiteSpace(name))
             {
                 actionMessage = OsSpecific.GetString("MSG_SPECIFY_PARTI_NAME");
-                actionResult = ResponseCode.FAILED_INVALID_INPUT;
+                actionResult = ResponseCode.InvalidDataOrArgument;
                 return;
             }
 
@@ -212,7 +210,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 if (!Utility.IsValidEmail(email))
                 {
                     actionMessage = OsSpecific.GetString("MSG_SPECIFY_EMAIL");
-                    actionResult = ResponseCode.FAILED_INVALID_INPUT;
+                    actionResult = ResponseCode.InvalidDataOrArgument;
                     return;
                 }
             }
@@ -222,7 +220,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 Email = email,
                 DialOutNumber = phone,
                 DialOutExtn = extension,
-                Type = isModrator ? ConferenceParticipantType.MODERATOR : ConferenceParticipantType.PARTICIPANT
+                Type = isModrator ? ConferenceParticipantType.Moderator : ConferenceParticipantType.Participant
             };
 
 
@@ -240,7 +238,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         /// </summary>
         public Boolean AfterDialout()
         {
-            if (actionResult == ResponseCode.SUCCESS)
+            if (actionResult == ResponseCode.Ok)
             {
                 view.ShowMessage(actionMessage);
                 return true;
@@ -259,23 +257,23 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             actionResult = conference.Dialout(participant);
             switch (actionResult)
             {
-                case ResponseCode.SUCCESS:
+                case ResponseCode.Ok:
                     actionMessage = OsSpecific.GetString("MSG_GROUP_DIALOUT_CLEAR");
 
                     break;
-                case ResponseCode.FAILED_AUTHORIZATION:
+                case ResponseCode.AuthorizationError:
                     actionMessage = OsSpecific.GetString("MSG_AUTH_ERROR");
                     break;
-                case ResponseCode.SCHEDULE_FOR_THIS_BRIDGE_NOT_FOUND:
+                case ResponseCode.ConferenceScheduledForLaterTime:
                     actionMessage = OsSpecific.GetString("MSG_GROUP_DIALOUT_NOT_SCHEDULE_FOR_THIS_TIME");
                     break;
-                case ResponseCode.PASSWORD_EXPIRE:
+                case ResponseCode.LoginPasswordExpired:
                     actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                     break;
-                case ResponseCode.RD_CONF_NOT_ALLOWED:
+                case ResponseCode.ReservedConferencingNotAllowed:
                     actionMessage = OsSpecific.GetString("MSG_RD_CONF_NOT_ALLOWED");
                     break;
-                case ResponseCode.RL_CONF_NOT_ALLOWED:
+                case ResponseCode.ReservationLessConferencingNotAllowed:
                     actionMessage = OsSpecific.GetString("MSG_RL_CONF_NOT_ALLOWED");
                     break;
                 default:
@@ -294,19 +292,19 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         {
             if (dialoutParticipant == null || dialoutParticipant.Count == 0)
             {
-                actionResult = ResponseCode.FAILED_INVALID_INPUT;
+                actionResult = ResponseCode.InvalidDataOrArgument;
                 actionMessage = OsSpecific.GetString("MSG_NO_PARTI_FOR_DIALOUT");
                 return false;
             }
 
             if (!conference.Settings.Dialout || !user.ConferenceConfiguration.Dialout)
             {
-                actionResult = ResponseCode.FAILED_INVALID_INPUT;
+                actionResult = ResponseCode.InvalidDataOrArgument;
                 actionMessage = OsSpecific.GetString("MSG_DIALOUT_NOT_ALLOWED");
                 return false;
             }
 
-            if (conference.RoomType == ConferenceRoomType.MEDIA_BRIDGE)
+            if (conference.RoomType == ConferenceRoomType.MediaBridge)
             {
                 if (conference.Recurring)
                 {
@@ -319,7 +317,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                     if (schedule.StartTime.Subtract(DateTime.Now).TotalMinutes > 10)
                     {
 
-                        actionResult = ResponseCode.FAILED_INVALID_INPUT;
+                        actionResult = ResponseCode.InvalidDataOrArgument;
                         actionMessage = OsSpecific.GetString("MSG_GROUP_DIALOUT_NOT_SCHEDULE_FOR_THIS_TIME");
                         return false;
                     }
@@ -327,7 +325,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                     if (schedule.StartTime.AddMinutes(schedule.Duration) < DateTime.Now)
                     {
 
-                        actionResult = ResponseCode.FAILED_INVALID_INPUT;
+                        actionResult = ResponseCode.InvalidDataOrArgument;
                         actionMessage = OsSpecific.GetString("MSG_DIALOUT_FAIL_CONF_PAST_TIME");
                         return false;
                     }
@@ -338,7 +336,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                     if (conference.StartTime.Subtract(DateTime.Now).TotalMinutes > 10)
                     {
 
-                        actionResult = ResponseCode.FAILED_INVALID_INPUT;
+                        actionResult = ResponseCode.InvalidDataOrArgument;
                         actionMessage = OsSpecific.GetString("MSG_GROUP_DIALOUT_NOT_SCHEDULE_FOR_THIS_TIME");
                         return false;
                     }
@@ -346,7 +344,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                     if (conference.StartTime.AddMinutes(conference.Duration) < DateTime.Now)
                     {
 
-                        actionResult = ResponseCode.FAILED_INVALID_INPUT;
+                        actionResult = ResponseCode.InvalidDataOrArgument;
                         actionMessage = OsSpecific.GetString("MSG_DIALOUT_FAIL_CONF_PAST_TIME");
                         return false;
                     }

@@ -4,10 +4,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
     using System.Collections.Generic;
     using Selvabex.Fenvetor.Mobile.Apps.Shared.Common;
     using Selvabex.Fenvetor.Mobile.Apps.Shared.Entity;
-    using Selvabex.Fenvetor.Mobile.Apps.Shared.Exceptions;
     using Selvabex.Fenvetor.Mobile.Apps.Shared.View;
     using Selvabex.Fenvetor.PublicApi.Contracts.v11;
-    using Selvabex.Fenvetor.Mobile.Apps.Shared.Entity.Enum;
 
     /// <summary>
     /// Presenter for the keypad command view. The user-and-PIN form loads only the participant

@@ -11,7 +11,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 	{
 		private EnConference Conference;
 		private EnUser User;
-		private ResponseCode actionResult = ResponseCode.ClientDefinedErrorUnknown;
+		private ResponseCode actionResult = ResponseCode.NoResponse;
 		private string actionMessage = string.Empty;
 		private IViewJoinConference joinConferenceView; 
 
@@ -36,12 +36,12 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 		{
 			if (Conference.NumberList != null)
 			{
-				actionResult = ResponseCode.OK;
+				actionResult = ResponseCode.Ok;
 				return;
 			}
 			actionResult = Conference.LoadNumberList ();
-			if (actionResult != ResponseCode.OK) {
-				if (actionResult == ResponseCode.AuthenticationPasswordExpired) {
+			if (actionResult != ResponseCode.Ok) {
+				if (actionResult == ResponseCode.LoginPasswordExpired) {
 
 					actionMessage = OsSpecific.GetString ("MSG_PASSWORD_EXPIRE");
 				} else {
@@ -53,7 +53,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
 		public bool AfterLoadNumberList ()
 		{
-			if (actionResult != ResponseCode.OK) {
+			if (actionResult != ResponseCode.Ok) {
 				joinConferenceView.ShowError (actionMessage);
 				joinConferenceView.Close ();
 				return false;
@@ -81,7 +81,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 		{
 			if (!Conference.Settings.Dialout)
 			{
-				actionResult = ResponseCode.ClientDefinedErrorUnknown;
+				actionResult = ResponseCode.InvalidDataOrArgument;
 				actionMessage = OsSpecific.GetString ("MSG_DIALOUT_NOT_ALLOWED");
 				return;
 			}
@@ -91,7 +91,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 			string toDialNumber = Utility.GetSelvabexPhoneNumber (joinConferenceView.LocalNumber, User);
 			if (String.IsNullOrEmpty (toDialNumber) || String.IsNullOrWhiteSpace (toDialNumber))
 			{
-				actionResult = ResponseCode.ClientDefinedErrorUnknown;
+				actionResult = ResponseCode.InvalidDataOrArgument;
 				actionMessage = OsSpecific.GetString ("MSG_SPECIFY_DIALOUT_NUM");
 				return;
 			}
@@ -99,7 +99,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 			ConferenceParticipant part = new ConferenceParticipant ();
 
 			part.Name = User.Name;
-			part.Type = ConferenceParticipantType.Chairperson;
+			part.Type = ConferenceParticipantType.Moderator;
 			part.DialOutNumber = toDialNumber;
 
 			List<ConferenceParticipant> participants = new List<ConferenceParticipant> ();
@@ -109,26 +109,26 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
 			switch (actionResult)
 			{
-			case ResponseCode.OK:
+			case ResponseCode.Ok:
 				if (joinConferenceView.LocalNumber != User.GetLocalPhoneNumber ())
 				{
 					User.SetLocalPhoneNumber (joinConferenceView.LocalNumber);
 				}
 				actionMessage = OsSpecific.GetString ("MSG_CALL_ME_CLEAR");
 				break;
-			case ResponseCode.AuthenticationFailed:
+			case ResponseCode.AuthenticationError:
 				actionMessage = OsSpecific.GetString ("MSG_AUTH_ERROR");
 				break;
-			case ResponseCode.AuthenticationPasswordExpired:
+			case ResponseCode.LoginPasswordExpired:
 				actionMessage = OsSpecific.GetString ("MSG_PASSWORD_EXPIRE");
 				break;
-			case ResponseCode.ClientDefinedErrorDecliningEntityNotSettingRecordingConference:
+			case ResponseCode.ReservedConferencingNotAllowed:
 				actionMessage = OsSpecific.GetString ("MSG_RD_CONF_NOT_ALLOWED");
 				break;
-			case ResponseCode.ClientDefinedErrorDecliningEntityNotSettingStreamingConference:
+			case ResponseCode.ReservationLessConferencingNotAllowed:
 				actionMessage = OsSpecific.GetString ("MSG_RL_CONF_NOT_ALLOWED");
 				break;
-			case ResponseCode.ClientDefinedErrorNotAllowedOutsideDialoutTimes:
+			case ResponseCode.ConferenceScheduledForLaterTime:
 				actionMessage = OsSpecific.GetString ("MSG_CONF_DIALOUT_TIME_ERROR");
 				break;
 			default:
@@ -140,7 +140,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
 		public void AfterCallMe()
 		{
-			if (actionResult != ResponseCode.OK) {
+			if (actionResult != ResponseCode.Ok) {
 				joinConferenceView.ShowError (actionMessage);
 			} else {
 				joinConferenceView.ShowMessage (actionMessage);

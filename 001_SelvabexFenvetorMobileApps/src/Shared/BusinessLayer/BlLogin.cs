@@ -1,5 +1,4 @@
 using System;
-using Selvabex.Fenvetor.ApiCaller;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Common;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.View;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Entity;
@@ -19,9 +18,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         /// All results start as UnknownResult, which AfterLogin treats as failure until a call sets
         /// them.
         /// </summary>
-        private ResponseCode loginResult = ResponseCode.UnknownResult;
-        private ResponseCode loadConferenceResult = ResponseCode.UnknownResult;
-        private ResponseCode loadUserConfSettings = ResponseCode.UnknownResult;
+        private ResponseCode loginResult = ResponseCode.NoResponse;
+        private ResponseCode loadConferenceResult = ResponseCode.NoResponse;
+        private ResponseCode loadUserConfSettings = ResponseCode.NoResponse;
         private String errorMessage = String.Empty;
         private EnUser user = new EnUser();
 
@@ -37,7 +36,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         public void LoginAsAnonymous()
         {
             user.IsAnonymous = true;
-            loginResult = ResponseCode.Success;
+            loginResult = ResponseCode.Ok;
             AfterLogin();
         }
 
@@ -49,7 +48,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 loginResult = user.Login(loginView.UserId, loginView.Passward);
                 // Conferences and settings are only loaded for users allowed to conference, so
                 // their results stay UnknownResult otherwise.
-                if (loginResult == ResponseCode.Success && user.ConferencingAllowed)
+                if (loginResult == ResponseCode.Ok && user.ConferencingAllowed)
                 {
                     loadConferenceResult = user.LoadUpCommingConference();
                     loadUserConfSettings = user.LoadConferenceSettings();
@@ -57,18 +56,18 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
                 switch (loginResult)
                 {
-                    case ResponseCode.Success:
+                    case ResponseCode.Ok:
                         errorMessage = string.Empty;
                         break;
                     // UnknownResult here means the login call gave no answer, shown as an
                     // unreachable server.
-                    case ResponseCode.UnknownResult:
+                    case ResponseCode.NoResponse:
                         errorMessage = OsSpecific.GetString("MSG_SERVER_UNREACHABLE");
                         break;
-                    case ResponseCode.AuthenticationFailed:
+                    case ResponseCode.AuthenticationError:
                         errorMessage = OsSpecific.GetString("MSG_ID_PASSWORD");
                         break;
-                    case ResponseCode.AuthenticationPasswordExpired:
+                    case ResponseCode.LoginPasswordExpired:
                         // An expired password still returns the user to the caller, with
                         // conferencing and PBX turned off.
                         user.ConferencingAllowed = false;
@@ -86,17 +85,17 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         public void AfterLogin()
         {
-            if (loginResult == ResponseCode.Success)
+            if (loginResult == ResponseCode.Ok)
             {
                 // The conference load error is reported first; a settings error shows only when
                 // conferences loaded.
-                if (user.ConferencingAllowed && loadConferenceResult != ResponseCode.Success)
+                if (user.ConferencingAllowed && loadConferenceResult != ResponseCode.Ok)
                 {
 
                     string message = OsSpecific.GetString("MSG_CONFERENCE_LOAD_ERROR") + loadConferenceResult;
                     loginView.ShowMessage(message);
                 }
-                else if (user.ConferencingAllowed && loadUserConfSettings != ResponseCode.Success)
+                else if (user.ConferencingAllowed && loadUserConfSettings != ResponseCode.Ok)
                 {
                     string message = OsSpecific.GetString("MSG_USER_CONF_SETTING_LOAD_ERROR") + loadUserConfSettings.ToString();
                     loginView.ShowMessage(message);
@@ -104,11 +103,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 else
                 {
                     // The view closes with the user only when login and, for conferencing users,
-                    // both loads succeeded.
+                    // both loads succeeded. The app's first run offers the contact sync first.
+                    if (user.ConferencingAllowed && OsSpecific.IsNewApp())
+                        loginView.ShowSyncContactView(new BlSyncContact(user));
                     loginView.Close(user);
                 }
             }
-            else if (loginResult == ResponseCode.AuthenticationPasswordExpired)
+            else if (loginResult == ResponseCode.LoginPasswordExpired)
             {
                 loginView.ShowMessageAndClose(errorMessage, user);
             }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Common;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.View;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer.DAL;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Entity;
 using Selvabex.Fenvetor.PublicApi.Contracts.v11;
 
@@ -18,7 +17,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
     {
        EnUser user;
        IViewPbxCallLog view;
-       ResponseCode actionResult = ResponseCode.SYSTEM_ERROR;
+       ResponseCode actionResult = ResponseCode.NoResponse;
        string actionMessage = string.Empty;
 
        DateTime startDate;
@@ -56,7 +55,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
            DateTime predictedEndDate = startDate.AddDays(-1);
            DateTime predictedStartDate = predictedEndDate.AddDays(-logRange);
            newlogs = user.GetPbxCallLog(predictedStartDate, predictedEndDate, out actionResult);
-           if (actionResult == ResponseCode.OK)
+           if (actionResult == ResponseCode.Ok)
            {
 
                // The window only moves on success, so an error lets the same range be asked for
@@ -87,13 +86,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
            {
                switch (actionResult)
                {
-                   case ResponseCode.AUTH_FAILED:
+                   case ResponseCode.AuthenticationError:
                        actionMessage = OsSpecific.GetString("MSG_AUTH_ERROR");
                        break;
-                   case ResponseCode.PASSWORD_EXPIRED:
+                   case ResponseCode.LoginPasswordExpired:
                        actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                        break;
-                   case ResponseCode.RECORD_NOT_FOUND:
+                   case ResponseCode.NoLogsAvaiable:
                        actionMessage = OsSpecific.GetString("MSG_NO_LOGS_AVAIABLE");
                        break;
                    default:
@@ -107,11 +106,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
        /// </summary>
        public void AfterAskToLoadLogs()
        {
-           if (actionResult != ResponseCode.OK)
+           if (actionResult != ResponseCode.Ok)
            {
                view.ShowError(actionMessage);
                // RECORD_NOT_FOUND ends paging by clearing MoreDataAvailable.
-               if (actionResult == ResponseCode.RECORD_NOT_FOUND)
+               if (actionResult == ResponseCode.NoLogsAvaiable)
                {
                    view.MoreDataAvailable = false;
                    view.ReloadView();

@@ -24,7 +24,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         private int sortedAvailableRecord;
         private int pageSize;
         private PbxExtension selecedExtension;
-        private ResponseCode actionResult = ResponseCode.Failure;
+        private ResponseCode actionResult = ResponseCode.NoResponse;
 
         public BlPbxDirectory(EnUser user)
         {
@@ -57,7 +57,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         /// </summary>
         public void LoadMoreExtensions()
         {
-            actionResult = ResponseCode.Success;
+            actionResult = ResponseCode.Ok;
 
             if (sortedTotalRecordOnServer > sortedAvailableRecord)
             {
@@ -66,7 +66,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                                                           sortedAvailableRecord + 1 + pageSize,
                                                           viewDirectory.SearchText);
 
-                if (actionResult == ResponseCode.Success && tempExts != null)
+                if (actionResult == ResponseCode.Ok && tempExts != null)
                 {
                     foreach (PbxExtension ext in tempExts)
                     {
@@ -83,7 +83,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         public void AfterLoadMoreExtensions()
         {
-            if (actionResult == ResponseCode.Success)
+            if (actionResult == ResponseCode.Ok)
             {
                 
                 this.viewDirectory.AvailableExtension = extensions.Count;
@@ -106,13 +106,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             {
                 switch (actionResult)
                 {
-                    case ResponseCode.Failure_AuthToken:
+                    case ResponseCode.AuthenticationError:
                         viewDirectory.ShowError(OsSpecific.GetString("MSG_AUTH_ERROR"));
                         break;
-                    case ResponseCode.Failure_Password_Expire:
+                    case ResponseCode.LoginPasswordExpired:
                         viewDirectory.ShowError(OsSpecific.GetString("MSG_PASSWORD_EXPIRE"));
                         break;
-                    case ResponseCode.Success:
+                    case ResponseCode.Ok:
                         break;
                     default:
                         viewDirectory.ShowError(OsSpecific.GetString("MSG_EXTENSION_LOAD_ERROR") + actionResult.ToString());
@@ -127,14 +127,14 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         /// </summary>
         public void FindExtensions()
         {
-            actionResult = ResponseCode.Success;
+            actionResult = ResponseCode.Ok;
 
             List<PbxExtension> allPbx = user.GetDirectory(out actionResult, out sortedTotalRecordOnServer,
                                                           PbxExtensionFilter.None, true, 0,
                                                           pageSize,
                                                           viewDirectory.SearchText);
 
-            if (actionResult == ResponseCode.Success && allPbx != null)
+            if (actionResult == ResponseCode.Ok && allPbx != null)
             {
                 extensions.Clear();
                 viewDirectory.Directory.Clear();
@@ -151,7 +151,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         public void AfterFindExtensions()
         {
-            if (actionResult == ResponseCode.Success)
+            if (actionResult == ResponseCode.Ok)
             {
                 this.viewDirectory.AvailableExtension = extensions.Count;
                 this.viewDirectory.TotalExtensionOnServer = sortedTotalRecordOnServer;
@@ -171,13 +171,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             {
                 switch (actionResult)
                 {
-                    case ResponseCode.Failure_AuthToken:
+                    case ResponseCode.AuthenticationError:
                         viewDirectory.ShowError(OsSpecific.GetString("MSG_AUTH_ERROR"));
                         break;
-                    case ResponseCode.Failure_Password_Expire:
+                    case ResponseCode.LoginPasswordExpired:
                         viewDirectory.ShowError(OsSpecific.GetString("MSG_PASSWORD_EXPIRE"));
                         break;
-                    case ResponseCode.Success:
+                    case ResponseCode.Ok:
                         break;
                     default:
                         viewDirectory.ShowError(OsSpecific.GetString("MSG_EXTENSION_LOAD_ERROR") + actionResult.ToString());
@@ -268,7 +268,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
             // The time is shown only for hard phones that are online, although the field is named
             // OfflineTime.
-            if (selecedExtension.Type == PbxExtensionType.HardPhone && selecedExtension.Status == PbxExtensionStatus.Online)
+            if (selecedExtension.Type == PbxExtensionType.User && selecedExtension.Status == PbxExtensionStatus.Online)
             {
                 view.ShowOfflineTime = true;
             }

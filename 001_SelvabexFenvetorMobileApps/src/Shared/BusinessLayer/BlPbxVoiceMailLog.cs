@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Common;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.View;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer.DAL;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Entity;
 using Selvabex.Fenvetor.PublicApi.Contracts.v11;
 
@@ -18,7 +17,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
     {
        EnUser user;
        IViewPbxVoiceMailLog view;
-       ResponseCode actionResult = ResponseCode.SYSTEM_ERROR;
+       ResponseCode actionResult = ResponseCode.NoResponse;
        string actionMessage = string.Empty;
 
        DateTime startDate;
@@ -84,7 +83,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
            DateTime predictedEndDate = startDate.AddDays(-1);
            DateTime predictedStartDate = predictedEndDate.AddDays(-logRange);
            newlogs = user.GetPbxVoiceMailLog(predictedStartDate, predictedEndDate, out actionResult);
-           if (actionResult == ResponseCode.OK)
+           if (actionResult == ResponseCode.Ok)
            {
 
                // The start moves back only on OK, so a failed call asks for the same days again
@@ -115,13 +114,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
            {
                switch (actionResult)
                {
-                   case ResponseCode.AUTH_FAILED:
+                   case ResponseCode.AuthenticationError:
                        actionMessage = OsSpecific.GetString("MSG_AUTH_ERROR");
                        break;
-                   case ResponseCode.PASSWORD_EXPIRED:
+                   case ResponseCode.LoginPasswordExpired:
                        actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                        break; 
-                   case ResponseCode.RECORD_NOT_FOUND:
+                   case ResponseCode.NoLogsAvaiable:
                        actionMessage = OsSpecific.GetString("MSG_NO_LOGS_AVAIABLE");
                        break;
                    default:
@@ -135,11 +134,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
        /// </summary>
        public void AfterAskToLoadLogs()
        {
-           if (actionResult != ResponseCode.OK)
+           if (actionResult != ResponseCode.Ok)
            {
                view.ShowError(actionMessage);
                // RECORD_NOT_FOUND turns paging off for good in this view.
-               if (actionResult == ResponseCode.RECORD_NOT_FOUND)
+               if (actionResult == ResponseCode.NoLogsAvaiable)
                {
                    view.MoreDataAvailable = false;
                    view.ReloadView();

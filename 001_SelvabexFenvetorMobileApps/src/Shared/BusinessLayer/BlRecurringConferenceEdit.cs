@@ -4,9 +4,7 @@ using System.Text;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.View;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Entity;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Common;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.Presenter;
 using Selvabex.Fenvetor.PublicApi.Contracts.v11;
-using Selvabex.Fenvetor.Mobile.Apps.Shared.Service;
 
 namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 {
@@ -90,7 +88,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         public ResponseCode LoadDtmfProfile()
         {
             actionResult3 = conference.LoadDtmfProfile();
-            if (actionResult3 == ResponseCode.SUCCESS)
+            if (actionResult3 == ResponseCode.Ok)
             {
                 partiProfile = conference.GetParticipantDtmfProfile();
                 modProfile = conference.GetModeratorDtmfProfile();
@@ -121,13 +119,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
                 switch (actionResult)
                 {
-                    case ResponseCode.SUCCESS:
+                    case ResponseCode.Ok:
                         ResponseCode smsResponse;
                         String smsError = null;
                         // Prefers the short number-list URL for the invite and falls back to the
                         // long URL when shortening fails.
                         conferenceNumberListUrl = conference.GetNumberListUrlShort(out smsResponse, out smsError);
-                        if (smsResponse != ResponseCode.SUCCESS)
+                        if (smsResponse != ResponseCode.Ok)
                         {
                             conferenceNumberListUrl = conference.GetNumberListUrlLong();
                         }
@@ -139,7 +137,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                         if (conference.NumberList == null)
                         {
                             actionResult2 = conference.LoadNumberList();
-                            if (actionResult2 != ResponseCode.SUCCESS)
+                            if (actionResult2 != ResponseCode.Ok)
                             {
                                 actionMessage2 = OsSpecific.GetString("MSG_CONF_NUMBERLIST_LOAD_ERROR") + actionResult2.ToString();
                             }
@@ -153,19 +151,19 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                         }
                         break;
 
-                    case ResponseCode.CONF_IN_RUNNING:
+                    case ResponseCode.ConferenceRunning:
                         actionMessage = OsSpecific.GetString("MSG_CONF_NOT_UPDATED_RUNNING");
                         break;
-                    case ResponseCode.FAILED_AUTHORIZATION:
+                    case ResponseCode.AuthorizationError:
                         actionMessage = OsSpecific.GetString("MSG_AUTH_ERROR");
                         break;
-                    case ResponseCode.PASSWORD_EXPIRE:
+                    case ResponseCode.LoginPasswordExpired:
                         actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                         break;
-                    case ResponseCode.RD_CONF_NOT_ALLOWED:
+                    case ResponseCode.ReservedConferencingNotAllowed:
                         actionMessage = OsSpecific.GetString("MSG_RD_CONF_NOT_ALLOWED");
                         break;
-                    case ResponseCode.RL_CONF_NOT_ALLOWED:
+                    case ResponseCode.ReservationLessConferencingNotAllowed:
                         actionMessage = OsSpecific.GetString("MSG_RL_CONF_NOT_ALLOWED");
                         break;
 
@@ -191,12 +189,12 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             else
             {
                 view.ShowMessage(actionMessage);
-                if (actionResult2 != ResponseCode.SUCCESS)
+                if (actionResult2 != ResponseCode.Ok)
                 {
                     view.ShowMessage(actionMessage2);
 
                 }
-                if (actionResult3 != ResponseCode.SUCCESS)
+                if (actionResult3 != ResponseCode.Ok)
                 {
                     view.ShowMessage(actionMessage3);
                 }
@@ -205,7 +203,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 // replaced by one at the new times. The new title uses conference.Name, not the
                 // schedule name, so the two titles can differ. Example: old start 10:00 with 30
                 // minutes gives an old end of 10:30.
-                if (actionResult == ResponseCode.SUCCESS)
+                if (actionResult == ResponseCode.Ok)
                 {
                     String string1 = conference.Name + " | " + OsSpecific.GetString("PARTICIPNAT_PASSCODE") + ": " + conference.ParticipantPin + "#";
                     List<ConferenceDtmfBinding> cc = null;
@@ -265,15 +263,15 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             inviteTitleLast = conferenceSchedule.Name + " | " + OsSpecific.GetString("PARTICIPNAT_PASSCODE") + ": " + conference.ParticipantPin + "#";
             switch (actionResult)
             {
-                case ResponseCode.SUCCESS:
+                case ResponseCode.Ok:
                     actionMessage = OsSpecific.GetString("MSG_CONF_DELETED");
 
                     break;
 
-                case ResponseCode.CONF_IN_RUNNING:
+                case ResponseCode.ConferenceRunning:
                     actionMessage = OsSpecific.GetString("MSG_CONF_NOT_DELETED_RUNNING");
                     break;
-                case ResponseCode.FAILED_AUTHORIZATION:
+                case ResponseCode.AuthorizationError:
                     actionMessage = OsSpecific.GetString("MSG_AUTH_ERROR");
                     break;
                 default:
@@ -290,7 +288,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         public void AfterDeleteConference()
         {
             view.ShowMessage(actionMessage);
-            if (actionResult == ResponseCode.SUCCESS)
+            if (actionResult == ResponseCode.Ok)
             {
                 view.DeleteCalenderInvite(ConferenceLastScheduleDate, inviteTitleLast);
                view.CloseView();

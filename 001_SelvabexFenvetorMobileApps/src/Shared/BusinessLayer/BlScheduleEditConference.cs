@@ -110,7 +110,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 if (!string.IsNullOrEmpty(this.user.Phone))
                 {
                     conference.Participants = new List<ConferenceParticipant>();
-                    conference.Participants.Add(new ConferenceParticipant() { Name = this.user.Name, DialOutNumber = Utility.GetSelvabexPhoneNumber(this.user.Phone, user), Phone = this.user.Phone, PhoneExtn = this.user.PhoneExtn, Type = ConferenceParticipantType.MODERATOR, DialOutExtn = this.user.PhoneExtn });
+                    conference.Participants.Add(new ConferenceParticipant() { Name = this.user.Name, DialOutNumber = Utility.GetSelvabexPhoneNumber(this.user.Phone, user), Phone = this.user.Phone, PhoneExtn = this.user.PhoneExtn, Type = ConferenceParticipantType.Moderator, DialOutExtn = this.user.PhoneExtn });
                 }
 
                 this.view.AddedParticipantCount = conference.Participants == null ? 0 : conference.Participants.Count;
@@ -231,24 +231,24 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                actionResult = user.ScheduleConference(conference, view.SendInviteSms, view.SendEmailInvite, out errorMessage, out warningMessage);
                 switch (actionResult)
                 {
-                    case ResponseCode.SUCCESS:
+                    case ResponseCode.Ok:
                         actionMessage = OsSpecific.GetString("MSG_CONF_CREATED");
                         break;
 
-                    case ResponseCode.USER_NOT_AUTHENTICATED:
+                    case ResponseCode.AuthenticationError:
                         actionMessage = OsSpecific.GetString("MSG_AUTH_ERROR");
                         break;
 
-                    case ResponseCode.PASSWORD_EXPIRED:
+                    case ResponseCode.LoginPasswordExpired:
                         actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                         break;
-                    case ResponseCode.RECURRING_CONFERENCE_SCHEDULING_NOT_ALLOWED:
+                    case ResponseCode.ReservedConferencingNotAllowed:
                         actionMessage = OsSpecific.GetString("MSG_RD_CONF_NOT_ALLOWED");
                         break;
-                    case ResponseCode.RECORDING_ALLOWED_CHANGED:
+                    case ResponseCode.ReservationLessConferencingNotAllowed:
                         actionMessage = OsSpecific.GetString("MSG_RL_CONF_NOT_ALLOWED");
                         break;
-                    case ResponseCode.CONCURRENT_CONFERENCE_SCHEDULING_NOT_ALLOWED:
+                    case ResponseCode.ConcurrentConferenceSchedulingNotAllowed:
                         actionMessage = OsSpecific.GetString("MSG_CONCURRENT_CONF_SCH_ERR");
                         break;
 
@@ -271,7 +271,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
             this.view.ShowMessage(actionMessage);
 
-            if (actionResult == ResponseCode.SUCCESS)
+            if (actionResult == ResponseCode.Ok)
             {
                 this.view.Close();
             }
@@ -294,7 +294,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 actionResult = user.EditSchedule(conference, view.SendInviteSms, view.SendEmailInvite);
                switch (actionResult)
                 {
-                    case ResponseCode.SUCCESS:
+                    case ResponseCode.Ok:
 
                         actionMessage = OsSpecific.GetString("MSG_CONF_UPDATED");
 
@@ -306,7 +306,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                         // AfterEditSchedule.
                         conferenceNumberListUrl = conference.GetNumberListUrlShort(out temp, out message);
 
-                        if (temp != ResponseCode.SUCCESS)
+                        if (temp != ResponseCode.Ok)
                         {
                             conferenceNumberListUrl = conference.GetNumberListUrlLong();
                         }
@@ -314,7 +314,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                         if (conference.NumberList == null)
                         {
                             actionResult2 = conference.LoadNumberList();
-                            if (actionResult2 != ResponseCode.SUCCESS)
+                            if (actionResult2 != ResponseCode.Ok)
                             {
                                 actionMessage2 = OsSpecific.GetString("MSG_CONF_NUMBERLIST_LOAD_ERROR") + actionResult2.ToString();
                             }
@@ -326,28 +326,28 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                             LoadDtmfProfile();
                         break;
 
-                    case ResponseCode.CONFERENCE_ALREADY_STARTED:
+                    case ResponseCode.ConferenceRunning:
                         actionMessage = OsSpecific.GetString("MSG_CONF_NOT_UPDATED_RUNNING");
                         break;
 
-                    case ResponseCode.USER_NOT_AUTHENTICATED:
+                    case ResponseCode.AuthenticationError:
                         actionMessage = OsSpecific.GetString("MSG_AUTH_ERROR");
                         break;
 
-                    case ResponseCode.PASSWORD_EXPIRED:
+                    case ResponseCode.LoginPasswordExpired:
                         actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                         break;
-                    case ResponseCode.RECURRING_CONFERENCE_SCHEDULING_NOT_ALLOWED:
+                    case ResponseCode.ReservedConferencingNotAllowed:
                         actionMessage = OsSpecific.GetString("MSG_RD_CONF_NOT_ALLOWED");
                         break;
-                    case ResponseCode.RECORDING_ALLOWED_CHANGED:
+                    case ResponseCode.ReservationLessConferencingNotAllowed:
                         actionMessage = OsSpecific.GetString("MSG_RL_CONF_NOT_ALLOWED");
                         break;
-                    case ResponseCode.CONCURRENT_CONFERENCE_SCHEDULING_NOT_ALLOWED:
+                    case ResponseCode.ConcurrentConferenceSchedulingNotAllowed:
                         actionMessage = OsSpecific.GetString("MSG_CONCURRENT_CONF_SCH_ERR");
                         break;
 
-                    case ResponseCode.CONFERENCE_DOES_NOT_EXIST:
+                    case ResponseCode.ConfNotFound:
                         actionMessage = OsSpecific.GetString("MSG_EDIT_CONF_NOT_FOUND");
                         break;
 
@@ -373,18 +373,18 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             }
             this.view.ShowMessage(actionMessage);
 
-            if (actionResult2 != ResponseCode.SUCCESS)
+            if (actionResult2 != ResponseCode.Ok)
             {
                 this.view.ShowMessage(actionMessage2);
             }
 
-            if (actionResult3 != ResponseCode.SUCCESS)
+            if (actionResult3 != ResponseCode.Ok)
             {
                 this.view.ShowMessage(actionMessage3);
             }
 
 
-            if (actionResult == ResponseCode.SUCCESS)
+            if (actionResult == ResponseCode.Ok)
             {
                 string title = conference.Name + " | " + OsSpecific.GetString("PARTICIPNAT_PASSCODE") + ": " + conference.ParticipantPin + "#";
 
@@ -405,7 +405,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         private ResponseCode LoadDtmfProfile()
         {
             actionResult3 = conference.LoadDtmfProfile();
-            if (actionResult3 == ResponseCode.SUCCESS)
+            if (actionResult3 == ResponseCode.Ok)
             {
                 partiProfile = conference.GetParticipantDtmfProfile();
                 modProfile = conference.GetModeratorDtmfProfile();     
@@ -424,25 +424,25 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             actionResult = user.DeleteConference(conference.Id);
             switch (actionResult)
             {
-                case ResponseCode.SUCCESS:
+                case ResponseCode.Ok:
                     actionMessage = OsSpecific.GetString("MSG_CONF_DELETED");
                     break;
 
-                case ResponseCode.CONFERENCE_ALREADY_STARTED:
+                case ResponseCode.ConferenceRunning:
                     actionMessage = OsSpecific.GetString("MSG_CONF_NOT_DELETED_RUNNING");
                     break;
 
-                case ResponseCode.USER_NOT_AUTHENTICATED:
+                case ResponseCode.AuthenticationError:
                     actionMessage = OsSpecific.GetString("MSG_AUTH_ERROR");
                     break;
 
-                case ResponseCode.PASSWORD_EXPIRED:
+                case ResponseCode.LoginPasswordExpired:
                     actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                     break;
-                case ResponseCode.RECURRING_CONFERENCE_SCHEDULING_NOT_ALLOWED:
+                case ResponseCode.ReservedConferencingNotAllowed:
                     actionMessage = OsSpecific.GetString("MSG_RD_CONF_NOT_ALLOWED");
                     break;
-                case ResponseCode.RECORDING_ALLOWED_CHANGED:
+                case ResponseCode.ReservationLessConferencingNotAllowed:
                     actionMessage = OsSpecific.GetString("MSG_RL_CONF_NOT_ALLOWED");
                     break;
 
@@ -456,7 +456,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         {
             this.view.ShowMessage(actionMessage);
 
-            if (actionResult == ResponseCode.SUCCESS)
+            if (actionResult == ResponseCode.Ok)
             {
                 // The calendar entry is found by the start time and title saved in AddView. For a
                 // new conference these were never set.
@@ -604,7 +604,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                         autoDialoutView.SmsAlert = false;
                         autoDialoutView.SmsAlertMinute = 5;
 
-                        autoDialoutView.AutoDialoutType = ConferenceAutoDialoutType.ConferenceStart;
+                        autoDialoutView.AutoDialoutType = ConferenceAutoDialoutType.ModeratorEntry;
                         autoDialoutView.AutoDialoutTime = 5;
                         autoDialoutView.AutoDialoutParticipantCount = 1;
                     }
@@ -661,7 +661,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
                 }
 
-                conference.AutoDialoutSettings.Type = ConferenceAutoDialoutType.ConferenceStart;
+                conference.AutoDialoutSettings.Type = ConferenceAutoDialoutType.ModeratorEntry;
                 conference.AutoDialoutSettings.MailAlert = autoDialoutView.MailAlert;
                 conference.AutoDialoutSettings.MailAlertBeforeMinutes = autoDialoutView.MailAlertMinute;
                 conference.AutoDialoutSettings.SmsAlert = autoDialoutView.SmsAlert;
@@ -924,7 +924,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                     return false;
                 }
 
-                ConferenceParticipant temp = new ConferenceParticipant() { Name = name, Email = email, DialOutNumber = phone, DialOutExtn = extension, Type = ConferenceParticipantType.PARTICIPANT };
+                ConferenceParticipant temp = new ConferenceParticipant() { Name = name, Email = email, DialOutNumber = phone, DialOutExtn = extension, Type = ConferenceParticipantType.Participant };
                 conference.Participants.Add(temp);
                 viewConfParityAdd.ShowMessage(OsSpecific.GetString("MSG_PARTI_ADDED"));
                 return true;

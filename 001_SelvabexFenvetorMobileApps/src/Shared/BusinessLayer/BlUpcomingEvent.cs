@@ -6,7 +6,6 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
     using Selvabex.Fenvetor.Mobile.Apps.Shared.Entity;
 
     using Selvabex.Fenvetor.Mobile.Apps.Shared.View;
-    using Selvabex.Fenvetor.Mobile.Apps.Shared.Exceptions;
     using Selvabex.Fenvetor.PublicApi.Contracts.v11;
 
     /// <summary>
@@ -28,7 +27,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         /// </summary>
         private Dictionary<string, ConferenceNumberList> NumberLists = new Dictionary<string, ConferenceNumberList>();
 
-        private ResponseCode actionResult = ResponseCode.Error;
+        private ResponseCode actionResult = ResponseCode.NoResponse;
         private string actionMessage = string.Empty;
 
         /// <summary>
@@ -148,12 +147,12 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                     {
                         switch (this.actionResult)
                         {
-                            case ResponseCode.AuthenticationFailure:
+                            case ResponseCode.AuthenticationError:
                                 {
                                     this.actionMessage = OsSpecific.GetString("MSG_INVALID_AUTH_ID");
                                     break;
                                 }
-                            case ResponseCode.ConferenceNotFound:
+                            case ResponseCode.ConfNotFound:
                                 {
                                     this.actionMessage = OsSpecific.GetString("MSG_CONF_NOT_FOUND");
                                     break;
@@ -173,7 +172,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             }
             else
             {
-                this.actionResult = ResponseCode.Error;
+                this.actionResult = ResponseCode.InvalidDataOrArgument;
                 this.actionMessage = OsSpecific.GetString("MSG_SEL_COR_CALENDER_EVENT");
             }
         }

@@ -17,7 +17,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         private EnUser user;
         private IViewUserAcd viewUserAcds;
         private List<ACD> userAcd;
-        private ResponseCode actionResult = ResponseCode.Failure;
+        private ResponseCode actionResult = ResponseCode.NoResponse;
 
         public BlUserAcd(EnUser user)
         {
@@ -35,7 +35,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         public void AfterLoadUserAcd()
         {
-            if (actionResult == ResponseCode.Success)
+            if (actionResult == ResponseCode.Ok)
             {
                 viewUserAcds.Acds = new List<ACD>(userAcd);
                 viewUserAcds.ShowData();
@@ -49,13 +49,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
                 switch (actionResult)
                 {
-                    case ResponseCode.Failure_AuthToken:
+                    case ResponseCode.AuthenticationError:
                         viewUserAcds.ShowError(OsSpecific.GetString("MSG_AUTH_ERROR"));
                         break;
-                    case ResponseCode.Failure_Password_Expire:
+                    case ResponseCode.LoginPasswordExpired:
                         viewUserAcds.ShowError(OsSpecific.GetString("MSG_PASSWORD_EXPIRE"));
                         break;
-                    case ResponseCode.Success:
+                    case ResponseCode.Ok:
                         break;
                     default:
                         viewUserAcds.ShowError(OsSpecific.GetString("MSG_ACD_LOAD_ERROR") + actionResult.ToString());

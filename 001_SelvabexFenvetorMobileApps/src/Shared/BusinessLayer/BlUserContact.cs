@@ -125,7 +125,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             // The full local contact list is sent together with the current groups. Sync is only
             // marked on when the server answers OKAY.
             actionResult = user.SetContectsAndGroups(OsSpecific.GetAllContacts(), user.ConfContactGroups);
-            if (actionResult == ResponseCode.OKAY)
+            if (actionResult == ResponseCode.Ok)
             {
                 // Sets the flag on the user and the view in one step, so the two cannot disagree.
                 view.PhoneContactSynced = user.SyncMobileContacts = true;
@@ -140,7 +140,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         public void AfterRequestSyncContact()
         {
             view.ShowMessage(actionMessage);
-            if (actionResult == ResponseCode.OKAY)
+            if (actionResult == ResponseCode.Ok)
             {
                 view.ReloadView();
                 // Refilters because the contact list may have changed with the sync.
@@ -174,19 +174,19 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             if (string.IsNullOrWhiteSpace(viewEditUserContact.Contact.DialOutNumber))
             {
                 actionMessage = OsSpecific.GetString("MSG_SPECIFY_PARTI_NUM");
-                actionResult = ResponseCode.VALIDATION_ERROR;
+                actionResult = ResponseCode.InvalidDataOrArgument;
                 return;
             }
             if (string.IsNullOrWhiteSpace(viewEditUserContact.Contact.Name))
             {
                 actionMessage = OsSpecific.GetString("MSG_SPECIFY_PARTI_NAME");
-                actionResult = ResponseCode.VALIDATION_ERROR;
+                actionResult = ResponseCode.InvalidDataOrArgument;
                 return;
             }
             if (!string.IsNullOrWhiteSpace(viewEditUserContact.Contact.Email) && !Utility.IsValidEmail(viewEditUserContact.Contact.Email))
             {
                 actionMessage = OsSpecific.GetString("MSG_SPECIFY_EMAIL");
-                actionResult = ResponseCode.VALIDATION_ERROR;
+                actionResult = ResponseCode.InvalidDataOrArgument;
                 return;
             }
             // The duplicate check runs only when the edit changed the contact's id. If the number
@@ -196,7 +196,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                     Utility.FindContactInContactList(viewEditUserContact.Contact, user.ConfContacts) != null)
             {
                 actionMessage = OsSpecific.GetString("MSG_NUM_EXTIST");
-                actionResult = ResponseCode.VALIDATION_ERROR;
+                actionResult = ResponseCode.InvalidDataOrArgument;
                 return;
             }
 
@@ -236,7 +236,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             // together with the groups that were rewritten above.
             actionResult = user.UpdateUserContacts(added,removed,toUpdate);
             
-            if (actionResult == ResponseCode.OKAY)
+            if (actionResult == ResponseCode.Ok)
             {
                 actionMessage = OsSpecific.GetString("MSG_CONTACT_UPDATED");
                 // The change is applied to the list that GetAllContacts returns instead of loading
@@ -259,7 +259,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             }
             else
             {
-                if (actionResult == ResponseCode.PASSWORD_EXPIRED)
+                if (actionResult == ResponseCode.LoginPasswordExpired)
                 {
                     actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                 }
@@ -270,7 +270,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         public void AfterUpdateContact()
         {
-            if (actionResult != ResponseCode.OKAY)
+            if (actionResult != ResponseCode.Ok)
             {
                 viewEditUserContact.ShowError(actionMessage);
             }
@@ -302,7 +302,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 // a delete.
                 actionResult = user.UpdateUserContacts(null,toDelete,toUpdate);
 
-                if (actionResult == ResponseCode.OKAY)
+                if (actionResult == ResponseCode.Ok)
                 {
                     actionMessage = OsSpecific.GetString("MSG_CONTACT_DELETED");
 
@@ -332,7 +332,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 }
                 else
                 {
-                    if (actionResult == ResponseCode.PASSWORD_EXPIRED)
+                    if (actionResult == ResponseCode.LoginPasswordExpired)
                     {
                         actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                     }
@@ -347,7 +347,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         {
             if (viewEditUserContact != null && editingContact != null)
             {
-                if (actionResult != ResponseCode.OKAY)
+                if (actionResult != ResponseCode.Ok)
                 {
                     viewEditUserContact.ShowError(actionMessage);
                 }
@@ -410,19 +410,19 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 if (string.IsNullOrWhiteSpace(phone))
                 {
                     actionMessage = OsSpecific.GetString("MSG_SPECIFY_PARTI_NUM");
-                    actionResult = ResponseCode.VALIDATION_ERROR;
+                    actionResult = ResponseCode.InvalidDataOrArgument;
                     return;
                 }
                 if (string.IsNullOrWhiteSpace(name))
                 {
                     actionMessage = OsSpecific.GetString("MSG_SPECIFY_PARTI_NAME");
-                    actionResult = ResponseCode.VALIDATION_ERROR;
+                    actionResult = ResponseCode.InvalidDataOrArgument;
                     return;
                 }
                 if (!string.IsNullOrWhiteSpace(email) && !Utility.IsValidEmail(email))
                 {
                     actionMessage = OsSpecific.GetString("MSG_SPECIFY_EMAIL");
-                    actionResult = ResponseCode.VALIDATION_ERROR;
+                    actionResult = ResponseCode.InvalidDataOrArgument;
                     return;
                 }
                 // A new contact is a duplicate if its phone and extension already match an
@@ -430,7 +430,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 if (Utility.FindContactInContactList(phone, extension, user.ConfContacts) != null)
                 {
                     actionMessage = OsSpecific.GetString("MSG_NUM_EXTIST");
-                    actionResult = ResponseCode.VALIDATION_ERROR;
+                    actionResult = ResponseCode.InvalidDataOrArgument;
                     return;
                 }
 
@@ -440,13 +440,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                     Email = email,
                     DialOutNumber = phone,
                     DialOutExtn = extension,
-                    Type = isModrator ? ConferenceParticipantType.MODERATOR : ConferenceParticipantType.PARTICIPANT
+                    Type = isModrator ? ConferenceParticipantType.Moderator : ConferenceParticipantType.Participant
                 };
                 // The contact goes into the local list only after the server accepts it.
                 actionResult = user.AddUserContact(newContact);
                 switch (actionResult)
                 {
-                    case ResponseCode.OKAY:
+                    case ResponseCode.Ok:
                         actionMessage = OsSpecific.GetString("MSG_PARTI_ADDED");
                         OsSpecific.GetAllContacts().Add(newContact);
                         OsSpecific.GetAllContacts().Sort(delegate(ConferenceParticipant x, ConferenceParticipant y)
@@ -454,7 +454,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                             return x.Name.ToUpper().CompareTo(y.Name.ToUpper());
                         });
                         break;
-                    case ResponseCode.PASSWORD_EXPIRED:
+                    case ResponseCode.LoginPasswordExpired:
                         actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                         break;
                     default:
@@ -470,7 +470,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         {
             if (viewUserContactAdd != null)
             {
-                if (actionResult == ResponseCode.OKAY)
+                if (actionResult == ResponseCode.Ok)
                 {
                     viewUserContactAdd.ShowMessage(actionMessage);
                     viewUserContactAdd.SingleContactAdded();
@@ -523,7 +523,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 }
 
                actionResult = user.UpdateUserContacts(added, deleted, new List<ConferenceContactGroup>(toUpdate.Values));
-               if (actionResult == ResponseCode.OKAY)
+               if (actionResult == ResponseCode.Ok)
                {
                    actionMessage = OsSpecific.GetString("MSG_CONTACT_UPDATED");
 
@@ -544,7 +544,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                }
                else
                {
-                   if (actionResult == ResponseCode.PASSWORD_EXPIRED)
+                   if (actionResult == ResponseCode.LoginPasswordExpired)
                    {
                        actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                    }
@@ -558,7 +558,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         {
             if (viewUserContactAdd != null)
             {
-                if (actionResult != ResponseCode.OKAY)
+                if (actionResult != ResponseCode.Ok)
                 {
                     viewUserContactAdd.ShowError(actionMessage);
                 }

@@ -172,7 +172,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             ConferenceParticipant contact = new ConferenceParticipant();
             contact.Name = name;
             contact.Email = email;
-            contact.Type = ConferenceParticipantType.CommonPhone;
+            contact.Type = ConferenceParticipantType.Participant;
             contact.DialOutNumber = Utility.GetSelvabexPhoneNumber(number, user);
             GroupAddEditView.UserGroup.Contacts.Add(contact);
             GroupAddEditView.ReloadGroupContacts();
@@ -196,13 +196,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             if (GroupAddEditView.UserGroup == null || string.IsNullOrWhiteSpace(GroupAddEditView.UserGroup.Name))
             {
                 actionMessage = OsSpecific.GetString("MSG_SPECIFY_GROUP_NAME");
-                actionResult = ResponseCode.WrongInput;
+                actionResult = ResponseCode.InvalidDataOrArgument;
                 return false;
             }
             if (GroupAddEditView.UserGroup.Contacts == null || GroupAddEditView.UserGroup.Contacts.Count == 0)
             {
                 actionMessage = OsSpecific.GetString("MSG_INVALID_LESS_GROUP_CONTACT");
-                actionResult = ResponseCode.WrongInput;
+                actionResult = ResponseCode.InvalidDataOrArgument;
                 return false;
             }
             return true;
@@ -214,7 +214,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         /// </summary>
         private void AfterAction()
         {
-            if (actionResult == ResponseCode.Success)
+            if (actionResult == ResponseCode.Ok)
             {
                 GroupAddEditView.ShowMessage(actionMessage);
                 GroupAddEditView.CloseView();
@@ -246,13 +246,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 actionResult = user.AddUserContactGroup(GroupAddEditView.UserGroup);
                 switch (actionResult)
                 {
-                    case ResponseCode.Success:
+                    case ResponseCode.Ok:
                         actionMessage = OsSpecific.GetString("MSG_GROUP_CREATED");
                         break;
-                    case ResponseCode.AuthError:
+                    case ResponseCode.AuthenticationError:
                         actionMessage = OsSpecific.GetString("MSG_AUTH_ERROR");
                         break;
-                    case ResponseCode.PasswordExpired:
+                    case ResponseCode.LoginPasswordExpired:
                         actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                         break;
                     default:
@@ -284,15 +284,15 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 actionResult = user.UpdateUserContactGroup(editingUserGroup, GroupAddEditView.UserGroup);
                 switch (actionResult)
                 {
-                    case ResponseCode.Success:
+                    case ResponseCode.Ok:
                         // The detail screen is given the edited copy only on success.
                         GroupDetailView.UserGroup = GroupAddEditView.UserGroup;
                         actionMessage = OsSpecific.GetString("MSG_GROUP_UPDATED");
                         break;
-                    case ResponseCode.AuthError:
+                    case ResponseCode.AuthenticationError:
                         actionMessage = OsSpecific.GetString("MSG_AUTH_ERROR");
                         break;
-                    case ResponseCode.PasswordExpired:
+                    case ResponseCode.LoginPasswordExpired:
                         actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                         break;
                     default:
@@ -319,13 +319,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 actionResult = user.DeleteUserContactGroup(editingUserGroup);
                 switch (actionResult)
                 {
-                    case ResponseCode.Success:
+                    case ResponseCode.Ok:
                         actionMessage = OsSpecific.GetString("MSG_GROUP_DELETED");
                         break;
-                    case ResponseCode.AuthError:
+                    case ResponseCode.AuthenticationError:
                         actionMessage = OsSpecific.GetString("MSG_AUTH_ERROR");
                         break;
-                    case ResponseCode.PasswordExpired:
+                    case ResponseCode.LoginPasswordExpired:
                         actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                         break;
                     default:

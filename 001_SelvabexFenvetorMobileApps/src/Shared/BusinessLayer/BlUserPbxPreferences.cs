@@ -18,7 +18,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         private IViewPbxPreferences viewPreference;
         private PbxSetting pbxSettings;
         private IViewPbxForwardingNumChange viewForwardingNumChange;
-        private ResponseCode actionResult = ResponseCode.Failure;
+        private ResponseCode actionResult = ResponseCode.NoResponse;
         private String actionMessage = String.Empty;
 
         public BlUserPbxPreferences(EnUser user)
@@ -41,16 +41,16 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
             switch (actionResult)
             {
-                case ResponseCode.Failure_AuthToken:
+                case ResponseCode.AuthenticationError:
                     actionMessage = OsSpecific.GetString("MSG_AUTH_ERROR");
                     break;
-                case ResponseCode.Failure_Password_Expire:
+                case ResponseCode.LoginPasswordExpired:
                     actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                     break;
-                case ResponseCode.Failure_CallForwardTo_Number_Not_Valid:
+                case ResponseCode.PbxExtensionNotValid:
                     actionMessage = OsSpecific.GetString("MSG_PBX_PREFERENCE_UPDATE_FAIL_CALL_FORWARD_ID");
                     break;
-                case ResponseCode.Success:
+                case ResponseCode.Ok:
                     break;
                 default:
                     actionMessage = OsSpecific.GetString("MSG_PBX_PREFERENCE_LOAD_ERROR") + actionResult.ToString();
@@ -60,7 +60,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         public void AfterLoadPreferences()
         {
-            if (actionResult == ResponseCode.Success)
+            if (actionResult == ResponseCode.Ok)
             {
                 viewPreference.CallForwardingEnabled = pbxSettings.CallForwardingEnabled;
                 viewPreference.RecordAllExternalCalls = pbxSettings.RecordAllExternalCalls;
@@ -91,7 +91,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 if (String.IsNullOrWhiteSpace(pbxSettings.CallForwardToPhoneNumber.Trim()))
                 {
                     actionMessage = OsSpecific.GetString("MSG_SPECIFY_CALL_FORWARD_NO");
-                    actionResult = ResponseCode.Failure;
+                    actionResult = ResponseCode.InvalidDataOrArgument;
                     return false;
                 }
 
@@ -100,7 +100,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 if (pbxSettings.CallForwardToExtension && pbxSettings.CallForwardToPhoneNumber.Trim() == user.PbxPhoneExtension.Trim())
                 {
                     actionMessage = OsSpecific.GetString("MSG_PBX_CALL_FORWARD_NOT_ALLOW_EXN");
-                    actionResult = ResponseCode.Failure;
+                    actionResult = ResponseCode.InvalidDataOrArgument;
                     return false;
                 }
                 else
@@ -132,19 +132,19 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
                 switch (actionResult)
                 {
-                    case ResponseCode.Success:
+                    case ResponseCode.Ok:
                         actionMessage = OsSpecific.GetString("MSG_PBX_PREFERECES_UPDATED");
                         break;
-                    case ResponseCode.Failure_AuthToken:
+                    case ResponseCode.AuthenticationError:
                         actionMessage = OsSpecific.GetString("MSG_AUTH_ERROR");
                         break;
-                    case ResponseCode.Failure_Password_Expire:
+                    case ResponseCode.LoginPasswordExpired:
                         actionMessage = OsSpecific.GetString("MSG_PASSWORD_EXPIRE");
                         break;
-                    case ResponseCode.Failure_CallForwardTo_Extn_Not_Valid:
+                    case ResponseCode.PbxExtensionNotExists:
                         actionMessage = OsSpecific.GetString("MSG_PBX_PREFERENCE_UPDATED_ERROR_EXTN_NOT_EXITS");
                         break;
-                    case ResponseCode.Failure_CallForwardTo_Number_Not_Valid:
+                    case ResponseCode.PbxExtensionNotValid:
                         actionMessage = OsSpecific.GetString("MSG_CALL_FORWORD_EXTN_NOT_VAILD");
                         break;
                     default:
@@ -156,7 +156,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         public void AfterSetPreferences()
         {
-            if (actionResult == ResponseCode.Success)
+            if (actionResult == ResponseCode.Ok)
             {
                 viewPreference.ShowMessage(actionMessage);
             }

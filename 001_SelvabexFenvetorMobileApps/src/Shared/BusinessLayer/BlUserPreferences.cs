@@ -11,7 +11,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 	{
 		private EnUser user;
 		IViewUserPreference PreferenceView;
-		private ResponseCode actionResult = ResponseCode.ClientDefinedErrorUnknown;
+		private ResponseCode actionResult = ResponseCode.NoResponse;
 		private string actionMessage = string.Empty;
 
 		public BlUserPreferences (EnUser user)
@@ -66,7 +66,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 			}
 			else if (PreferenceView.ReservedConfereneStartReminderMinutes == 0)
 			{
-				actionResult = ResponseCode.ClientDefinedErrorUnknown;
+				actionResult = ResponseCode.InvalidDataOrArgument;
 				actionMessage = OsSpecific.GetString ("MSG_MAIL_REMINDER_NOT_ZERO");
 				return;
 			}
@@ -78,17 +78,17 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 				PreferenceView.ReservedConferenceStartReminder, PreferenceView.ReservedConfereneStartReminderMinutes);
 			switch (actionResult)
 			{
-			case ResponseCode.OK:
+			case ResponseCode.Ok:
 				actionMessage = OsSpecific.GetString ("MSG_PREFERENCE_UPDATED");
 				if (PreferenceView.SyncContacts)
 				{
 					actionMessage += Environment.NewLine + UpadateContactGroup();
 				}
 				break;
-			case ResponseCode.AuthenticationFailed:
+			case ResponseCode.AuthenticationError:
 				actionMessage = OsSpecific.GetString ("MSG_AUTH_ERROR");
 				break;
-			case ResponseCode.AuthenticationPasswordExpired:
+			case ResponseCode.LoginPasswordExpired:
 				actionMessage = OsSpecific.GetString ("MSG_PASSWORD_EXPIRE");
 				break;
 			default:
@@ -100,7 +100,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 		string UpadateContactGroup()
 		{
 			actionResult = user.SetContectsAndGroups(OsSpecific.GetAllContacts(), user.ConfContactGroups);
-			if (actionResult == ResponseCode.OK)
+			if (actionResult == ResponseCode.Ok)
 			{
 				return OsSpecific.GetString("MSG_CONTACTS_SYNCED");
 			}

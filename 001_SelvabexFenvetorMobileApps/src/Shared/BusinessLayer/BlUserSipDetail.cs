@@ -18,7 +18,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         private EnUser user;
         private IViewUserSipDetail view;
         private UserSipDetail sipDetail;
-        private ResponseCode actionResult = ResponseCode.Failure;
+        private ResponseCode actionResult = ResponseCode.NoResponse;
         private IViewResetPbxPassword resetPbxPasswordView;
         private string newPassword;
 
@@ -42,7 +42,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             {
                 this.sipDetail = user.GetSipDetail(out actionResult);
 
-                if (actionResult == ResponseCode.Success)
+                if (actionResult == ResponseCode.Ok)
                 {
                     this.view.Domain = this.sipDetail.Domain;
                     this.view.Extension = this.sipDetail.Extension;
@@ -84,12 +84,12 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             {
                 switch (actionResult)
                 {
-                    case ResponseCode.Success:
+                    case ResponseCode.Ok:
                         break;
-                    case ResponseCode.Failure_AuthToken:
+                    case ResponseCode.AuthenticationError:
                         view.ShowError(OsSpecific.GetString("MSG_AUTH_ERROR"));
                         break;
-                    case ResponseCode.Failure_Password_Expire:
+                    case ResponseCode.LoginPasswordExpired:
                         view.ShowError(OsSpecific.GetString("MSG_PASSWORD_EXPIRE"));
                         break;
                     default:
@@ -164,13 +164,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         /// </summary>
         public void AfterResetPbxPassword()
         {
-            if (actionResult == ResponseCode.Success)
+            if (actionResult == ResponseCode.Ok)
             {
                 this.view.Password = this.sipDetail.Password = newPassword;
                 this.view.ShowDetail();
                 resetPbxPasswordView.ShowMessage(OsSpecific.GetString("MSG_PBX_PASSWORD_RESET"));
             }
-            else if (actionResult == ResponseCode.Failure_Password_Expire)
+            else if (actionResult == ResponseCode.LoginPasswordExpired)
             {
                 resetPbxPasswordView.ShowMessage(OsSpecific.GetString("MSG_PASSWORD_EXPIRE"));
             }

@@ -1,4 +1,3 @@
-using Selvabex.Fenvetor.ApiCaller;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Entity;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.Common;
 using System;
@@ -51,7 +50,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             this.InviteView.Conference = conference;
 			// Scheduled rooms have a fixed time and duration, so the inputs are locked; other
 			// rooms let the user choose.
-			if(conference.RoomType == ConferenceRoomType.ScheduledRoom)
+			if(conference.RoomType == ConferenceRoomType.Reserved)
 			{
 				this.InviteView.EnableInput = false;
 			}
@@ -66,11 +65,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             // A loaded list is kept, so only the first call reaches the server.
             if (conference.NumberList != null)
             {
-                actionResult = ResponseCode.Success;
+                actionResult = ResponseCode.Ok;
                 return actionResult;
             }
             actionResult = conference.LoadNumberList();
-            if (actionResult != ResponseCode.Success)
+            if (actionResult != ResponseCode.Ok)
             {
                 actionMessage = OsSpecific.GetString("MSG_SMS_INVITE_ERROR") + actionResult.ToString();
             }
@@ -80,7 +79,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         public ResponseCode LoadDtmfProfile()
         {
 			actionResult = conference.LoadDtmfProfile();
-			if(actionResult==ResponseCode.Success)
+			if(actionResult==ResponseCode.Ok)
 			{
 				this.partiProfile = conference.GetParticipantDtmfProfile ();
 				this.modProfile = conference.GetModeratorDtmfProfile ();
@@ -99,7 +98,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             ResponseCode urlResult;
             string errorMessage;
             string numberListUrl = conference.GetNumberListUrlShort(out urlResult, out errorMessage);
-            if (urlResult != ResponseCode.Success)
+            if (urlResult != ResponseCode.Ok)
             {
                 numberListUrl = conference.GetNumberListUrlLong();
             }
@@ -111,7 +110,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             SmsTemplate = string.Empty;
             // ValidateInput and LoadNumberList set actionResult on failure, so
             // AfterAskToSendSmsInvite shows their message.
-            if (InviteView != null && ValidateInput() && LoadNumberList() == ResponseCode.Success)
+            if (InviteView != null && ValidateInput() && LoadNumberList() == ResponseCode.Ok)
             {
                 SmsTemplate = OsSpecific.GetInviteTemplate(InviteType.Sms);
                 SmsTemplate = SmsTemplate.Replace("###CONF_ID###", conference.Id);
@@ -137,7 +136,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 				// instead of a number-list URL.
 				if(OsSpecific.GetString("APP_BRANDING").ToUpper() == "MIDATIA")
 				{
-					if(LoadDtmfProfile()==ResponseCode.Success)
+					if(LoadDtmfProfile()==ResponseCode.Ok)
 					{
 						string numberlist = string.Empty;
 						if(conference.DefaultNumbers!=null)
@@ -164,7 +163,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 							// none, the placeholder becomes empty.
 							foreach (var binding in partiProfile.Bindings)
 							{
-								if (binding.Action == ConferenceDtmfAction.Mute)
+								if (binding.Action == ConferenceDtmfAction.SelfMute)
 								{
 									muteTag = binding.Digits;
 									break;
@@ -183,7 +182,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         public void AfterAskToSendSmsInvite()
         {
-            if (actionResult == ResponseCode.Success)
+            if (actionResult == ResponseCode.Ok)
             {
                 InviteView.ShowSmsInvite(SmsTemplate);
             }
@@ -198,14 +197,14 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             // error message.
             if (int.Parse(InviteView.ConferenceDuration) < 0)
             {
-                actionResult = ResponseCode.UnknownResult;
+                actionResult = ResponseCode.InvalidDataOrArgument;
                 actionMessage = OsSpecific.GetString("MSG_INVITE_DURATION_INVALID");
                 return;
             }
             if (conference.NumberList == null)
             {
                 actionResult = conference.LoadNumberList();
-                if (actionResult != ResponseCode.Success)
+                if (actionResult != ResponseCode.Ok)
                 {
                     actionMessage = OsSpecific.GetString("MSG_CONF_NUMBERLIST_LOAD_ERROR") + actionResult.ToString();
                     return;
@@ -222,7 +221,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         public void AfterAskCalenderInvite()
         {
 
-            if (actionResult == ResponseCode.Success)
+            if (actionResult == ResponseCode.Ok)
             {
                 // The bindings are null when the DTMF profile was never loaded.
                 List<ConferenceDtmfBinding> partiBindings = (this.partiProfile == null ? null : this.partiProfile.Bindings);
@@ -239,7 +238,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         private DateTime GetInviteStartTime()
         {
-            if (conference.RoomType == ConferenceRoomType.ScheduledRoom)
+            if (conference.RoomType == ConferenceRoomType.Reserved)
             {
                 if (conferenceSchedule != null )
                 {
@@ -289,7 +288,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         private String ConferenceDuration()
         {
-            if (conference.RoomType == ConferenceRoomType.ScheduledRoom)
+            if (conference.RoomType == ConferenceRoomType.Reserved)
             {
                 if (conferenceSchedule != null )
                 {
@@ -312,7 +311,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         {
             if (int.Parse(InviteView.ConferenceDuration) < 0)
             {
-                actionResult = ResponseCode.UnknownResult;
+                actionResult = ResponseCode.InvalidDataOrArgument;
                 actionMessage = OsSpecific.GetString("MSG_INVITE_DURATION_INVALID");
                 return false;
             }

@@ -231,7 +231,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Common
                                 Name = cur.GetString(cur.GetColumnIndex(projectionPhone[1])),
                                 DialOutNumber = selvabexUserPhoneNumber,
                                 Email = emialId,
-                                Type = ConferenceParticipantType.Contact
+                                Type = ConferenceParticipantType.Participant
                             });
                             // Reset so the next contact does not inherit this contact's email.
                             emialId = string.Empty;
@@ -281,7 +281,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Common
         /// <returns></returns>
         public static ClientType OsType()
         {
-            return ClientType.MobileAndroid;
+            return ClientType.AndroidMobile;
         }
 
         /// <summary>

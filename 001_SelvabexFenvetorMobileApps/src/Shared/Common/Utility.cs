@@ -209,40 +209,40 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Common
 			string text = string.Empty;
 			switch (action)
 			{
-			case ConferenceDtmfAction.IllegalAttemptToModeratorPin:
+			case ConferenceDtmfAction.ClosureExtension:
 				text = OsSpecific.GetString("DTMFCLOSUREEXTENSION");
 				break;
-			case ConferenceDtmfAction.Conferencing:
+			case ConferenceDtmfAction.ConferenceExtension:
 				text = OsSpecific.GetString("DTMFCONFEXTENSION");
 				break;
-			case ConferenceDtmfAction.MeetingJoin:
+			case ConferenceDtmfAction.ConferenceJoin:
 				text = OsSpecific.GetString("DTMFCONFERENCEJOIN");
 				break;
-			case ConferenceDtmfAction.DialOut:
+			case ConferenceDtmfAction.Dialout:
 				text = OsSpecific.GetString("DTMFDIALOUT");
 				break;
-			case ConferenceDtmfAction.DestroyConference:
+			case ConferenceDtmfAction.EndConference:
 				text = OsSpecific.GetString("DTMFENDCONF");
 				break;
-			case ConferenceDtmfAction.FloodgateControl:
+			case ConferenceDtmfAction.FloodGate:
 				text = OsSpecific.GetString("DTMFFLOODGATE");
 				break;
 			case ConferenceDtmfAction.LeaveConference:
 				text = OsSpecific.GetString("DTMFLEAVECONFERENCE");
 				break;
-			case ConferenceDtmfAction.SetLectureMode:
+			case ConferenceDtmfAction.LectureMode:
 				text = OsSpecific.GetString("DTMFLECTUREMODE");
 				break;
 			case ConferenceDtmfAction.Lock:
 				text = OsSpecific.GetString("DTMFLOCK");
 				break;
-			case ConferenceDtmfAction.MicVolChange:
+			case ConferenceDtmfAction.MicVolumeDown:
 				text = OsSpecific.GetString("DTMFMICVOLUMEDOWN");
 				break;
-			case ConferenceDtmfAction.MicVolChange2:
+			case ConferenceDtmfAction.MicVolumeUp:
 				text = OsSpecific.GetString("DTMFMICVOLUMEUP");
 				break;
-			case ConferenceDtmfAction.OperatorCall:
+			case ConferenceDtmfAction.Operator:
 				text = OsSpecific.GetString("DTMFOPERATOR");
 				break;
 			case ConferenceDtmfAction.PlayParticipantCount:
@@ -263,31 +263,31 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Common
 			case ConferenceDtmfAction.Poll5:
 				text = OsSpecific.GetString("DTMFPOLL5");
 				break;
-			case ConferenceDtmfAction.QnA:
+			case ConferenceDtmfAction.Qna:
 				text = OsSpecific.GetString("DTMFQNA");
 				break;
-			case ConferenceDtmfAction.PollAddQuestion:
+			case ConferenceDtmfAction.QnaAskQuestion:
 				text = OsSpecific.GetString("DTMFQNAASKQUESTION");
 				break;
-			case ConferenceDtmfAction.QnAPickNext:
+			case ConferenceDtmfAction.QnaPickNext:
 				text = OsSpecific.GetString("DTMFQNAPICKNEXT");
 				break;
-			case ConferenceDtmfAction.RecordConferenceToggle:
+			case ConferenceDtmfAction.Recording:
 				text = OsSpecific.GetString("DTMFRECORDING");
 				break;
-			case ConferenceDtmfAction.DoRollCall:
+			case ConferenceDtmfAction.RollCall:
 				text = OsSpecific.GetString("DTMFROLLCALL");
 				break;
-			case ConferenceDtmfAction.PlayRollCall:
+			case ConferenceDtmfAction.RollCallStart:
 				text = OsSpecific.GetString("DTMFROLLCALLSTART");
 				break;
-			case ConferenceDtmfAction.MuteToggle:
+			case ConferenceDtmfAction.SelfMute:
 				text = OsSpecific.GetString("DTMFSELFMUTE");
 				break;
-			case ConferenceDtmfAction.SpkVolChange:
+			case ConferenceDtmfAction.SpeakerVolumeDown:
 				text = OsSpecific.GetString("DTMFSPEAKERVOLUMEDOWN");
 				break;
-			case ConferenceDtmfAction.SpkVolChange2:
+			case ConferenceDtmfAction.SpeakerVolumeUp:
 				text = OsSpecific.GetString("DTMFSPEAKERVOLUMEUP");
 				break;
 			}
@@ -318,13 +318,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Common
 					return OsSpecific.GetString("PBX_EXTENSION_TYPE_IVR");
 				case PbxExtensionType.None:
 					return OsSpecific.GetString("PBX_EXTENSION_TYPE_NONE");
-				case PbxExtensionType.Pickup:
+				case PbxExtensionType.PickUp:
 					return OsSpecific.GetString("PBX_EXTENSION_TYPE_PICKUP");
 				case PbxExtensionType.User:
 					return OsSpecific.GetString("PBX_EXTENSION_TYPE_USER");
 				case PbxExtensionType.External:
 					return OsSpecific.GetString("PBX_EXTENSION_TYPE_EXTERNAL");
-				case PbxExtensionType.DigitGatherIvr:
+				case PbxExtensionType.DigitsGatherIvr:
 					return OsSpecific.GetString("PBX_EXTENSION_TYPE_DIGIT_GETHER_IVR");
 				default:
 					return OsSpecific.GetString("PBX_EXTENSION_TYPE_NONE");
@@ -335,13 +335,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Common
 		{
 			switch (type)
 			{
-				case ConferenceAutoDialoutType.ChairPersonEntry:
+				case ConferenceAutoDialoutType.ModeratorEntry:
 					return OsSpecific.GetString("CHAIRPERSON_ENTRY");
 				case ConferenceAutoDialoutType.ParticipantCount:
 					return OsSpecific.GetString("PARTICIPANT_COUNT");
-				case ConferenceAutoDialoutType.ScheduleTime:
+				case ConferenceAutoDialoutType.ScheduledTime:
 					return OsSpecific.GetString("SCHEDULE_TIME");
-				case ConferenceAutoDialoutType.TimeBased:
+				case ConferenceAutoDialoutType.Time:
 					return OsSpecific.GetString("TIME_BASED");
 				default:
 					return OsSpecific.GetString("CHAIRPERSON_ENTRY");

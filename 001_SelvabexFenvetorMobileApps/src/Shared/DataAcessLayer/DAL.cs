@@ -222,7 +222,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
 
                 // response is used without a null check, so a null result from the helper lands in
                 // the catch and yields null.
-                if (response.Code == ResponseCode.Success)
+                if (response.Code == ResponseCode.Ok)
                 {
                     // Estimates the server clock offset by assuming the reply was stamped halfway
                     // through the round trip. For example, with a 2 s round trip and a server time
@@ -293,7 +293,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                                     resUserSyncContact = DAL.SetUserConfereneContactGroups(response.User.Id, allContacts, currentUser.ConfContactGroups);
                                 }
 
-                                if (resUserSyncContact != null && resUserSyncContact.Code == ResponseCode.Success)
+                                if (resUserSyncContact != null && resUserSyncContact.Code == ResponseCode.Ok)
                                 {
                                     currentUser.ConfContacts = new List<ConferenceParticipant>(allContacts);
                                 }
@@ -344,7 +344,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                 ResUserAuthenticate response = null;
                 DateTime st = DateTime.Now;
                 response = WebRequestHelper.MakeWebRequest(ServerAddress + "/v11/Request/UserAuthenticate", request, typeof(ResUserAuthenticate)) as ResUserAuthenticate;
-                if (response.Code == ResponseCode.Success)
+                if (response.Code == ResponseCode.Ok)
                 {
                     DateTime rt = DateTime.Now;
                     TimeSpan Td = rt.Subtract(st);
@@ -410,7 +410,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                                         resUserSyncContact = DAL.SetUserConfereneContactGroups(response.User.Id, allContacts, currentUser.ConfContactGroups);
                                     }
 
-                                    if (resUserSyncContact != null && resUserSyncContact.Code == ResponseCode.Success)
+                                    if (resUserSyncContact != null && resUserSyncContact.Code == ResponseCode.Ok)
                                     {
                                         currentUser.ConfContacts = new List<ConferenceParticipant>(allContacts);
                                     }
@@ -423,7 +423,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                         thr.Start();
                     }
                 }
-                else if (response.Code == ResponseCode.PasswordHasChanged)
+                else if (response.Code == ResponseCode.LoginPasswordExpired)
                 {
                     if (userData == null)
                     {

@@ -303,7 +303,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResConferenceDialout res = DAL.ConferenceDailout(Id, userList);
             if (res == null)
             {
-                return ResponseCode.Req_Send_Fail_Exception;
+                return ResponseCode.NoResponse;
             }
             else
             {
@@ -321,13 +321,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResConferenceGenerateNewPins res = DAL.ChangeConferencePin(req);
             if (res == null)
             {
-                return ResponseCode.Req_Send_Fail_Exception;
+                return ResponseCode.NoResponse;
             }
             else
             {
                 // The local PINs change only when the call succeeds. On any other code the old
                 // PINs stay.
-                if (res.Code == ResponseCode.Successful)
+                if (res.Code == ResponseCode.Ok)
                 {
                     this.ParticipantPin = res.ParticipantPin;
                     this.ModeratorPin = res.ModeratorPin;
@@ -341,7 +341,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResConferenceGetNumberList res = DAL.RequestGetConferenceNumberList(this.Id);
             if (res == null)
             {
-                return ResponseCode.Req_Send_Fail_Exception;
+                return ResponseCode.NoResponse;
             }
             else
             {
@@ -375,7 +375,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
                 req.StartTime = Utility.GetUniversalTime(schedule.StartTime);
                 ResConferenceScheduleEdit res = DAL.EditRecurringSchedule(req);
                 // res is dereferenced with no null check, unlike the other calls.
-                if (res.Code == ResponseCode.Successful)
+                if (res.Code == ResponseCode.Ok)
                 {
                     match.Duration = schedule.Duration;
                     match.Id = schedule.Id;
@@ -397,7 +397,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             }
             else
             {
-                return ResponseCode.Req_Send_Fail_Exception;
+                return ResponseCode.NoResponse;
             }
         }
 
@@ -414,7 +414,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
                 req.ConferenceId = this.Id;
                 req.ScheduleId = scheduleId;
                 ResConferenceScheduleDelete res = DAL.DeleteRecurringSchedule(req);
-                if (res.Code == ResponseCode.Successful)
+                if (res.Code == ResponseCode.Ok)
                 {
                     Schedules.Remove(match);
                 }
@@ -422,7 +422,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             }
             else
             {
-                return ResponseCode.Req_Send_Fail_Exception;
+                return ResponseCode.NoResponse;
             }
         }
 
@@ -437,7 +437,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
         /// </summary>
         public string GetNumberListUrlShort(out ResponseCode responseCode, out string errorMessage)
         {
-            responseCode = ResponseCode.Successful;
+            responseCode = ResponseCode.Ok;
             errorMessage = String.Empty;
             ReqCreateShortUrl req = new ReqCreateShortUrl();
             req.Url = Utility.GetNumberListUrl(this);
@@ -455,7 +455,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
         {
             if (modDtmfProfile != null && partiDtmfProfile != null)
             {
-                return ResponseCode.Successful;
+                return ResponseCode.Ok;
             }
             ReqConferenceGetDtmfProfile req = new ReqConferenceGetDtmfProfile();
             req.ConferenceId = this.Id;
@@ -466,7 +466,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             partiDtmfProfile = null;
             if (res == null)
             {
-                return ResponseCode.Req_Send_Fail_Exception;
+                return ResponseCode.NoResponse;
             }
             else
             {
@@ -482,7 +482,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
         /// </summary>
         public ConferenceDtmfProfile GetModeratorDtmfProfile()
         {
-            if (LoadDtmfProfile() == ResponseCode.Successful)
+            if (LoadDtmfProfile() == ResponseCode.Ok)
             {
                 return modDtmfProfile;
             }
@@ -494,7 +494,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
 
         public ConferenceDtmfProfile GetParticipantDtmfProfile()
         {
-            if (LoadDtmfProfile() == ResponseCode.Successful)
+            if (LoadDtmfProfile() == ResponseCode.Ok)
             {
                 return partiDtmfProfile;
             }

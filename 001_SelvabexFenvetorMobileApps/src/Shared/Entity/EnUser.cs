@@ -126,11 +126,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             password = Utility.GetMd5Hash(password);
             ResUserAuthenticate resAuthenicate = DAL.RequestAuthenticate(userId, password, this);
             if (resAuthenicate == null)
-                return ResponseCode.FAILURE;
+                return ResponseCode.NoResponse;
 
-            if (resAuthenicate.Code != ResponseCode.SUCCESS)
+            if (resAuthenicate.Code != ResponseCode.Ok)
             {
-                if (resAuthenicate.Code == ResponseCode.PASSWORD_SECURITY_ERROR)
+                if (resAuthenicate.Code == ResponseCode.LoginPasswordExpired)
                 {
                     this.password = password;
                 }
@@ -185,7 +185,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
         {
             ResUserGetUpcomingConferences conferenceResponse = null;
             conferenceResponse = DAL.RequestGetAllUserUpComingConference(this.Id, this.Email, this.password);
-            if (conferenceResponse != null && conferenceResponse.Code == ResponseCode.SUCCESS)
+            if (conferenceResponse != null && conferenceResponse.Code == ResponseCode.Ok)
             {
                 foreach (Conference c in conferenceResponse.Conferences)
                 {
@@ -196,7 +196,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             }
             else
             {
-                return ResponseCode.FAILURE;
+                return ResponseCode.NoResponse;
             }
         }
 
@@ -208,9 +208,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResUserGetConferenceSettings result = DAL.RequestGetUserConferenceSettings(this.Email, this.password);
             if (result == null || result.Settings == null)
             {
-                return ResponseCode.FAILURE;
+                return ResponseCode.NoResponse;
             }
-            if (result.Code == ResponseCode.SUCCESS)
+            if (result.Code == ResponseCode.Ok)
             {
                 ConferenceConfiguration = result.Settings;
                 ConfRoomSize = result.ConferenceRoomSize;
@@ -235,7 +235,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
         /// <returns></returns>
         private int SortedPosition(EnConference conference)
         {
-            if (conference.RoomType == ConferenceRoomType.Permanent)
+            if (conference.RoomType == ConferenceRoomType.ReservationLess)
             {
                 return 0;
             }
@@ -244,7 +244,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
                 int position = 0;
                 foreach (EnConference conf in Conferences)
                 {
-                    if (conf.RoomType == ConferenceRoomType.Permanent)
+                    if (conf.RoomType == ConferenceRoomType.ReservationLess)
                         position++;
                     else
                     {
@@ -291,11 +291,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
 
             if (response == null)
             {
-                return ResponseCode.FAILURE;
+                return ResponseCode.NoResponse;
             }
             else
             {
-                if (response.Code != ResponseCode.SUCCESS)
+                if (response.Code != ResponseCode.Ok)
                 {
                     return response.Code;
                 }
@@ -322,11 +322,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResConferenceEdit response = DAL.EditSchedule(conference, sendSmsInvite, sendMailInvite);
             if (response == null)
             {
-                return ResponseCode.FAILURE;
+                return ResponseCode.NoResponse;
             }
             else
             {
-                if (response.Code != ResponseCode.SUCCESS)
+                if (response.Code != ResponseCode.Ok)
                     return response.Code;
                 else
                 {
@@ -357,11 +357,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResConferenceDelete response = DAL.DeleteSchedule(conferenceId);
             if (response == null)
             {
-                return ResponseCode.FAILURE;
+                return ResponseCode.NoResponse;
             }
             else
             {
-                if (response.Code != ResponseCode.SUCCESS)
+                if (response.Code != ResponseCode.Ok)
                 {
                     return response.Code;
                 }
@@ -383,8 +383,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
         {
             ResUserSetConferenceContactGroups res = DAL.SetUserConfereneContactGroups(this.Id, userContacts, userGroups);
             if (res == null)
-                return ResponseCode.FAILURE;
-            else if (res.Code != ResponseCode.SUCCESS)
+                return ResponseCode.NoResponse;
+            else if (res.Code != ResponseCode.Ok)
                 return res.Code;
 
             ConfContacts = new List<ConferenceParticipant>(userContacts);
@@ -405,11 +405,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
 
             ResUserUpdateConferenceContactGroups response = DAL.UpdateUserConfereneContactGroups(request);
             if (response == null)
-                return ResponseCode.FAILURE;
+                return ResponseCode.NoResponse;
             else
             {
                 //request successful
-                if (response.Code == ResponseCode.SUCCESS)
+                if (response.Code == ResponseCode.Ok)
                 {
                     //add contacts.
                     confContacts.Add(Utility.GetCopyConferenceParticipant(contact));
@@ -443,11 +443,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             
             ResUserUpdateConferenceContactGroups response = DAL.UpdateUserConfereneContactGroups(request);
             if (response == null)
-                return ResponseCode.FAILURE;
+                return ResponseCode.NoResponse;
             else
             {
                 //request successful
-                if (response.Code == ResponseCode.SUCCESS)
+                if (response.Code == ResponseCode.Ok)
                 {
                     if (updatedGroup != null && updatedGroup.Count > 0)
                     {
@@ -498,11 +498,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
 
             ResUserUpdateConferenceContactGroups response = DAL.UpdateUserConfereneContactGroups(request);
             if (response == null)
-                return ResponseCode.FAILURE;
+                return ResponseCode.NoResponse;
             else
             {
                 //request successful
-                if (response.Code == ResponseCode.SUCCESS)
+                if (response.Code == ResponseCode.Ok)
                 {
                     //add group.
                     confContactGroups.Add(Utility.GetConferenceContactGroupCopy(newGroup));
@@ -527,11 +527,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
 
             ResUserUpdateConferenceContactGroups response = DAL.UpdateUserConfereneContactGroups(request);
             if (response == null)
-                return ResponseCode.FAILURE;
+                return ResponseCode.NoResponse;
             else
             {
                 //request successful
-                if (response.Code == ResponseCode.SUCCESS)
+                if (response.Code == ResponseCode.Ok)
                 {
                     //update group.
                     ConferenceContactGroup group = confContactGroups.Find((x) => { return (x.Name.ToUpper()) == (beforeUpdate.Name.ToUpper()); });
@@ -556,11 +556,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
 
             ResUserUpdateConferenceContactGroups response = DAL.UpdateUserConfereneContactGroups(request);
             if (response == null)
-                return ResponseCode.FAILURE;
+                return ResponseCode.NoResponse;
             else
             {
                 //request successful
-                if (response.Code == ResponseCode.SUCCESS)
+                if (response.Code == ResponseCode.Ok)
                 {
                     //remove group.
                     ConferenceContactGroup group = confContactGroups.Find((x) => { return (x.Name.ToUpper()) == (deleteGroup.Name.ToUpper()); });
@@ -610,10 +610,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
                     
             ResUserSetConferenceSettings response = DAL.UserSetPreferences(request);
             if (response == null)
-                return ResponseCode.FAILURE;
+                return ResponseCode.NoResponse;
             else
             {
-                if (response.Code != ResponseCode.SUCCESS)
+                if (response.Code != ResponseCode.Ok)
                     return response.Code;
                 else
                 {
@@ -656,7 +656,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
 
             ResUserChangePassword response = DAL.ChangeUserPassword(request);
             if (response == null)
-                return ResponseCode.FAILURE;
+                return ResponseCode.NoResponse;
             else
                 return response.Code;
         }
@@ -672,7 +672,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
                     bool successful = false;
                     ResUserGetConferenceContactGroups result = DAL.GetUserContactGroups(this.Id);
                     if (result != null)
-                        if (result.Code == ResponseCode.SUCCESS)
+                        if (result.Code == ResponseCode.Ok)
                         {
                             confContactGroups = result.Groups;
                             confContacts = result.Contacts;
@@ -703,7 +703,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResUserGetConferenceCdrByDateRange response = DAL.GetConferenceCdrByDateRange(request);
             if (response == null)
             {
-                responseCode = ResponseCode.FAILURE;
+                responseCode = ResponseCode.NoResponse;
                 return new List<ConferenceCdr>();
             }
             else
@@ -754,7 +754,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResUserGetConferenceRecordingCdrByDateRange response = DAL.GetConferenceRecordingLog(request);
             if (response == null)
             {
-                responseCode = ResponseCode.FAILURE;
+                responseCode = ResponseCode.NoResponse;
                 return new List<ConferenceRecordingCdr>();
             }
             else
@@ -794,7 +794,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResUserGetPbxCallCdrByDateRange response = DAL.GetPbxCallLog(request);
             if (response == null)
             {
-                responseCode = ResponseCode.FAILURE;
+                responseCode = ResponseCode.NoResponse;
                 return adptedList;
             }
             else
@@ -835,7 +835,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResUserGetPbxCallRecordingCdrByDateRange response = DAL.GetPbxCallRecordingLog(request);
             if (response == null)
             {
-                responseCode = ResponseCode.FAILURE;
+                responseCode = ResponseCode.NoResponse;
                 return new List<PbxCallRecordingCdr>();
             }
             else
@@ -897,7 +897,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResUserGetPbxVoiceMailCdrByDateRange response = DAL.GetPbxVoiceMailLog(request);
             if (response == null)
             {
-                responseCode = ResponseCode.FAILURE;
+                responseCode = ResponseCode.NoResponse;
                 return new List<PbxVoiceMailCdr>();
             }
             else
@@ -942,7 +942,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResUserGetSipDetail response = DAL.GetUserSipDetail(request);
             if (response == null)
             {
-                responseCode = ResponseCode.FAILURE;
+                responseCode = ResponseCode.NoResponse;
                 return null;
             }
             else
@@ -960,7 +960,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResUserGetACD response = DAL.GetUserACD(request);
             if (response == null)
             {
-                responseCode = ResponseCode.FAILURE;
+                responseCode = ResponseCode.NoResponse;
                 return null;
             }
             else
@@ -991,7 +991,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResUserGetPbxSettings response = DAL.GetUserPbxSettings(request);
             if (response == null)
             {
-                responseCode = ResponseCode.FAILURE;
+                responseCode = ResponseCode.NoResponse;
                 return null;
             }
             else
@@ -1017,7 +1017,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResUserSetPbxSettings response = DAL.SetUserPbxSettings(request);
             if (response == null)
             {
-                return ResponseCode.FAILURE;
+                return ResponseCode.NoResponse;
             }
             else
             {
@@ -1037,7 +1037,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
         /// <param name="searchText"></param>
         /// <returns></returns>
         public List<PbxExtension> GetDirectory(out ResponseCode responseCode, out int totalActualRecord
-            , PbxExtensionFilter filterType = PbxExtensionFilter.ALL, bool paginated = false, int startRecord = 0, int endRecord = 99
+            , PbxExtensionFilter filterType = PbxExtensionFilter.None, bool paginated = false, int startRecord = 0, int endRecord = 99
             , String searchText = "")
         {
             ReqUserGetPbxExtension request = new ReqUserGetPbxExtension();
@@ -1045,15 +1045,15 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             request.EndRecord = endRecord;
             request.ExtensionTypeFilter = filterType;
             request.Paginate = paginated;
-            request.SearchField = PbxAccountExtensionSearchField.ALL;
+            request.SearchField = PbxAccountExtensionSearchField.NameAndExtension;
             request.SearchText = searchText;
             request.SortAsc = true;
-            request.SortField = PbxAccountExtensionSortField.NAME;
+            request.SortField = PbxAccountExtensionSortField.Name;
 
             ResUserGetPbxExtension response = DAL.GetUserPbxExtension(request);
             if (response == null)
             {
-                responseCode = ResponseCode.FAILURE;
+                responseCode = ResponseCode.NoResponse;
                 totalActualRecord = 0;
                 return new List<PbxExtension>();
             }
@@ -1078,7 +1078,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResUserResetPbxPassword response = DAL.ResetUserPbxPassword(request);
             if (response == null)
             {
-                responseCode = ResponseCode.FAILURE;
+                responseCode = ResponseCode.NoResponse;
                 return String.Empty;
             }
             else
@@ -1099,7 +1099,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ResConferenceGetNumberListByPinAnonymous response = DAL.RequestGetConferenceNumberListByPin(pin);
             if (response == null)
             {
-                responseCode = ResponseCode.FAILURE;
+                responseCode = ResponseCode.NoResponse;
                 return null;
             }
             else
@@ -1114,7 +1114,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             participantDtmfProfile = null;
             if (response == null)
             {
-                return ResponseCode.FAILURE;
+                return ResponseCode.NoResponse;
             }
             else
             {
