@@ -204,6 +204,9 @@ namespace Android.App
         {
             window.RefreshLists();
             actionBar?.CustomView?.RefreshLists();
+            // As a window does in touch mode: when nothing has focus, the first shown text field takes it.
+            if (State == LifeState.Resumed && window.FindFocus() == null)
+                window.FirstFocusable()?.RequestFocus();
         }
     }
 

@@ -297,14 +297,16 @@ namespace Android.OS
         public AsyncTask<TParams, TProgress, TResult> Execute(params TParams[] @params)
         {
             OnPreExecute();
-            Interlocked.Increment(ref DeviceHost.Background);
+            var looper = DeviceHost.Ui;
+            if (looper == null) return this;
+            Interlocked.Increment(ref looper.Background);
             var worker = new Thread(() =>
             {
                 TResult result = default(TResult);
                 Exception error = null;
                 try { result = RunInBackground(@params); }
                 catch (Exception ex) { error = ex; }
-                DeviceHost.Post(() =>
+                looper.Post(() =>
                 {
                     try
                     {
@@ -312,7 +314,7 @@ namespace Android.OS
                         if (IsCancelled) OnCancelled();
                         else OnPostExecute(result);
                     }
-                    finally { Interlocked.Decrement(ref DeviceHost.Background); }
+                    finally { Interlocked.Decrement(ref looper.Background); }
                 });
             }) { IsBackground = true, Name = "AsyncTask" };
             worker.Start();

@@ -22,7 +22,6 @@ namespace Android.Runtime
     public static class DeviceHost
     {
         internal static Looper Ui;
-        internal static int Background;
         internal static readonly List<Activity> Stack = new List<Activity>();
         internal static readonly List<Dialog> OpenDialogs = new List<Dialog>();
         internal static int PendingStarts;
@@ -33,7 +32,6 @@ namespace Android.Runtime
         public static readonly List<Intent> SentIntents = new List<Intent>();
         public static readonly List<string> Crashes = new List<string>();
         public static PopupMenu OpenPopup { get; internal set; }
-        static readonly object logGate = new object();
 
         /// <summary>Starts the phone with the app assembly and the data folder, and launches the MainLauncher activity.</summary>
         public static void Start(Assembly app, string dataFolder)
@@ -69,8 +67,7 @@ namespace Android.Runtime
             OpenDialogs.Clear();
             OpenPopup = null;
             PendingStarts = 0;
-            Background = 0;
-            lock (logGate)
+            lock (Toasts)
             {
                 Toasts.Clear();
                 SentIntents.Clear();
@@ -85,17 +82,18 @@ namespace Android.Runtime
         public static bool IsUiThread { get { return Ui != null && Ui.IsCurrent; } }
 
         /// <summary>Posts work to the UI thread (as a tap or lifecycle step does).</summary>
-        public static void Post(Action action) { Ui.Post(action); }
+        public static void Post(Action action) { Ui?.Post(action); }
 
         /// <summary>Runs a function on the UI thread and returns its result (exceptions are passed to the caller).</summary>
         public static T Call<T>(Func<T> f)
         {
-            if (Ui == null || Ui.IsCurrent) return f();
+            var ui = Ui;
+            if (ui == null || ui.IsCurrent) return f();
             T result = default(T);
             Exception error = null;
             using (var done = new ManualResetEventSlim())
             {
-                Ui.Post(() =>
+                ui.Post(() =>
                 {
                     try { result = f(); }
                     catch (Exception ex) { error = ex; }
@@ -120,19 +118,21 @@ namespace Android.Runtime
         /// <summary>Adds an event to the phone's calendar provider.</summary>
         public static void AddCalendarEvent(string title, DateTime start, DateTime end, string description) { Provider.Providers.AddEvent(title, start, end, description); }
 
-        internal static void Toast(string text) { lock (logGate) Toasts.Add(text ?? string.Empty); }
-        internal static void SendOut(Intent intent) { lock (logGate) SentIntents.Add(intent); }
+        internal static void Toast(string text) { lock (Toasts) Toasts.Add(text ?? string.Empty); }
+        internal static void SendOut(Intent intent) { lock (Toasts) SentIntents.Add(intent); }
         internal static void Crash(Exception ex)
         {
-            lock (logGate) Crashes.Add(ex.ToString());
+            lock (Toasts) Crashes.Add(ex.ToString());
             Console.Error.WriteLine("app exception on UI thread: " + ex);
         }
 
         // ---- activity stack ----
         internal static void StartActivity(Intent intent)
         {
+            var ui = Ui;
+            if (ui == null) return;
             Interlocked.Increment(ref PendingStarts);
-            Ui.Post(() =>
+            ui.Post(() =>
             {
                 Interlocked.Decrement(ref PendingStarts);
                 var activity = (Activity)Activator.CreateInstance(intent.Component);
@@ -149,7 +149,7 @@ namespace Android.Runtime
 
         internal static void FinishActivity(Activity activity)
         {
-            Ui.Post(() =>
+            Ui?.Post(() =>
             {
                 bool wasTop;
                 lock (Stack)
@@ -193,6 +193,8 @@ namespace Android.Runtime
         readonly Thread thread;
         bool busy = true, stop;
         int threadId;
+        /// <summary>AsyncTasks started and not yet through OnPostExecute.</summary>
+        public int Background;
 
         public Looper()
         {
@@ -257,7 +259,7 @@ namespace Android.Runtime
             var deadline = DateTime.UtcNow.AddMilliseconds(timeoutMs);
             lock (gate)
             {
-                while (queue.Count > 0 || busy || Volatile.Read(ref DeviceHost.Background) > 0)
+                while (queue.Count > 0 || busy || Volatile.Read(ref Background) > 0)
                 {
                     var left = deadline - DateTime.UtcNow;
                     if (left <= TimeSpan.Zero) return false;

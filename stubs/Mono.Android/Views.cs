@@ -79,6 +79,7 @@ namespace Android.Views
         public virtual View FindViewById(int id) { return id == Id ? this : null; }
         public T FindViewById<T>(int id) where T : View { return (T)FindViewById(id); }
         internal virtual View FindFocus() { return focused ? this : null; }
+        internal virtual View FirstFocusable() { return this is Android.Widget.EditText && Focusable && Enabled && IsShown ? this : null; }
         internal virtual void RefreshLists() { }
 
         public virtual bool RequestFocus()
@@ -146,7 +147,19 @@ namespace Android.Views
 
         internal override void RefreshLists()
         {
-            foreach (var c in children.ToList()) c.RefreshLists();
+            foreach (var c in children.ToList())
+                if (c.Visibility == ViewStates.Visible) c.RefreshLists();
+        }
+
+        internal override View FirstFocusable()
+        {
+            if (DescendantFocusability == DescendantFocusability.BlockDescendants || Visibility != ViewStates.Visible) return null;
+            foreach (var c in children)
+            {
+                var f = c.FirstFocusable();
+                if (f != null) return f;
+            }
+            return null;
         }
     }
 
