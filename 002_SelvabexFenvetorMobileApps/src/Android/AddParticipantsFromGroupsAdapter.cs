@@ -11,6 +11,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 	using Java.Lang;
 	using Java.Util;
 	using Selvabex.Fenvetor.PublicApi.Contracts.v11;
+	using Selvabex.Fenvetor.Mobile.Apps.Android.Midatia;
 	
 	/// <summary>
 	/// Lists contact groups with a checkbox each; the ticked groups are collected in the caller's

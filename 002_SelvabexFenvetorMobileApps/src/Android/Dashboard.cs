@@ -1,5 +1,3 @@
-using Selvabex.Fenvetor.PublicApi.Contracts.v11.Media;
-
 namespace Selvabex.Fenvetor.Mobile.Apps.Android
 {
     /// <summary>

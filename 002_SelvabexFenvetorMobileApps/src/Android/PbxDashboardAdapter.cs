@@ -5,6 +5,7 @@ using Android.Views;
 using Android.Widget;
 using Android.Graphics;
 using Android.Content.Res;
+using Selvabex.Fenvetor.Mobile.Apps.Android.Midatia;
 
 namespace Selvabex.Fenvetor.Mobile.Apps.Android
 {

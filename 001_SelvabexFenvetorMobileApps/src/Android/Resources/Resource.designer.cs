@@ -52,187 +52,214 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 			public const int arrow = 2130837507;
 			
 			// aapt resource value: 0x7F020004
-			public const int back = 2130837508;
+			public const int Assp = 2130837508;
 			
 			// aapt resource value: 0x7F020005
-			public const int back_arrow = 2130837509;
+			public const int back = 2130837509;
 			
 			// aapt resource value: 0x7F020006
-			public const int back_button = 2130837510;
+			public const int back_arrow = 2130837510;
 			
 			// aapt resource value: 0x7F020007
-			public const int btn_left_arrow = 2130837511;
+			public const int back_button = 2130837511;
 			
 			// aapt resource value: 0x7F020008
-			public const int buttonSelector = 2130837512;
+			public const int Binocule = 2130837512;
 			
 			// aapt resource value: 0x7F020009
-			public const int call_external = 2130837513;
+			public const int btn_left_arrow = 2130837513;
 			
 			// aapt resource value: 0x7F02000A
-			public const int call_internal = 2130837514;
+			public const int buttonSelector = 2130837514;
 			
 			// aapt resource value: 0x7F02000B
-			public const int callForward = 2130837515;
+			public const int call_external = 2130837515;
 			
 			// aapt resource value: 0x7F02000C
-			public const int callForwardedMissed = 2130837516;
+			public const int call_internal = 2130837516;
 			
 			// aapt resource value: 0x7F02000D
-			public const int callIncoming = 2130837517;
+			public const int callForward = 2130837517;
 			
 			// aapt resource value: 0x7F02000E
-			public const int callMissed = 2130837518;
+			public const int callForwardedMissed = 2130837518;
 			
 			// aapt resource value: 0x7F02000F
-			public const int callOutgoing = 2130837519;
+			public const int callIncoming = 2130837519;
 			
 			// aapt resource value: 0x7F020010
-			public const int callTransfered = 2130837520;
+			public const int callMissed = 2130837520;
 			
 			// aapt resource value: 0x7F020011
-			public const int callVoicemail = 2130837521;
+			public const int callOutgoing = 2130837521;
 			
 			// aapt resource value: 0x7F020012
-			public const int circle_green_background = 2130837522;
+			public const int callTransfered = 2130837522;
 			
 			// aapt resource value: 0x7F020013
-			public const int download = 2130837523;
+			public const int callVoicemail = 2130837523;
 			
 			// aapt resource value: 0x7F020014
-			public const int error = 2130837524;
+			public const int circle_green_background = 2130837524;
 			
 			// aapt resource value: 0x7F020015
-			public const int external_user_black = 2130837525;
+			public const int Connect = 2130837525;
 			
 			// aapt resource value: 0x7F020016
-			public const int group_icon = 2130837526;
+			public const int DetailCall = 2130837526;
 			
 			// aapt resource value: 0x7F020017
-			public const int header_white = 2130837527;
+			public const int DialPad = 2130837527;
 			
 			// aapt resource value: 0x7F020018
-			public const int ic_back = 2130837528;
+			public const int download = 2130837528;
 			
 			// aapt resource value: 0x7F020019
-			public const int ic_drawer = 2130837529;
+			public const int error = 2130837529;
 			
 			// aapt resource value: 0x7F02001A
-			public const int ic_email = 2130837530;
+			public const int external_user_black = 2130837530;
 			
 			// aapt resource value: 0x7F02001B
-			public const int icon = 2130837531;
+			public const int group_icon = 2130837531;
 			
 			// aapt resource value: 0x7F02001C
-			public const int icon_back = 2130837532;
+			public const int header_white = 2130837532;
 			
 			// aapt resource value: 0x7F02001D
-			public const int icon_play = 2130837533;
+			public const int ic_back = 2130837533;
 			
 			// aapt resource value: 0x7F02001E
-			public const int icon_stop = 2130837534;
+			public const int ic_drawer = 2130837534;
 			
 			// aapt resource value: 0x7F02001F
-			public const int information = 2130837535;
+			public const int ic_email = 2130837535;
 			
 			// aapt resource value: 0x7F020020
-			public const int intnl_user_blue = 2130837536;
+			public const int icon = 2130837536;
 			
 			// aapt resource value: 0x7F020021
-			public const int ios7_account_outline_normal = 2130837537;
+			public const int icon_back = 2130837537;
 			
 			// aapt resource value: 0x7F020022
-			public const int list_audio = 2130837538;
+			public const int icon_play = 2130837538;
 			
 			// aapt resource value: 0x7F020023
-			public const int Menu_arrow = 2130837539;
+			public const int icon_stop = 2130837539;
 			
 			// aapt resource value: 0x7F020024
-			public const int menu_audio_profile = 2130837540;
+			public const int information = 2130837540;
 			
 			// aapt resource value: 0x7F020025
-			public const int menu_call_logs = 2130837541;
+			public const int intnl_user_blue = 2130837541;
 			
 			// aapt resource value: 0x7F020026
-			public const int menu_change_password = 2130837542;
+			public const int ios7_account_outline_normal = 2130837542;
 			
 			// aapt resource value: 0x7F020027
-			public const int menu_collapse = 2130837543;
+			public const int list_audio = 2130837543;
 			
 			// aapt resource value: 0x7F020028
-			public const int menu_conference_logs = 2130837544;
+			public const int LogCall = 2130837544;
 			
 			// aapt resource value: 0x7F020029
-			public const int menu_conference_recordings = 2130837545;
+			public const int Menu_arrow = 2130837545;
 			
 			// aapt resource value: 0x7F02002A
-			public const int menu_contacts = 2130837546;
+			public const int menu_audio_profile = 2130837546;
 			
 			// aapt resource value: 0x7F02002B
-			public const int menu_dashboard = 2130837547;
+			public const int menu_call_logs = 2130837547;
 			
 			// aapt resource value: 0x7F02002C
-			public const int menu_directory = 2130837548;
+			public const int menu_change_password = 2130837548;
 			
 			// aapt resource value: 0x7F02002D
-			public const int menu_expand = 2130837549;
+			public const int menu_collapse = 2130837549;
 			
 			// aapt resource value: 0x7F02002E
-			public const int menu_logout = 2130837550;
+			public const int menu_conference_logs = 2130837550;
 			
 			// aapt resource value: 0x7F02002F
-			public const int menu_pbx_preferences = 2130837551;
+			public const int menu_conference_recordings = 2130837551;
 			
 			// aapt resource value: 0x7F020030
-			public const int menu_preferences = 2130837552;
+			public const int menu_contacts = 2130837552;
 			
 			// aapt resource value: 0x7F020031
-			public const int menu_recordings = 2130837553;
+			public const int menu_dashboard = 2130837553;
 			
 			// aapt resource value: 0x7F020032
-			public const int menu_upcoming_event = 2130837554;
+			public const int menu_directory = 2130837554;
 			
 			// aapt resource value: 0x7F020033
-			public const int menu_voicemails = 2130837555;
+			public const int menu_expand = 2130837555;
 			
 			// aapt resource value: 0x7F020034
-			public const int midatia_back_button = 2130837556;
+			public const int menu_logout = 2130837556;
 			
 			// aapt resource value: 0x7F020035
-			public const int notInstalled = 2130837557;
+			public const int menu_pbx_preferences = 2130837557;
 			
 			// aapt resource value: 0x7F020036
-			public const int offline = 2130837558;
+			public const int menu_preferences = 2130837558;
 			
 			// aapt resource value: 0x7F020037
-			public const int online = 2130837559;
+			public const int menu_recordings = 2130837559;
 			
 			// aapt resource value: 0x7F020038
-			public const int phone_icon = 2130837560;
+			public const int menu_upcoming_event = 2130837560;
 			
 			// aapt resource value: 0x7F020039
-			public const int play = 2130837561;
+			public const int menu_voicemails = 2130837561;
 			
 			// aapt resource value: 0x7F02003A
-			public const int playGreen = 2130837562;
+			public const int midatia_back_button = 2130837562;
 			
 			// aapt resource value: 0x7F02003B
-			public const int right_button_menu = 2130837563;
+			public const int notInstalled = 2130837563;
 			
 			// aapt resource value: 0x7F02003C
-			public const int scheduledstatus = 2130837564;
+			public const int offline = 2130837564;
 			
 			// aapt resource value: 0x7F02003D
-			public const int SelvabexBlue = 2130837565;
+			public const int online = 2130837565;
 			
 			// aapt resource value: 0x7F02003E
-			public const int toplogo = 2130837566;
+			public const int phone_icon = 2130837566;
 			
 			// aapt resource value: 0x7F02003F
-			public const int unregistered = 2130837567;
+			public const int play = 2130837567;
 			
 			// aapt resource value: 0x7F020040
-			public const int unSupport = 2130837568;
+			public const int playGreen = 2130837568;
+			
+			// aapt resource value: 0x7F020041
+			public const int right_button_menu = 2130837569;
+			
+			// aapt resource value: 0x7F020042
+			public const int scheduledstatus = 2130837570;
+			
+			// aapt resource value: 0x7F020043
+			public const int SelvabexBlue = 2130837571;
+			
+			// aapt resource value: 0x7F020044
+			public const int Setting = 2130837572;
+			
+			// aapt resource value: 0x7F020045
+			public const int StopWatch = 2130837573;
+			
+			// aapt resource value: 0x7F020046
+			public const int Telephone = 2130837574;
+			
+			// aapt resource value: 0x7F020047
+			public const int toplogo = 2130837575;
+			
+			// aapt resource value: 0x7F020048
+			public const int unregistered = 2130837576;
+			
+			// aapt resource value: 0x7F020049
+			public const int unSupport = 2130837577;
 			
 			private Drawable()
 			{
@@ -531,634 +558,640 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 			public const int imgConfMode = 2131296351;
 			
 			// aapt resource value: 0x7F090060
-			public const int imgLogoImage = 2131296352;
+			public const int imgDashboadImage = 2131296352;
 			
 			// aapt resource value: 0x7F090061
-			public const int imgPartcipantType = 2131296353;
+			public const int imgLogoImage = 2131296353;
 			
 			// aapt resource value: 0x7F090062
-			public const int imgParticipantType = 2131296354;
+			public const int imgPartcipantType = 2131296354;
 			
 			// aapt resource value: 0x7F090063
-			public const int imgRecordingIcon = 2131296355;
+			public const int imgParticipantType = 2131296355;
 			
 			// aapt resource value: 0x7F090064
-			public const int inwardAccessNumberlistView = 2131296356;
+			public const int imgRecordingIcon = 2131296356;
 			
 			// aapt resource value: 0x7F090065
-			public const int isDefault = 2131296357;
+			public const int inwardAccessNumberlistView = 2131296357;
 			
 			// aapt resource value: 0x7F090066
-			public const int ivCallType = 2131296358;
+			public const int isDefault = 2131296358;
 			
 			// aapt resource value: 0x7F090067
-			public const int ivPbxDirectory = 2131296359;
+			public const int ivCallType = 2131296359;
 			
 			// aapt resource value: 0x7F090068
-			public const int lay_audioprofile_dashboard_audioProfileListView = 2131296360;
+			public const int ivPbxDirectory = 2131296360;
 			
 			// aapt resource value: 0x7F090069
-			public const int lay_audioprofile_dashboard_btn_createProfile = 2131296361;
+			public const int lay_audioprofile_dashboard_audioProfileListView = 2131296361;
 			
 			// aapt resource value: 0x7F09006A
-			public const int lay_audioprofile_dashboard_errormsg = 2131296362;
+			public const int lay_audioprofile_dashboard_btn_createProfile = 2131296362;
 			
 			// aapt resource value: 0x7F09006B
-			public const int lay_conference_dashboard_btn_schedule = 2131296363;
+			public const int lay_audioprofile_dashboard_errormsg = 2131296363;
 			
 			// aapt resource value: 0x7F09006C
-			public const int lay_conference_dashboard_errormsg = 2131296364;
+			public const int lay_conference_dashboard_btn_schedule = 2131296364;
 			
 			// aapt resource value: 0x7F09006D
-			public const int lay_conference_dashboard_listview = 2131296365;
+			public const int lay_conference_dashboard_errormsg = 2131296365;
 			
 			// aapt resource value: 0x7F09006E
-			public const int lay_conferencelogs_butn_getmore = 2131296366;
+			public const int lay_conference_dashboard_listview = 2131296366;
 			
 			// aapt resource value: 0x7F09006F
-			public const int lay_conferencelogs_errormsg = 2131296367;
+			public const int lay_conferencelogs_butn_getmore = 2131296367;
 			
 			// aapt resource value: 0x7F090070
-			public const int lay_conferencelogs_listview = 2131296368;
+			public const int lay_conferencelogs_errormsg = 2131296368;
 			
 			// aapt resource value: 0x7F090071
-			public const int lay_conferencelogs_searchtext = 2131296369;
+			public const int lay_conferencelogs_listview = 2131296369;
 			
 			// aapt resource value: 0x7F090072
-			public const int lay_conferencelogs_showingdatatext = 2131296370;
+			public const int lay_conferencelogs_searchtext = 2131296370;
 			
 			// aapt resource value: 0x7F090073
-			public const int lay_confrecordinglog_butn_getmore = 2131296371;
+			public const int lay_conferencelogs_showingdatatext = 2131296371;
 			
 			// aapt resource value: 0x7F090074
-			public const int lay_confrecordinglog_errormsg = 2131296372;
+			public const int lay_confrecordinglog_butn_getmore = 2131296372;
 			
 			// aapt resource value: 0x7F090075
-			public const int lay_confrecordinglog_listview = 2131296373;
+			public const int lay_confrecordinglog_errormsg = 2131296373;
 			
 			// aapt resource value: 0x7F090076
-			public const int lay_confrecordinglog_searchtext = 2131296374;
+			public const int lay_confrecordinglog_listview = 2131296374;
 			
 			// aapt resource value: 0x7F090077
-			public const int lay_confrecordinglog_showingdatatext = 2131296375;
+			public const int lay_confrecordinglog_searchtext = 2131296375;
 			
 			// aapt resource value: 0x7F090078
-			public const int lay_main_dashboard_drawer = 2131296376;
+			public const int lay_confrecordinglog_showingdatatext = 2131296376;
 			
 			// aapt resource value: 0x7F090079
-			public const int lay_main_dashboard_fragment_container = 2131296377;
+			public const int lay_main_dashboard_drawer = 2131296377;
 			
 			// aapt resource value: 0x7F09007A
-			public const int lay_main_dashboard_menu_listview = 2131296378;
+			public const int lay_main_dashboard_fragment_container = 2131296378;
 			
 			// aapt resource value: 0x7F09007B
-			public const int lay_other_upcoming_event_lbl_no_conference = 2131296379;
+			public const int lay_main_dashboard_menu_listview = 2131296379;
 			
 			// aapt resource value: 0x7F09007C
-			public const int lay_own_upcoming_event_button_getmore = 2131296380;
+			public const int lay_other_upcoming_event_lbl_no_conference = 2131296380;
 			
 			// aapt resource value: 0x7F09007D
-			public const int lay_own_upcoming_event_lbl_info = 2131296381;
+			public const int lay_own_upcoming_event_button_getmore = 2131296381;
 			
 			// aapt resource value: 0x7F09007E
-			public const int lay_own_upcoming_event_lbl_no_conference = 2131296382;
+			public const int lay_own_upcoming_event_lbl_info = 2131296382;
 			
 			// aapt resource value: 0x7F09007F
-			public const int lay_own_upcoming_event_listview = 2131296383;
+			public const int lay_own_upcoming_event_lbl_no_conference = 2131296383;
 			
 			// aapt resource value: 0x7F090080
-			public const int lay_pbxacdqueqe_no_acd_queque_found = 2131296384;
+			public const int lay_own_upcoming_event_listview = 2131296384;
 			
 			// aapt resource value: 0x7F090081
-			public const int lay_pbxacdqueqe_pbxListView = 2131296385;
+			public const int lay_pbxacdqueqe_no_acd_queque_found = 2131296385;
 			
 			// aapt resource value: 0x7F090082
-			public const int lay_pbxcalllog_getmorebutton = 2131296386;
+			public const int lay_pbxacdqueqe_pbxListView = 2131296386;
 			
 			// aapt resource value: 0x7F090083
-			public const int lay_pbxcalllog_listview = 2131296387;
+			public const int lay_pbxcalllog_getmorebutton = 2131296387;
 			
 			// aapt resource value: 0x7F090084
-			public const int lay_pbxcalllog_noconferencelabel = 2131296388;
+			public const int lay_pbxcalllog_listview = 2131296388;
 			
 			// aapt resource value: 0x7F090085
-			public const int lay_pbxcalllog_search = 2131296389;
+			public const int lay_pbxcalllog_noconferencelabel = 2131296389;
 			
 			// aapt resource value: 0x7F090086
-			public const int lay_pbxcalllog_showingdatalable = 2131296390;
+			public const int lay_pbxcalllog_search = 2131296390;
 			
 			// aapt resource value: 0x7F090087
-			public const int lay_pbxcallrecordinglog_getmorebutton = 2131296391;
+			public const int lay_pbxcalllog_showingdatalable = 2131296391;
 			
 			// aapt resource value: 0x7F090088
-			public const int lay_pbxcallrecordinglog_listview_pbxcallrecordinglog = 2131296392;
+			public const int lay_pbxcallrecordinglog_getmorebutton = 2131296392;
 			
 			// aapt resource value: 0x7F090089
-			public const int lay_pbxcallrecordinglog_noconference = 2131296393;
+			public const int lay_pbxcallrecordinglog_listview_pbxcallrecordinglog = 2131296393;
 			
 			// aapt resource value: 0x7F09008A
-			public const int lay_pbxcallrecordinglog_searchtext = 2131296394;
+			public const int lay_pbxcallrecordinglog_noconference = 2131296394;
 			
 			// aapt resource value: 0x7F09008B
-			public const int lay_pbxcallrecordinglog_totalnoofrecord = 2131296395;
+			public const int lay_pbxcallrecordinglog_searchtext = 2131296395;
 			
 			// aapt resource value: 0x7F09008C
-			public const int lay_pbxdirectory_errormsg = 2131296396;
+			public const int lay_pbxcallrecordinglog_totalnoofrecord = 2131296396;
 			
 			// aapt resource value: 0x7F09008D
-			public const int lay_pbxdirectory_getmorebutton = 2131296397;
+			public const int lay_pbxdirectory_errormsg = 2131296397;
 			
 			// aapt resource value: 0x7F09008E
-			public const int lay_pbxdirectory_listview = 2131296398;
+			public const int lay_pbxdirectory_getmorebutton = 2131296398;
 			
 			// aapt resource value: 0x7F09008F
-			public const int lay_pbxdirectory_searchButton = 2131296399;
+			public const int lay_pbxdirectory_listview = 2131296399;
 			
 			// aapt resource value: 0x7F090090
-			public const int lay_pbxdirectory_searchtext = 2131296400;
+			public const int lay_pbxdirectory_searchButton = 2131296400;
 			
 			// aapt resource value: 0x7F090091
-			public const int lay_pbxdirectory_showingmsg = 2131296401;
+			public const int lay_pbxdirectory_searchtext = 2131296401;
 			
 			// aapt resource value: 0x7F090092
-			public const int lay_pbxsipaccountdetails_grouplistview = 2131296402;
+			public const int lay_pbxdirectory_showingmsg = 2131296402;
 			
 			// aapt resource value: 0x7F090093
-			public const int lay_pbxvoicemaillog_getmorebutton = 2131296403;
+			public const int lay_pbxsipaccountdetails_grouplistview = 2131296403;
 			
 			// aapt resource value: 0x7F090094
-			public const int lay_pbxvoicemaillog_listview_pbxVoiceMaillog = 2131296404;
+			public const int lay_pbxvoicemaillog_getmorebutton = 2131296404;
 			
 			// aapt resource value: 0x7F090095
-			public const int lay_pbxvoicemaillog_noconference = 2131296405;
+			public const int lay_pbxvoicemaillog_listview_pbxVoiceMaillog = 2131296405;
 			
 			// aapt resource value: 0x7F090096
-			public const int lay_pbxvoicemaillog_searchtext = 2131296406;
+			public const int lay_pbxvoicemaillog_noconference = 2131296406;
 			
 			// aapt resource value: 0x7F090097
-			public const int lay_pbxvoicemaillog_voicemail_noconference = 2131296407;
+			public const int lay_pbxvoicemaillog_searchtext = 2131296407;
 			
 			// aapt resource value: 0x7F090098
-			public const int lay_upcoming_event_container_fragment = 2131296408;
+			public const int lay_pbxvoicemaillog_voicemail_noconference = 2131296408;
 			
 			// aapt resource value: 0x7F090099
-			public const int lay_user_change_password_btn_done = 2131296409;
+			public const int lay_upcoming_event_container_fragment = 2131296409;
 			
 			// aapt resource value: 0x7F09009A
-			public const int lay_user_change_password_et_confirmpassword = 2131296410;
+			public const int lay_user_change_password_btn_done = 2131296410;
 			
 			// aapt resource value: 0x7F09009B
-			public const int lay_user_change_password_et_newpassword = 2131296411;
+			public const int lay_user_change_password_et_confirmpassword = 2131296411;
 			
 			// aapt resource value: 0x7F09009C
-			public const int lay_user_change_password_et_oldpassword = 2131296412;
+			public const int lay_user_change_password_et_newpassword = 2131296412;
 			
 			// aapt resource value: 0x7F09009D
-			public const int lay_user_contact_and_group_management_fragment_container = 2131296413;
+			public const int lay_user_change_password_et_oldpassword = 2131296413;
 			
 			// aapt resource value: 0x7F09009E
-			public const int lay_user_contact_and_group_management_other_upcoming_get_more = 2131296414;
+			public const int lay_user_contact_and_group_management_fragment_container = 2131296414;
 			
 			// aapt resource value: 0x7F09009F
-			public const int lay_user_contact_and_group_management_other_upcoming_lblInfo = 2131296415;
+			public const int lay_user_contact_and_group_management_other_upcoming_get_more = 2131296415;
 			
 			// aapt resource value: 0x7F0900A0
-			public const int lay_user_contact_and_group_management_other_upcoming_listview = 2131296416;
+			public const int lay_user_contact_and_group_management_other_upcoming_lblInfo = 2131296416;
 			
 			// aapt resource value: 0x7F0900A1
-			public const int lay_user_pbxpreferences_prefListView = 2131296417;
+			public const int lay_user_contact_and_group_management_other_upcoming_listview = 2131296417;
 			
 			// aapt resource value: 0x7F0900A2
-			public const int lay_usercontact_dashboard_btn_createcontact = 2131296418;
+			public const int lay_user_pbxpreferences_prefListView = 2131296418;
 			
 			// aapt resource value: 0x7F0900A3
-			public const int lay_usercontact_dashboard_btn_syncphonbook = 2131296419;
+			public const int lay_usercontact_dashboard_btn_createcontact = 2131296419;
 			
 			// aapt resource value: 0x7F0900A4
-			public const int lay_usercontact_dashboard_et_findcontact = 2131296420;
+			public const int lay_usercontact_dashboard_btn_syncphonbook = 2131296420;
 			
 			// aapt resource value: 0x7F0900A5
-			public const int lay_usercontact_dashboard_lv_usercontact = 2131296421;
+			public const int lay_usercontact_dashboard_et_findcontact = 2131296421;
 			
 			// aapt resource value: 0x7F0900A6
-			public const int lay_usercontact_dashboard_tv_errormsg = 2131296422;
+			public const int lay_usercontact_dashboard_lv_usercontact = 2131296422;
 			
 			// aapt resource value: 0x7F0900A7
-			public const int lay_usergroup_dashboard_btn_creategroup = 2131296423;
+			public const int lay_usercontact_dashboard_tv_errormsg = 2131296423;
 			
 			// aapt resource value: 0x7F0900A8
-			public const int lay_usergroup_dashboard_grouplistview = 2131296424;
+			public const int lay_usergroup_dashboard_btn_creategroup = 2131296424;
 			
 			// aapt resource value: 0x7F0900A9
-			public const int lay_usergroup_dashboard_tv_errormsg = 2131296425;
+			public const int lay_usergroup_dashboard_grouplistview = 2131296425;
 			
 			// aapt resource value: 0x7F0900AA
-			public const int lblAction = 2131296426;
+			public const int lay_usergroup_dashboard_tv_errormsg = 2131296426;
 			
 			// aapt resource value: 0x7F0900AB
-			public const int lblConferernceHeading = 2131296427;
+			public const int lblAction = 2131296427;
 			
 			// aapt resource value: 0x7F0900AC
-			public const int lblConfernceDetail = 2131296428;
+			public const int lblConferernceHeading = 2131296428;
 			
 			// aapt resource value: 0x7F0900AD
-			public const int lblCurrentPassword = 2131296429;
+			public const int lblConfernceDetail = 2131296429;
 			
 			// aapt resource value: 0x7F0900AE
-			public const int lblDigit = 2131296430;
+			public const int lblCurrentPassword = 2131296430;
 			
 			// aapt resource value: 0x7F0900AF
-			public const int lblInformation = 2131296431;
+			public const int lblDigit = 2131296431;
 			
 			// aapt resource value: 0x7F0900B0
-			public const int lblName = 2131296432;
+			public const int lblInformation = 2131296432;
 			
 			// aapt resource value: 0x7F0900B1
-			public const int lblPhone = 2131296433;
+			public const int lblName = 2131296433;
 			
 			// aapt resource value: 0x7F0900B2
-			public const int lblStartTime = 2131296434;
+			public const int lblPhone = 2131296434;
 			
 			// aapt resource value: 0x7F0900B3
-			public const int lblVoiceDate = 2131296435;
+			public const int lblStartTime = 2131296435;
 			
 			// aapt resource value: 0x7F0900B4
-			public const int lblVoiceNumber = 2131296436;
+			public const int lblVoiceDate = 2131296436;
 			
 			// aapt resource value: 0x7F0900B5
-			public const int lblWarning = 2131296437;
+			public const int lblVoiceNumber = 2131296437;
 			
 			// aapt resource value: 0x7F0900B6
-			public const int listView = 2131296438;
+			public const int lblWarning = 2131296438;
 			
 			// aapt resource value: 0x7F0900B7
-			public const int listViewLayout = 2131296439;
+			public const int listTvGroupElement = 2131296439;
 			
 			// aapt resource value: 0x7F0900B8
-			public const int lstConferenceDetails = 2131296440;
+			public const int listView = 2131296440;
 			
 			// aapt resource value: 0x7F0900B9
-			public const int lstImageLeft = 2131296441;
+			public const int listViewLayout = 2131296441;
 			
 			// aapt resource value: 0x7F0900BA
-			public const int MaillSettingsDialog_ButtonSetDuration = 2131296442;
+			public const int lstConferenceDetails = 2131296442;
 			
 			// aapt resource value: 0x7F0900BB
-			public const int MaillSettingsDialog_NumberPicker_Hours = 2131296443;
+			public const int lstImageLeft = 2131296443;
 			
 			// aapt resource value: 0x7F0900BC
-			public const int MaillSettingsDialog_NumberPicker_Minutes = 2131296444;
+			public const int MaillSettingsDialog_ButtonSetDuration = 2131296444;
 			
 			// aapt resource value: 0x7F0900BD
-			public const int menu = 2131296445;
+			public const int MaillSettingsDialog_NumberPicker_Hours = 2131296445;
 			
 			// aapt resource value: 0x7F0900BE
-			public const int menu_adduser_add = 2131296446;
+			public const int MaillSettingsDialog_NumberPicker_Minutes = 2131296446;
 			
 			// aapt resource value: 0x7F0900BF
-			public const int menuEdit = 2131296447;
+			public const int menu = 2131296447;
 			
 			// aapt resource value: 0x7F0900C0
-			public const int MenuListHeading = 2131296448;
+			public const int menu_adduser_add = 2131296448;
 			
 			// aapt resource value: 0x7F0900C1
-			public const int MenuListImage = 2131296449;
+			public const int menuEdit = 2131296449;
 			
 			// aapt resource value: 0x7F0900C2
-			public const int MenuListLobby = 2131296450;
+			public const int MenuListHeading = 2131296450;
 			
 			// aapt resource value: 0x7F0900C3
-			public const int mobileNumber = 2131296451;
+			public const int MenuListImage = 2131296451;
 			
 			// aapt resource value: 0x7F0900C4
-			public const int MyAudioProfileDeleteMenu = 2131296452;
+			public const int MenuListLobby = 2131296452;
 			
 			// aapt resource value: 0x7F0900C5
-			public const int MyAudioProfileEditMenu = 2131296453;
+			public const int mobileNumber = 2131296453;
 			
 			// aapt resource value: 0x7F0900C6
-			public const int MyAudioProfileImage = 2131296454;
+			public const int MyAudioProfileDeleteMenu = 2131296454;
 			
 			// aapt resource value: 0x7F0900C7
-			public const int MyAudioProfileName = 2131296455;
+			public const int MyAudioProfileEditMenu = 2131296455;
 			
 			// aapt resource value: 0x7F0900C8
-			public const int MyAudioProfileNumber = 2131296456;
+			public const int MyAudioProfileImage = 2131296456;
 			
 			// aapt resource value: 0x7F0900C9
-			public const int numberPickerHour = 2131296457;
+			public const int MyAudioProfileName = 2131296457;
 			
 			// aapt resource value: 0x7F0900CA
-			public const int numberPickerMinutes = 2131296458;
+			public const int MyAudioProfileNumber = 2131296458;
 			
 			// aapt resource value: 0x7F0900CB
-			public const int numPickerHour = 2131296459;
+			public const int numberPickerHour = 2131296459;
 			
 			// aapt resource value: 0x7F0900CC
-			public const int numPickerMintues = 2131296460;
+			public const int numberPickerMinutes = 2131296460;
 			
 			// aapt resource value: 0x7F0900CD
-			public const int OtherUpcomingEventListConferenceName = 2131296461;
+			public const int numPickerHour = 2131296461;
 			
 			// aapt resource value: 0x7F0900CE
-			public const int OtherUpcomingEventListFormatedtime = 2131296462;
+			public const int numPickerMintues = 2131296462;
 			
 			// aapt resource value: 0x7F0900CF
-			public const int OwnUpcomingEventItemDtmfProfiles = 2131296463;
+			public const int OtherUpcomingEventListConferenceName = 2131296463;
 			
 			// aapt resource value: 0x7F0900D0
-			public const int OwnUpcomingEventItemJoinConference = 2131296464;
+			public const int OtherUpcomingEventListFormatedtime = 2131296464;
 			
 			// aapt resource value: 0x7F0900D1
-			public const int OwnUpcomingEventListConferenceName = 2131296465;
+			public const int OwnUpcomingEventItemDtmfProfiles = 2131296465;
 			
 			// aapt resource value: 0x7F0900D2
-			public const int OwnUpcomingEventListFormatedtime = 2131296466;
+			public const int OwnUpcomingEventItemJoinConference = 2131296466;
 			
 			// aapt resource value: 0x7F0900D3
-			public const int OwnUpcomingEventListImage = 2131296467;
+			public const int OwnUpcomingEventListConferenceName = 2131296467;
 			
 			// aapt resource value: 0x7F0900D4
-			public const int pariticipant_Add_Contact_Number = 2131296468;
+			public const int OwnUpcomingEventListFormatedtime = 2131296468;
 			
 			// aapt resource value: 0x7F0900D5
-			public const int Pariticipant_Add_From_Contact_List = 2131296469;
+			public const int OwnUpcomingEventListImage = 2131296469;
 			
 			// aapt resource value: 0x7F0900D6
-			public const int Pariticipant_Add_From_Contact_Txt_Filter = 2131296470;
+			public const int pariticipant_Add_Contact_Number = 2131296470;
 			
 			// aapt resource value: 0x7F0900D7
-			public const int pariticipant_Add_Name_Check = 2131296471;
+			public const int Pariticipant_Add_From_Contact_List = 2131296471;
 			
 			// aapt resource value: 0x7F0900D8
-			public const int Pariticipant_SearchMessage_text = 2131296472;
+			public const int Pariticipant_Add_From_Contact_Txt_Filter = 2131296472;
 			
 			// aapt resource value: 0x7F0900D9
-			public const int Participant_add_single_dialout = 2131296473;
+			public const int pariticipant_Add_Name_Check = 2131296473;
 			
 			// aapt resource value: 0x7F0900DA
-			public const int Participant_Add_Single_email = 2131296474;
+			public const int Pariticipant_SearchMessage_text = 2131296474;
 			
 			// aapt resource value: 0x7F0900DB
-			public const int Participant_Add_Single_ext = 2131296475;
+			public const int Participant_add_single_dialout = 2131296475;
 			
 			// aapt resource value: 0x7F0900DC
-			public const int Participant_Add_Single_Name = 2131296476;
+			public const int Participant_Add_Single_email = 2131296476;
 			
 			// aapt resource value: 0x7F0900DD
-			public const int Participant_Add_Single_Number = 2131296477;
+			public const int Participant_Add_Single_ext = 2131296477;
 			
 			// aapt resource value: 0x7F0900DE
-			public const int participant_listview_content = 2131296478;
+			public const int Participant_Add_Single_Name = 2131296478;
 			
 			// aapt resource value: 0x7F0900DF
-			public const int ParticipantImage = 2131296479;
+			public const int Participant_Add_Single_Number = 2131296479;
 			
 			// aapt resource value: 0x7F0900E0
-			public const int participantListView = 2131296480;
+			public const int participant_listview_content = 2131296480;
 			
 			// aapt resource value: 0x7F0900E1
-			public const int participantlog_row_heading = 2131296481;
+			public const int ParticipantImage = 2131296481;
 			
 			// aapt resource value: 0x7F0900E2
-			public const int participantlog_row_subheading = 2131296482;
+			public const int participantListView = 2131296482;
 			
 			// aapt resource value: 0x7F0900E3
-			public const int ParticipantName = 2131296483;
+			public const int participantlog_row_heading = 2131296483;
 			
 			// aapt resource value: 0x7F0900E4
-			public const int participantName = 2131296484;
+			public const int participantlog_row_subheading = 2131296484;
 			
 			// aapt resource value: 0x7F0900E5
-			public const int ParticipantNumber = 2131296485;
+			public const int ParticipantName = 2131296485;
 			
 			// aapt resource value: 0x7F0900E6
-			public const int participantNumber = 2131296486;
+			public const int participantName = 2131296486;
 			
 			// aapt resource value: 0x7F0900E7
-			public const int ParticipantType = 2131296487;
+			public const int ParticipantNumber = 2131296487;
 			
 			// aapt resource value: 0x7F0900E8
-			public const int participantType = 2131296488;
+			public const int participantNumber = 2131296488;
 			
 			// aapt resource value: 0x7F0900E9
-			public const int pbxAcdQueqeDetailListview = 2131296489;
+			public const int ParticipantType = 2131296489;
 			
 			// aapt resource value: 0x7F0900EA
-			public const int pbxDirectoryDetailListview = 2131296490;
+			public const int participantType = 2131296490;
 			
 			// aapt resource value: 0x7F0900EB
-			public const int popup_change_participants = 2131296491;
+			public const int pbxAcdQueqeDetailListview = 2131296491;
 			
 			// aapt resource value: 0x7F0900EC
-			public const int popup_delete = 2131296492;
+			public const int pbxDirectoryDetailListview = 2131296492;
 			
 			// aapt resource value: 0x7F0900ED
-			public const int popup_dialout = 2131296493;
+			public const int popup_change_participants = 2131296493;
 			
 			// aapt resource value: 0x7F0900EE
-			public const int popup_dtmfprofile = 2131296494;
+			public const int popup_delete = 2131296494;
 			
 			// aapt resource value: 0x7F0900EF
-			public const int popup_edit = 2131296495;
+			public const int popup_dialout = 2131296495;
 			
 			// aapt resource value: 0x7F0900F0
-			public const int popup_invite = 2131296496;
+			public const int popup_dtmfprofile = 2131296496;
 			
 			// aapt resource value: 0x7F0900F1
-			public const int popup_join = 2131296497;
+			public const int popup_edit = 2131296497;
 			
 			// aapt resource value: 0x7F0900F2
-			public const int radio_no = 2131296498;
+			public const int popup_invite = 2131296498;
 			
 			// aapt resource value: 0x7F0900F3
-			public const int radioNo = 2131296499;
+			public const int popup_join = 2131296499;
 			
 			// aapt resource value: 0x7F0900F4
-			public const int radioYes = 2131296500;
+			public const int radio_no = 2131296500;
 			
 			// aapt resource value: 0x7F0900F5
-			public const int recConflistView = 2131296501;
+			public const int radioNo = 2131296501;
 			
 			// aapt resource value: 0x7F0900F6
-			public const int resetPassword = 2131296502;
+			public const int radioYes = 2131296502;
 			
 			// aapt resource value: 0x7F0900F7
-			public const int row_1_duration = 2131296503;
+			public const int recConflistView = 2131296503;
 			
 			// aapt resource value: 0x7F0900F8
-			public const int row_1_name = 2131296504;
+			public const int resetPassword = 2131296504;
 			
 			// aapt resource value: 0x7F0900F9
-			public const int search = 2131296505;
+			public const int row_1_duration = 2131296505;
 			
 			// aapt resource value: 0x7F0900FA
-			public const int send_sms_button = 2131296506;
+			public const int row_1_name = 2131296506;
 			
 			// aapt resource value: 0x7F0900FB
-			public const int SendInviteView = 2131296507;
+			public const int search = 2131296507;
 			
 			// aapt resource value: 0x7F0900FC
-			public const int simpleList = 2131296508;
+			public const int send_sms_button = 2131296508;
 			
 			// aapt resource value: 0x7F0900FD
-			public const int statusIcon = 2131296509;
+			public const int SendInviteView = 2131296509;
 			
 			// aapt resource value: 0x7F0900FE
-			public const int SubHeading = 2131296510;
+			public const int simpleList = 2131296510;
 			
 			// aapt resource value: 0x7F0900FF
-			public const int subHeading = 2131296511;
+			public const int statusIcon = 2131296511;
 			
 			// aapt resource value: 0x7F090100
-			public const int tabFragment = 2131296512;
+			public const int SubHeading = 2131296512;
 			
 			// aapt resource value: 0x7F090101
-			public const int text1 = 2131296513;
+			public const int subHeading = 2131296513;
 			
 			// aapt resource value: 0x7F090102
-			public const int txt1 = 2131296514;
+			public const int tabFragment = 2131296514;
 			
 			// aapt resource value: 0x7F090103
-			public const int txt2 = 2131296515;
+			public const int text1 = 2131296515;
 			
 			// aapt resource value: 0x7F090104
-			public const int txtCallMeNumber = 2131296516;
+			public const int txt1 = 2131296516;
 			
 			// aapt resource value: 0x7F090105
-			public const int txtConferenceInfo = 2131296517;
+			public const int txt2 = 2131296517;
 			
 			// aapt resource value: 0x7F090106
-			public const int txtConferenceName = 2131296518;
+			public const int txtCallMeNumber = 2131296518;
 			
 			// aapt resource value: 0x7F090107
-			public const int txtConferenceTime = 2131296519;
+			public const int txtConferenceInfo = 2131296519;
 			
 			// aapt resource value: 0x7F090108
-			public const int txtContactName = 2131296520;
+			public const int txtConferenceName = 2131296520;
 			
 			// aapt resource value: 0x7F090109
-			public const int txtContactNumber = 2131296521;
+			public const int txtConferenceTime = 2131296521;
 			
 			// aapt resource value: 0x7F09010A
-			public const int txtDescription = 2131296522;
+			public const int txtContactName = 2131296522;
 			
 			// aapt resource value: 0x7F09010B
-			public const int txtDialoutExtension = 2131296523;
+			public const int txtContactNumber = 2131296523;
 			
 			// aapt resource value: 0x7F09010C
-			public const int txtDialoutNumber = 2131296524;
+			public const int txtDescription = 2131296524;
 			
 			// aapt resource value: 0x7F09010D
-			public const int txtEmail = 2131296525;
+			public const int txtDialoutExtension = 2131296525;
 			
 			// aapt resource value: 0x7F09010E
-			public const int txtForgotPwd = 2131296526;
+			public const int txtDialoutNumber = 2131296526;
 			
 			// aapt resource value: 0x7F09010F
-			public const int txtHeading = 2131296527;
+			public const int txtEmail = 2131296527;
 			
 			// aapt resource value: 0x7F090110
-			public const int txtInwardAccessNumber = 2131296528;
+			public const int txtForgotPwd = 2131296528;
 			
 			// aapt resource value: 0x7F090111
-			public const int txtMenu = 2131296529;
+			public const int txtHeading = 2131296529;
 			
 			// aapt resource value: 0x7F090112
-			public const int txtName = 2131296530;
+			public const int txtInwardAccessNumber = 2131296530;
 			
 			// aapt resource value: 0x7F090113
-			public const int txtNameOfAcdQueqe = 2131296531;
+			public const int txtMenu = 2131296531;
 			
 			// aapt resource value: 0x7F090114
-			public const int txtNoOfPaticipant = 2131296532;
+			public const int txtName = 2131296532;
 			
 			// aapt resource value: 0x7F090115
-			public const int txtNumber = 2131296533;
+			public const int txtNameOfAcdQueqe = 2131296533;
 			
 			// aapt resource value: 0x7F090116
-			public const int txtParticipantEmail = 2131296534;
+			public const int txtNoOfPaticipant = 2131296534;
 			
 			// aapt resource value: 0x7F090117
-			public const int txtParticipantExt = 2131296535;
+			public const int txtNumber = 2131296535;
 			
 			// aapt resource value: 0x7F090118
-			public const int txtParticipantInfo = 2131296536;
+			public const int txtParticipantEmail = 2131296536;
 			
 			// aapt resource value: 0x7F090119
-			public const int txtParticipantName = 2131296537;
+			public const int txtParticipantExt = 2131296537;
 			
 			// aapt resource value: 0x7F09011A
-			public const int txtParticipantNumber = 2131296538;
+			public const int txtParticipantInfo = 2131296538;
 			
 			// aapt resource value: 0x7F09011B
-			public const int txtPbxDirectoryExtension = 2131296539;
+			public const int txtParticipantName = 2131296539;
 			
 			// aapt resource value: 0x7F09011C
-			public const int txtPbxDirectoryName = 2131296540;
+			public const int txtParticipantNumber = 2131296540;
 			
 			// aapt resource value: 0x7F09011D
-			public const int txtPhone = 2131296541;
+			public const int txtPbxDirectoryExtension = 2131296541;
 			
 			// aapt resource value: 0x7F09011E
-			public const int txtRecConfName = 2131296542;
+			public const int txtPbxDirectoryName = 2131296542;
 			
 			// aapt resource value: 0x7F09011F
-			public const int txtSearch = 2131296543;
+			public const int txtPhone = 2131296543;
 			
 			// aapt resource value: 0x7F090120
-			public const int txtStartTime = 2131296544;
+			public const int txtRecConfName = 2131296544;
 			
 			// aapt resource value: 0x7F090121
-			public const int txtStatus = 2131296545;
+			public const int txtSearch = 2131296545;
 			
 			// aapt resource value: 0x7F090122
-			public const int txtSubHeading = 2131296546;
+			public const int txtStartTime = 2131296546;
 			
 			// aapt resource value: 0x7F090123
-			public const int txtTime = 2131296547;
+			public const int txtStatus = 2131296547;
 			
 			// aapt resource value: 0x7F090124
-			public const int txtTitle = 2131296548;
+			public const int txtSubHeading = 2131296548;
 			
 			// aapt resource value: 0x7F090125
-			public const int txtWarningMsg = 2131296549;
+			public const int txtTime = 2131296549;
 			
 			// aapt resource value: 0x7F090126
-			public const int UpcomingEventConfPasscode = 2131296550;
+			public const int txtTitle = 2131296550;
 			
 			// aapt resource value: 0x7F090127
-			public const int UpcomingEventDeatilListName = 2131296551;
+			public const int txtWarningMsg = 2131296551;
 			
 			// aapt resource value: 0x7F090128
-			public const int UpcomingEventDetailInformation = 2131296552;
+			public const int UpcomingEventConfPasscode = 2131296552;
 			
 			// aapt resource value: 0x7F090129
-			public const int UpcomingEventDetailList = 2131296553;
+			public const int UpcomingEventDeatilListName = 2131296553;
 			
 			// aapt resource value: 0x7F09012A
-			public const int UpcomingEventDetailListNumber = 2131296554;
+			public const int UpcomingEventDetailInformation = 2131296554;
 			
 			// aapt resource value: 0x7F09012B
-			public const int UpcomingEventDetailSearchText = 2131296555;
+			public const int UpcomingEventDetailList = 2131296555;
 			
 			// aapt resource value: 0x7F09012C
-			public const int UpcomingEventDialInNumber = 2131296556;
+			public const int UpcomingEventDetailListNumber = 2131296556;
 			
 			// aapt resource value: 0x7F09012D
-			public const int UpcomingEventJoinConference = 2131296557;
+			public const int UpcomingEventDetailSearchText = 2131296557;
 			
 			// aapt resource value: 0x7F09012E
-			public const int UpcomingEventNote = 2131296558;
+			public const int UpcomingEventDialInNumber = 2131296558;
 			
 			// aapt resource value: 0x7F09012F
-			public const int userName = 2131296559;
+			public const int UpcomingEventJoinConference = 2131296559;
 			
 			// aapt resource value: 0x7F090130
-			public const int userPreferenceListView = 2131296560;
+			public const int UpcomingEventNote = 2131296560;
 			
 			// aapt resource value: 0x7F090131
-			public const int warrningMsg = 2131296561;
+			public const int userName = 2131296561;
+			
+			// aapt resource value: 0x7F090132
+			public const int userPreferenceListView = 2131296562;
+			
+			// aapt resource value: 0x7F090133
+			public const int warrningMsg = 2131296563;
 			
 			private Id()
 			{
@@ -1187,301 +1220,307 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 			public const int AddParticipantContatListTemplate = 2130903045;
 			
 			// aapt resource value: 0x7F030006
-			public const int addremindbeforemin = 2130903046;
+			public const int AddParticipants_Group_Item = 2130903046;
 			
 			// aapt resource value: 0x7F030007
-			public const int AutoDialoutSetting = 2130903047;
+			public const int addremindbeforemin = 2130903047;
 			
 			// aapt resource value: 0x7F030008
-			public const int callLog_custom_view = 2130903048;
+			public const int AutoDialoutSetting = 2130903048;
 			
 			// aapt resource value: 0x7F030009
-			public const int CallMe = 2130903049;
+			public const int callLog_custom_view = 2130903049;
 			
 			// aapt resource value: 0x7F03000A
-			public const int CoferenceDetailList = 2130903050;
+			public const int CallMe = 2130903050;
 			
 			// aapt resource value: 0x7F03000B
-			public const int conf_dtmfprofile_custom_row = 2130903051;
+			public const int CoferenceDetailList = 2130903051;
 			
 			// aapt resource value: 0x7F03000C
-			public const int conf_dtmfprofile_layout = 2130903052;
+			public const int conf_dtmfprofile_custom_row = 2130903052;
 			
 			// aapt resource value: 0x7F03000D
-			public const int conf_edit_radio = 2130903053;
+			public const int conf_dtmfprofile_layout = 2130903053;
 			
 			// aapt resource value: 0x7F03000E
-			public const int ConferenceDetailsListView = 2130903054;
+			public const int conf_edit_radio = 2130903054;
 			
 			// aapt resource value: 0x7F03000F
-			public const int conferencelog_custom_row = 2130903055;
+			public const int ConferenceDetailsListView = 2130903055;
 			
 			// aapt resource value: 0x7F030010
-			public const int conferencelog_detail_custom_row = 2130903056;
+			public const int conferencelog_custom_row = 2130903056;
 			
 			// aapt resource value: 0x7F030011
-			public const int conferencelog_view = 2130903057;
+			public const int conferencelog_detail_custom_row = 2130903057;
 			
 			// aapt resource value: 0x7F030012
-			public const int ConferenceMailerSettings = 2130903058;
+			public const int conferencelog_view = 2130903058;
 			
 			// aapt resource value: 0x7F030013
-			public const int ConferenceMailerSettingView = 2130903059;
+			public const int ConferenceMailerSettings = 2130903059;
 			
 			// aapt resource value: 0x7F030014
-			public const int ConferenceParticipantLogDetail = 2130903060;
+			public const int ConferenceMailerSettingView = 2130903060;
 			
 			// aapt resource value: 0x7F030015
-			public const int ConferenceSetting_List = 2130903061;
+			public const int ConferenceParticipantLogDetail = 2130903061;
 			
 			// aapt resource value: 0x7F030016
-			public const int ConfParticipantLogDetailRow = 2130903062;
+			public const int ConferenceSetting_List = 2130903062;
 			
 			// aapt resource value: 0x7F030017
-			public const int ConfParticipantLogRow = 2130903063;
+			public const int ConfParticipantLogDetailRow = 2130903063;
 			
 			// aapt resource value: 0x7F030018
-			public const int ConfPreferenceRow = 2130903064;
+			public const int ConfParticipantLogRow = 2130903064;
 			
 			// aapt resource value: 0x7F030019
-			public const int ConfRecordingLogRow = 2130903065;
+			public const int ConfPreferenceRow = 2130903065;
 			
 			// aapt resource value: 0x7F03001A
-			public const int ConfSettingRow_List = 2130903066;
+			public const int ConfRecordingLogRow = 2130903066;
 			
 			// aapt resource value: 0x7F03001B
-			public const int ContactAdd = 2130903067;
+			public const int ConfSettingRow_List = 2130903067;
 			
 			// aapt resource value: 0x7F03001C
-			public const int ContactAddFromPhoneContact = 2130903068;
+			public const int ContactAdd = 2130903068;
 			
 			// aapt resource value: 0x7F03001D
-			public const int ContactAdding = 2130903069;
+			public const int ContactAddFromPhoneContact = 2130903069;
 			
 			// aapt resource value: 0x7F03001E
-			public const int ContactAndGroup = 2130903070;
+			public const int ContactAdding = 2130903070;
 			
 			// aapt resource value: 0x7F03001F
-			public const int ContactDashboard = 2130903071;
+			public const int ContactAndGroup = 2130903071;
 			
 			// aapt resource value: 0x7F030020
-			public const int dashboard_custom_row = 2130903072;
+			public const int ContactDashboard = 2130903072;
 			
 			// aapt resource value: 0x7F030021
-			public const int DetailConference = 2130903073;
+			public const int dashboard_custom_row = 2130903073;
 			
 			// aapt resource value: 0x7F030022
-			public const int Device_Contacts_List_small = 2130903074;
+			public const int DetailConference = 2130903074;
 			
 			// aapt resource value: 0x7F030023
-			public const int DialIn = 2130903075;
+			public const int Device_Contacts_List_small = 2130903075;
 			
 			// aapt resource value: 0x7F030024
-			public const int DialinAdapter = 2130903076;
+			public const int DialIn = 2130903076;
 			
 			// aapt resource value: 0x7F030025
-			public const int Dialout = 2130903077;
+			public const int DialinAdapter = 2130903077;
 			
 			// aapt resource value: 0x7F030026
-			public const int DirectoryCustomView = 2130903078;
+			public const int Dialout = 2130903078;
 			
 			// aapt resource value: 0x7F030027
-			public const int DirectoryDetailCustomView = 2130903079;
+			public const int DirectoryCustomView = 2130903079;
 			
 			// aapt resource value: 0x7F030028
-			public const int Duration = 2130903080;
+			public const int DirectoryDetailCustomView = 2130903080;
 			
 			// aapt resource value: 0x7F030029
-			public const int ExtensionAndAcdDetailsCustomView = 2130903081;
+			public const int Duration = 2130903081;
 			
 			// aapt resource value: 0x7F03002A
-			public const int forwardingnumchange = 2130903082;
+			public const int ExtensionAndAcdDetailsCustomView = 2130903082;
 			
 			// aapt resource value: 0x7F03002B
-			public const int GroupDetailAddEditView = 2130903083;
+			public const int forwardingnumchange = 2130903083;
 			
 			// aapt resource value: 0x7F03002C
-			public const int GroupDetailDailContactRow = 2130903084;
+			public const int GroupDetailAddEditView = 2130903084;
 			
 			// aapt resource value: 0x7F03002D
-			public const int GroupDetails_small = 2130903085;
+			public const int GroupDetailDailContactRow = 2130903085;
 			
 			// aapt resource value: 0x7F03002E
-			public const int inward_access_number_layout = 2130903086;
+			public const int GroupDetails_small = 2130903086;
 			
 			// aapt resource value: 0x7F03002F
-			public const int InwardAccessNumberCustomView = 2130903087;
+			public const int inward_access_number_layout = 2130903087;
 			
 			// aapt resource value: 0x7F030030
-			public const int lay_audioprofile_dashboard = 2130903088;
+			public const int InwardAccessNumberCustomView = 2130903088;
 			
 			// aapt resource value: 0x7F030031
-			public const int lay_conference_dashboard = 2130903089;
+			public const int lay_audioprofile_dashboard = 2130903089;
 			
 			// aapt resource value: 0x7F030032
-			public const int lay_conferencelogs = 2130903090;
+			public const int lay_conference_dashboard = 2130903090;
 			
 			// aapt resource value: 0x7F030033
-			public const int lay_confrecordinglog = 2130903091;
+			public const int lay_conferencelogs = 2130903091;
 			
 			// aapt resource value: 0x7F030034
-			public const int lay_main_dashboard = 2130903092;
+			public const int lay_confrecordinglog = 2130903092;
 			
 			// aapt resource value: 0x7F030035
-			public const int lay_other_upcoming_event = 2130903093;
+			public const int lay_main_dashboard = 2130903093;
 			
 			// aapt resource value: 0x7F030036
-			public const int lay_own_upcoming_event = 2130903094;
+			public const int lay_other_upcoming_event = 2130903094;
 			
 			// aapt resource value: 0x7F030037
-			public const int lay_pbxacdqueqe = 2130903095;
+			public const int lay_own_upcoming_event = 2130903095;
 			
 			// aapt resource value: 0x7F030038
-			public const int lay_pbxcalllog = 2130903096;
+			public const int lay_pbxacdqueqe = 2130903096;
 			
 			// aapt resource value: 0x7F030039
-			public const int lay_pbxcallrecordinglog = 2130903097;
+			public const int lay_pbxcalllog = 2130903097;
 			
 			// aapt resource value: 0x7F03003A
-			public const int lay_pbxdirectory = 2130903098;
+			public const int lay_pbxcallrecordinglog = 2130903098;
 			
 			// aapt resource value: 0x7F03003B
-			public const int lay_pbxsipaccountdetails = 2130903099;
+			public const int lay_pbxdirectory = 2130903099;
 			
 			// aapt resource value: 0x7F03003C
-			public const int lay_pbxvoicemaillog = 2130903100;
+			public const int lay_pbxsipaccountdetails = 2130903100;
 			
 			// aapt resource value: 0x7F03003D
-			public const int lay_upcoming_event_fragment = 2130903101;
+			public const int lay_pbxvoicemaillog = 2130903101;
 			
 			// aapt resource value: 0x7F03003E
-			public const int lay_user_change_password = 2130903102;
+			public const int lay_upcoming_event_fragment = 2130903102;
 			
 			// aapt resource value: 0x7F03003F
-			public const int lay_user_contact_and_group_management = 2130903103;
+			public const int lay_user_change_password = 2130903103;
 			
 			// aapt resource value: 0x7F030040
-			public const int lay_user_pbxpreferences = 2130903104;
+			public const int lay_user_contact_and_group_management = 2130903104;
 			
 			// aapt resource value: 0x7F030041
-			public const int lay_user_preference = 2130903105;
+			public const int lay_user_pbxpreferences = 2130903105;
 			
 			// aapt resource value: 0x7F030042
-			public const int lay_usercontact_dashboard = 2130903106;
+			public const int lay_user_preference = 2130903106;
 			
 			// aapt resource value: 0x7F030043
-			public const int lay_usergroup_dashboard = 2130903107;
+			public const int lay_usercontact_dashboard = 2130903107;
 			
 			// aapt resource value: 0x7F030044
-			public const int ListParticipantDetailDial = 2130903108;
+			public const int lay_usergroup_dashboard = 2130903108;
 			
 			// aapt resource value: 0x7F030045
-			public const int LoginPage = 2130903109;
+			public const int ListParticipantDetailDial = 2130903109;
 			
 			// aapt resource value: 0x7F030046
-			public const int MaillerSettingsDialog = 2130903110;
+			public const int LoginPage = 2130903110;
 			
 			// aapt resource value: 0x7F030047
-			public const int MenuList = 2130903111;
+			public const int MaillerSettingsDialog = 2130903111;
 			
 			// aapt resource value: 0x7F030048
-			public const int MyAudioProfileList = 2130903112;
+			public const int MenuList = 2130903112;
 			
 			// aapt resource value: 0x7F030049
-			public const int OtherConferenceDetail = 2130903113;
+			public const int MyAudioProfileList = 2130903113;
 			
 			// aapt resource value: 0x7F03004A
-			public const int OtherUpcomingEventList = 2130903114;
+			public const int OtherConferenceDetail = 2130903114;
 			
 			// aapt resource value: 0x7F03004B
-			public const int OwnConferenceDetail = 2130903115;
+			public const int OtherUpcomingEventList = 2130903115;
 			
 			// aapt resource value: 0x7F03004C
-			public const int OwnUpcomingEventDetailsList = 2130903116;
+			public const int OurDashboardAdapterView = 2130903116;
 			
 			// aapt resource value: 0x7F03004D
-			public const int OwnUpcomingEventList = 2130903117;
+			public const int OwnConferenceDetail = 2130903117;
 			
 			// aapt resource value: 0x7F03004E
-			public const int participant = 2130903118;
+			public const int OwnUpcomingEventDetailsList = 2130903118;
 			
 			// aapt resource value: 0x7F03004F
-			public const int Participant_Add_Single = 2130903119;
+			public const int OwnUpcomingEventList = 2130903119;
 			
 			// aapt resource value: 0x7F030050
-			public const int participant_data_list_xlarge = 2130903120;
+			public const int participant = 2130903120;
 			
 			// aapt resource value: 0x7F030051
-			public const int participant_view = 2130903121;
+			public const int Participant_Add_Single = 2130903121;
 			
 			// aapt resource value: 0x7F030052
-			public const int ParticipantAdd_FromContact = 2130903122;
+			public const int participant_data_list_xlarge = 2130903122;
 			
 			// aapt resource value: 0x7F030053
-			public const int ParticipantLayout = 2130903123;
+			public const int participant_view = 2130903123;
 			
 			// aapt resource value: 0x7F030054
-			public const int ParticipantList = 2130903124;
+			public const int ParticipantAdd_FromContact = 2130903124;
 			
 			// aapt resource value: 0x7F030055
-			public const int participants_to_dialout_xlarge = 2130903125;
+			public const int ParticipantLayout = 2130903125;
 			
 			// aapt resource value: 0x7F030056
-			public const int pbx_acd_custom_view = 2130903126;
+			public const int ParticipantList = 2130903126;
 			
 			// aapt resource value: 0x7F030057
-			public const int pbx_directory_details_layout = 2130903127;
+			public const int participants_to_dialout_xlarge = 2130903127;
 			
 			// aapt resource value: 0x7F030058
-			public const int PbxAcdQueqeDetailLayout = 2130903128;
+			public const int pbx_acd_custom_view = 2130903128;
 			
 			// aapt resource value: 0x7F030059
-			public const int RecordingLogCustomView = 2130903129;
+			public const int pbx_directory_details_layout = 2130903129;
 			
 			// aapt resource value: 0x7F03005A
-			public const int SendMessage = 2130903130;
+			public const int PbxAcdQueqeDetailLayout = 2130903130;
 			
 			// aapt resource value: 0x7F03005B
-			public const int simple_bt_conf_edit = 2130903131;
+			public const int RecordingLogCustomView = 2130903131;
 			
 			// aapt resource value: 0x7F03005C
-			public const int simple_duration_dialog = 2130903132;
+			public const int SendMessage = 2130903132;
 			
 			// aapt resource value: 0x7F03005D
-			public const int simple_pbxpreference_row = 2130903133;
+			public const int simple_bt_conf_edit = 2130903133;
 			
 			// aapt resource value: 0x7F03005E
-			public const int simplePbxInfoResetPassword = 2130903134;
+			public const int simple_duration_dialog = 2130903134;
 			
 			// aapt resource value: 0x7F03005F
-			public const int simplePbxVoicemail = 2130903135;
+			public const int simple_pbxpreference_row = 2130903135;
 			
 			// aapt resource value: 0x7F030060
-			public const int simpleTextLayoutlist = 2130903136;
+			public const int simplePbxInfoResetPassword = 2130903136;
 			
 			// aapt resource value: 0x7F030061
-			public const int simpleTextLayoutPbxNumberlist = 2130903137;
+			public const int simplePbxVoicemail = 2130903137;
 			
 			// aapt resource value: 0x7F030062
-			public const int SingleParticipant = 2130903138;
+			public const int simpleTextLayoutlist = 2130903138;
 			
 			// aapt resource value: 0x7F030063
-			public const int sip_info_account_domains = 2130903139;
+			public const int simpleTextLayoutPbxNumberlist = 2130903139;
 			
 			// aapt resource value: 0x7F030064
-			public const int sip_info_account_inwards = 2130903140;
+			public const int SingleParticipant = 2130903140;
 			
 			// aapt resource value: 0x7F030065
-			public const int SyncContact = 2130903141;
+			public const int sip_info_account_domains = 2130903141;
 			
 			// aapt resource value: 0x7F030066
-			public const int user_group_item_xlarge = 2130903142;
+			public const int sip_info_account_inwards = 2130903142;
 			
 			// aapt resource value: 0x7F030067
-			public const int user_group_list_item_xlarge = 2130903143;
+			public const int SyncContact = 2130903143;
 			
 			// aapt resource value: 0x7F030068
-			public const int user_group_member_info_xlarge = 2130903144;
+			public const int user_group_item_xlarge = 2130903144;
+			
+			// aapt resource value: 0x7F030069
+			public const int user_group_list_item_xlarge = 2130903145;
+			
+			// aapt resource value: 0x7F03006A
+			public const int user_group_member_info_xlarge = 2130903146;
 			
 			private Layout()
 			{
@@ -2784,385 +2823,412 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 			public const int participantcdr_softphone = 2131034535;
 			
 			// aapt resource value: 0x7F0501A8
-			public const int participantloghistory = 2131034536;
+			public const int ParticipantDashboardBroadSoftConference = 2131034536;
 			
 			// aapt resource value: 0x7F0501A9
-			public const int ParticipantPinColon = 2131034537;
+			public const int ParticipantDashboardConferenceTimer = 2131034537;
 			
 			// aapt resource value: 0x7F0501AA
-			public const int Participants = 2131034538;
+			public const int ParticipantDashboardDialPad = 2131034538;
 			
 			// aapt resource value: 0x7F0501AB
-			public const int participants = 2131034539;
+			public const int participantloghistory = 2131034539;
 			
 			// aapt resource value: 0x7F0501AC
-			public const int PARTICIPNAT = 2131034540;
+			public const int ParticipantPinColon = 2131034540;
 			
 			// aapt resource value: 0x7F0501AD
-			public const int PARTICIPNAT_PASSCODE = 2131034541;
+			public const int Participants = 2131034541;
 			
 			// aapt resource value: 0x7F0501AE
-			public const int PBX_EXTENSION_TYPE_BARGEIN = 2131034542;
+			public const int participants = 2131034542;
 			
 			// aapt resource value: 0x7F0501AF
-			public const int PBX_EXTENSION_TYPE_BOARD = 2131034543;
+			public const int PARTICIPNAT = 2131034543;
 			
 			// aapt resource value: 0x7F0501B0
-			public const int PBX_EXTENSION_TYPE_CALLFORWARD = 2131034544;
+			public const int PARTICIPNAT_PASSCODE = 2131034544;
 			
 			// aapt resource value: 0x7F0501B1
-			public const int PBX_EXTENSION_TYPE_CONFERENCE = 2131034545;
+			public const int PBX_EXTENSION_TYPE_BARGEIN = 2131034545;
 			
 			// aapt resource value: 0x7F0501B2
-			public const int PBX_EXTENSION_TYPE_DIGIT_GETHER_IVR = 2131034546;
+			public const int PBX_EXTENSION_TYPE_BOARD = 2131034546;
 			
 			// aapt resource value: 0x7F0501B3
-			public const int PBX_EXTENSION_TYPE_ECHO = 2131034547;
+			public const int PBX_EXTENSION_TYPE_CALLFORWARD = 2131034547;
 			
 			// aapt resource value: 0x7F0501B4
-			public const int PBX_EXTENSION_TYPE_EXTERNAL = 2131034548;
+			public const int PBX_EXTENSION_TYPE_CONFERENCE = 2131034548;
 			
 			// aapt resource value: 0x7F0501B5
-			public const int PBX_EXTENSION_TYPE_HUNT = 2131034549;
+			public const int PBX_EXTENSION_TYPE_DIGIT_GETHER_IVR = 2131034549;
 			
 			// aapt resource value: 0x7F0501B6
-			public const int PBX_EXTENSION_TYPE_HUNTLOGIN = 2131034550;
+			public const int PBX_EXTENSION_TYPE_ECHO = 2131034550;
 			
 			// aapt resource value: 0x7F0501B7
-			public const int PBX_EXTENSION_TYPE_HUNTLOGOUT = 2131034551;
+			public const int PBX_EXTENSION_TYPE_EXTERNAL = 2131034551;
 			
 			// aapt resource value: 0x7F0501B8
-			public const int PBX_EXTENSION_TYPE_IVR = 2131034552;
+			public const int PBX_EXTENSION_TYPE_HUNT = 2131034552;
 			
 			// aapt resource value: 0x7F0501B9
-			public const int PBX_EXTENSION_TYPE_NONE = 2131034553;
+			public const int PBX_EXTENSION_TYPE_HUNTLOGIN = 2131034553;
 			
 			// aapt resource value: 0x7F0501BA
-			public const int PBX_EXTENSION_TYPE_PICKUP = 2131034554;
+			public const int PBX_EXTENSION_TYPE_HUNTLOGOUT = 2131034554;
 			
 			// aapt resource value: 0x7F0501BB
-			public const int PBX_EXTENSION_TYPE_USER = 2131034555;
+			public const int PBX_EXTENSION_TYPE_IVR = 2131034555;
 			
 			// aapt resource value: 0x7F0501BC
-			public const int pbxDirectory = 2131034556;
+			public const int PBX_EXTENSION_TYPE_NONE = 2131034556;
 			
 			// aapt resource value: 0x7F0501BD
-			public const int PhoneContact = 2131034557;
+			public const int PBX_EXTENSION_TYPE_PICKUP = 2131034557;
 			
 			// aapt resource value: 0x7F0501BE
-			public const int pref_dialout_type = 2131034558;
+			public const int PBX_EXTENSION_TYPE_USER = 2131034558;
 			
 			// aapt resource value: 0x7F0501BF
-			public const int pref_email_notification = 2131034559;
+			public const int PbxDashboardBsftServerSetting = 2131034559;
 			
 			// aapt resource value: 0x7F0501C0
-			public const int pref_email_notification_minutes = 2131034560;
+			public const int PbxDashboardCallSeetting = 2131034560;
 			
 			// aapt resource value: 0x7F0501C1
-			public const int pref_participant_count = 2131034561;
+			public const int PbxDashboardDirectoryDialog = 2131034561;
 			
 			// aapt resource value: 0x7F0501C2
-			public const int pref_sms_notification = 2131034562;
+			public const int PbxDashboardPbxCallActivity = 2131034562;
 			
 			// aapt resource value: 0x7F0501C3
-			public const int pref_sms_notification_minutes = 2131034563;
+			public const int PbxDashboardPbxCallLog = 2131034563;
 			
 			// aapt resource value: 0x7F0501C4
-			public const int pref_wait_time = 2131034564;
+			public const int PbxDashboardPbxSearch = 2131034564;
 			
 			// aapt resource value: 0x7F0501C5
-			public const int preferenceTitle = 2131034565;
+			public const int pbxDirectory = 2131034565;
 			
 			// aapt resource value: 0x7F0501C6
-			public const int ProcessBarText = 2131034566;
+			public const int PhoneContact = 2131034566;
 			
 			// aapt resource value: 0x7F0501C7
-			public const int progress_dialog_message = 2131034567;
+			public const int pref_dialout_type = 2131034567;
 			
 			// aapt resource value: 0x7F0501C8
-			public const int progressing = 2131034568;
+			public const int pref_email_notification = 2131034568;
 			
 			// aapt resource value: 0x7F0501C9
-			public const int prompt_login = 2131034569;
+			public const int pref_email_notification_minutes = 2131034569;
 			
 			// aapt resource value: 0x7F0501CA
-			public const int recDel = 2131034570;
+			public const int pref_participant_count = 2131034570;
 			
 			// aapt resource value: 0x7F0501CB
-			public const int recDelConf = 2131034571;
+			public const int pref_sms_notification = 2131034571;
 			
 			// aapt resource value: 0x7F0501CC
-			public const int recording_block = 2131034572;
+			public const int pref_sms_notification_minutes = 2131034572;
 			
 			// aapt resource value: 0x7F0501CD
-			public const int recording_heading = 2131034573;
+			public const int pref_wait_time = 2131034573;
 			
 			// aapt resource value: 0x7F0501CE
-			public const int reset = 2131034574;
+			public const int preferenceTitle = 2131034574;
 			
 			// aapt resource value: 0x7F0501CF
-			public const int rollcall_heading = 2131034575;
+			public const int ProcessBarText = 2131034575;
 			
 			// aapt resource value: 0x7F0501D0
-			public const int schedule_conference_page_title = 2131034576;
+			public const int progress_dialog_message = 2131034576;
 			
 			// aapt resource value: 0x7F0501D1
-			public const int SCHEDULE_TIME = 2131034577;
+			public const int progressing = 2131034577;
 			
 			// aapt resource value: 0x7F0501D2
-			public const int SelectAll = 2131034578;
+			public const int prompt_login = 2131034578;
 			
 			// aapt resource value: 0x7F0501D3
-			public const int SelectContact = 2131034579;
+			public const int recDel = 2131034579;
 			
 			// aapt resource value: 0x7F0501D4
-			public const int send_sms_invite = 2131034580;
+			public const int recDelConf = 2131034580;
 			
 			// aapt resource value: 0x7F0501D5
-			public const int SendingInvitaionOption = 2131034581;
+			public const int recording_block = 2131034581;
 			
 			// aapt resource value: 0x7F0501D6
-			public const int sendSmsNo = 2131034582;
+			public const int recording_heading = 2131034582;
 			
 			// aapt resource value: 0x7F0501D7
-			public const int sendSmsYes = 2131034583;
+			public const int reset = 2131034583;
 			
 			// aapt resource value: 0x7F0501D8
-			public const int server_error = 2131034584;
+			public const int rollcall_heading = 2131034584;
 			
 			// aapt resource value: 0x7F0501D9
-			public const int SingleContact = 2131034585;
+			public const int schedule_conference_page_title = 2131034585;
 			
 			// aapt resource value: 0x7F0501DA
-			public const int SMS_INVITE_TEMPLATE = 2131034586;
+			public const int SCHEDULE_TIME = 2131034586;
 			
 			// aapt resource value: 0x7F0501DB
-			public const int StartConferenceAtSpecificTime = 2131034587;
+			public const int SelectAll = 2131034587;
 			
 			// aapt resource value: 0x7F0501DC
-			public const int StartTime = 2131034588;
+			public const int SelectContact = 2131034588;
 			
 			// aapt resource value: 0x7F0501DD
-			public const int StartTimeColon = 2131034589;
+			public const int send_sms_invite = 2131034589;
 			
 			// aapt resource value: 0x7F0501DE
-			public const int status = 2131034590;
+			public const int SendingInvitaionOption = 2131034590;
 			
 			// aapt resource value: 0x7F0501DF
-			public const int str_ACTIONBAR_EDITGROUP = 2131034591;
+			public const int sendSmsNo = 2131034591;
 			
 			// aapt resource value: 0x7F0501E0
-			public const int str_ACTIONBAR_NEWGROUP = 2131034592;
+			public const int sendSmsYes = 2131034592;
 			
 			// aapt resource value: 0x7F0501E1
-			public const int str_back_press_exit_message = 2131034593;
+			public const int server_error = 2131034593;
 			
 			// aapt resource value: 0x7F0501E2
-			public const int str_ConferenceDurationDurationZeroMessage = 2131034594;
+			public const int SingleContact = 2131034594;
 			
 			// aapt resource value: 0x7F0501E3
-			public const int str_custome_progress_dialog_reminder_error_message = 2131034595;
+			public const int SMS_INVITE_TEMPLATE = 2131034595;
 			
 			// aapt resource value: 0x7F0501E4
-			public const int str_custome_progress_dialog_reminder_title = 2131034596;
+			public const int StartConferenceAtSpecificTime = 2131034596;
 			
 			// aapt resource value: 0x7F0501E5
-			public const int str_delete_group = 2131034597;
+			public const int StartTime = 2131034597;
 			
 			// aapt resource value: 0x7F0501E6
-			public const int str_drawer_description = 2131034598;
+			public const int StartTimeColon = 2131034598;
 			
 			// aapt resource value: 0x7F0501E7
-			public const int str_error_ok = 2131034599;
+			public const int status = 2131034599;
 			
 			// aapt resource value: 0x7F0501E8
-			public const int str_general_dialog_message = 2131034600;
+			public const int str_ACTIONBAR_EDITGROUP = 2131034600;
 			
 			// aapt resource value: 0x7F0501E9
-			public const int str_menu_acd_queues = 2131034601;
+			public const int str_ACTIONBAR_NEWGROUP = 2131034601;
 			
 			// aapt resource value: 0x7F0501EA
-			public const int str_menu_audio_profile = 2131034602;
+			public const int str_back_press_exit_message = 2131034602;
 			
 			// aapt resource value: 0x7F0501EB
-			public const int str_menu_call_logs = 2131034603;
+			public const int str_ConferenceDurationDurationZeroMessage = 2131034603;
 			
 			// aapt resource value: 0x7F0501EC
-			public const int str_menu_change_password = 2131034604;
+			public const int str_custome_progress_dialog_reminder_error_message = 2131034604;
 			
 			// aapt resource value: 0x7F0501ED
-			public const int str_menu_conference_logs = 2131034605;
+			public const int str_custome_progress_dialog_reminder_title = 2131034605;
 			
 			// aapt resource value: 0x7F0501EE
-			public const int str_menu_conference_recordings = 2131034606;
+			public const int str_delete_group = 2131034606;
 			
 			// aapt resource value: 0x7F0501EF
-			public const int str_menu_conferencing = 2131034607;
+			public const int str_drawer_description = 2131034607;
 			
 			// aapt resource value: 0x7F0501F0
-			public const int str_menu_contacts_groups = 2131034608;
+			public const int str_error_ok = 2131034608;
 			
 			// aapt resource value: 0x7F0501F1
-			public const int str_menu_dashboard = 2131034609;
+			public const int str_general_dialog_message = 2131034609;
 			
 			// aapt resource value: 0x7F0501F2
-			public const int str_menu_directory = 2131034610;
+			public const int str_menu_acd_queues = 2131034610;
 			
 			// aapt resource value: 0x7F0501F3
-			public const int str_menu_done = 2131034611;
+			public const int str_menu_audio_profile = 2131034611;
 			
 			// aapt resource value: 0x7F0501F4
-			public const int str_menu_exit = 2131034612;
+			public const int str_menu_call_logs = 2131034612;
 			
 			// aapt resource value: 0x7F0501F5
-			public const int str_menu_header = 2131034613;
+			public const int str_menu_change_password = 2131034613;
 			
 			// aapt resource value: 0x7F0501F6
-			public const int str_menu_logout = 2131034614;
+			public const int str_menu_conference_logs = 2131034614;
 			
 			// aapt resource value: 0x7F0501F7
-			public const int str_menu_pbx = 2131034615;
+			public const int str_menu_conference_recordings = 2131034615;
 			
 			// aapt resource value: 0x7F0501F8
-			public const int str_menu_pbx_preferences = 2131034616;
+			public const int str_menu_conferencing = 2131034616;
 			
 			// aapt resource value: 0x7F0501F9
-			public const int str_menu_preferences = 2131034617;
+			public const int str_menu_contacts_groups = 2131034617;
 			
 			// aapt resource value: 0x7F0501FA
-			public const int str_menu_recordings = 2131034618;
+			public const int str_menu_dashboard = 2131034618;
 			
 			// aapt resource value: 0x7F0501FB
-			public const int str_menu_sip_account = 2131034619;
+			public const int str_menu_directory = 2131034619;
 			
 			// aapt resource value: 0x7F0501FC
-			public const int str_menu_upcoming_event = 2131034620;
+			public const int str_menu_done = 2131034620;
 			
 			// aapt resource value: 0x7F0501FD
-			public const int str_menu_user = 2131034621;
+			public const int str_menu_exit = 2131034621;
 			
 			// aapt resource value: 0x7F0501FE
-			public const int str_menu_voicemails = 2131034622;
+			public const int str_menu_header = 2131034622;
 			
 			// aapt resource value: 0x7F0501FF
-			public const int str_NAME_EMPTY_ERROR = 2131034623;
+			public const int str_menu_logout = 2131034623;
 			
 			// aapt resource value: 0x7F050200
-			public const int str_NUMBER_EMPTY_ERROR = 2131034624;
+			public const int str_menu_pbx = 2131034624;
 			
 			// aapt resource value: 0x7F050201
-			public const int str_pbx_call_log_extension = 2131034625;
+			public const int str_menu_pbx_preferences = 2131034625;
 			
 			// aapt resource value: 0x7F050202
-			public const int str_pbx_call_log_no_log_found = 2131034626;
+			public const int str_menu_preferences = 2131034626;
 			
 			// aapt resource value: 0x7F050203
-			public const int str_pbx_call_log_show_data_message = 2131034627;
+			public const int str_menu_recordings = 2131034627;
 			
 			// aapt resource value: 0x7F050204
-			public const int str_pbx_preference_forward_on_extn_empty = 2131034628;
+			public const int str_menu_sip_account = 2131034628;
 			
 			// aapt resource value: 0x7F050205
-			public const int str_pbx_preference_forward_on_extn_num_empty = 2131034629;
+			public const int str_menu_upcoming_event = 2131034629;
 			
 			// aapt resource value: 0x7F050206
-			public const int str_pbx_preference_forward_on_message = 2131034630;
+			public const int str_menu_user = 2131034630;
 			
 			// aapt resource value: 0x7F050207
-			public const int str_pbxDirectoryDetailOfflineOn = 2131034631;
+			public const int str_menu_voicemails = 2131034631;
 			
 			// aapt resource value: 0x7F050208
-			public const int str_pbxDirectoryDetailOnlineOn = 2131034632;
+			public const int str_NAME_EMPTY_ERROR = 2131034632;
 			
 			// aapt resource value: 0x7F050209
-			public const int str_pbxDirectoryDetailRegistrationDetails = 2131034633;
+			public const int str_NUMBER_EMPTY_ERROR = 2131034633;
 			
 			// aapt resource value: 0x7F05020A
-			public const int str_pbxDirectoryDetailStatus = 2131034634;
+			public const int str_pbx_call_log_extension = 2131034634;
 			
 			// aapt resource value: 0x7F05020B
-			public const int str_perference_sync_contact_message = 2131034635;
+			public const int str_pbx_call_log_no_log_found = 2131034635;
 			
 			// aapt resource value: 0x7F05020C
-			public const int str_perference_sync_contact_message_disable = 2131034636;
+			public const int str_pbx_call_log_show_data_message = 2131034636;
 			
 			// aapt resource value: 0x7F05020D
-			public const int str_perference_sync_contact_message_permission = 2131034637;
+			public const int str_pbx_preference_forward_on_extn_empty = 2131034637;
 			
 			// aapt resource value: 0x7F05020E
-			public const int str_PickDurationTitle = 2131034638;
+			public const int str_pbx_preference_forward_on_extn_num_empty = 2131034638;
 			
 			// aapt resource value: 0x7F05020F
-			public const int str_title_conferencemailer = 2131034639;
+			public const int str_pbx_preference_forward_on_message = 2131034639;
 			
 			// aapt resource value: 0x7F050210
-			public const int str_user_contact_and_group_management_contacttab = 2131034640;
+			public const int str_pbxDirectoryDetailOfflineOn = 2131034640;
 			
 			// aapt resource value: 0x7F050211
-			public const int str_user_contact_and_group_management_groupstab = 2131034641;
+			public const int str_pbxDirectoryDetailOnlineOn = 2131034641;
 			
 			// aapt resource value: 0x7F050212
-			public const int str_user_contact_sync_phonebook = 2131034642;
+			public const int str_pbxDirectoryDetailRegistrationDetails = 2131034642;
 			
 			// aapt resource value: 0x7F050213
-			public const int str_user_contact_unsync_phonebook = 2131034643;
+			public const int str_pbxDirectoryDetailStatus = 2131034643;
 			
 			// aapt resource value: 0x7F050214
-			public const int str_user_menu_change_password = 2131034644;
+			public const int str_perference_sync_contact_message = 2131034644;
 			
 			// aapt resource value: 0x7F050215
-			public const int switchConference_ConferenceName = 2131034645;
+			public const int str_perference_sync_contact_message_disable = 2131034645;
 			
 			// aapt resource value: 0x7F050216
-			public const int tabTwo = 2131034646;
+			public const int str_perference_sync_contact_message_permission = 2131034646;
 			
 			// aapt resource value: 0x7F050217
-			public const int TaskGettingDetails = 2131034647;
+			public const int str_PickDurationTitle = 2131034647;
 			
 			// aapt resource value: 0x7F050218
-			public const int text_cancel = 2131034648;
+			public const int str_title_conferencemailer = 2131034648;
 			
 			// aapt resource value: 0x7F050219
-			public const int text_Ok = 2131034649;
+			public const int str_user_contact_and_group_management_contacttab = 2131034649;
 			
 			// aapt resource value: 0x7F05021A
-			public const int TIME_BASED = 2131034650;
+			public const int str_user_contact_and_group_management_groupstab = 2131034650;
 			
 			// aapt resource value: 0x7F05021B
-			public const int TotalDuration = 2131034651;
+			public const int str_user_contact_sync_phonebook = 2131034651;
 			
 			// aapt resource value: 0x7F05021C
-			public const int type = 2131034652;
+			public const int str_user_contact_unsync_phonebook = 2131034652;
 			
 			// aapt resource value: 0x7F05021D
-			public const int unregistered = 2131034653;
+			public const int str_user_menu_change_password = 2131034653;
 			
 			// aapt resource value: 0x7F05021E
-			public const int UnselectAll = 2131034654;
+			public const int switchConference_ConferenceName = 2131034654;
 			
 			// aapt resource value: 0x7F05021F
-			public const int unsupported = 2131034655;
+			public const int tabTwo = 2131034655;
 			
 			// aapt resource value: 0x7F050220
-			public const int viewParticipantLog = 2131034656;
+			public const int TaskGettingDetails = 2131034656;
 			
 			// aapt resource value: 0x7F050221
-			public const int wait_moderator_header = 2131034657;
+			public const int text_cancel = 2131034657;
 			
 			// aapt resource value: 0x7F050222
-			public const int WaitUntilPaticipantReady = 2131034658;
+			public const int text_Ok = 2131034658;
 			
 			// aapt resource value: 0x7F050223
-			public const int warning = 2131034659;
+			public const int TIME_BASED = 2131034659;
 			
 			// aapt resource value: 0x7F050224
-			public const int warning_min_participents = 2131034660;
+			public const int TotalDuration = 2131034660;
 			
 			// aapt resource value: 0x7F050225
-			public const int WhoCanYouInvite = 2131034661;
+			public const int type = 2131034661;
 			
 			// aapt resource value: 0x7F050226
-			public const int yes = 2131034662;
+			public const int unregistered = 2131034662;
+			
+			// aapt resource value: 0x7F050227
+			public const int UnselectAll = 2131034663;
+			
+			// aapt resource value: 0x7F050228
+			public const int unsupported = 2131034664;
+			
+			// aapt resource value: 0x7F050229
+			public const int viewParticipantLog = 2131034665;
+			
+			// aapt resource value: 0x7F05022A
+			public const int wait_moderator_header = 2131034666;
+			
+			// aapt resource value: 0x7F05022B
+			public const int WaitUntilPaticipantReady = 2131034667;
+			
+			// aapt resource value: 0x7F05022C
+			public const int warning = 2131034668;
+			
+			// aapt resource value: 0x7F05022D
+			public const int warning_min_participents = 2131034669;
+			
+			// aapt resource value: 0x7F05022E
+			public const int WhoCanYouInvite = 2131034670;
+			
+			// aapt resource value: 0x7F05022F
+			public const int yes = 2131034671;
 			
 			private String()
 			{
