@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using Fenvetor.Device;
+using FenvetorServer;
+using Xunit;
+
+namespace Fenvetor.Tests
+{
+    /// <summary>The server stand-in, started once at the address that APP_SERVER_URL names, on the sample data.</summary>
+    public class ServerFixture : IDisposable
+    {
+        public Server Server { get; } = Server.Start(Path.Combine(AppContext.BaseDirectory, "sample-data.xml"));
+
+        public void Dispose() { Server.Dispose(); }
+    }
+
+    [CollectionDefinition("app")]
+    public class AppCollection : ICollectionFixture<ServerFixture> { }
+
+    /// <summary>A job test: a fresh phone (own data folder) driving the app against the server stand-in.</summary>
+    [Collection("app")]
+    public abstract class AppTest : IDisposable
+    {
+        public const string Email = "user@example.com";
+        public const string Password = "secret123";
+
+        protected readonly ServerFixture Fixture;
+        protected readonly string DataFolder = Path.Combine(Path.GetTempPath(), "fenvetor-" + Guid.NewGuid().ToString("N"));
+        protected Phone Phone;
+
+        protected AppTest(ServerFixture fixture) { Fixture = fixture; }
+
+        protected Phone Start()
+        {
+            Phone?.Dispose();
+            Phone = Phone.Start(DataFolder);
+            return Phone;
+        }
+
+        /// <summary>Starts the phone, signs in on the login screen and skips the first-run contact sync.</summary>
+        protected Phone SignIn(string email = Email, string password = Password)
+        {
+            Start();
+            Phone.Type("txt1", email);
+            Phone.Type("txt2", password);
+            Phone.Tap("Button1");
+            if (Phone.Screen().Contains("SyncContact"))
+                Phone.Tap("btnSkip");
+            return Phone;
+        }
+
+        protected string Screen() { return Phone.Screen(); }
+
+        public void Dispose()
+        {
+            Phone?.Dispose();
+            try { Directory.Delete(DataFolder, true); } catch (IOException) { }
+        }
+    }
+}
