@@ -361,6 +361,8 @@ namespace Android.Runtime
         {
             var n = Name(id);
             if (n != null && string.Equals(Kind(id), "String", StringComparison.OrdinalIgnoreCase) && strings.TryGetValue(n, out var s)) return s;
+            // As on Android, a colour resource read as a string is its value coerced to text ("#aarrggbb").
+            if (n != null && Kind(id) == "Color" && colors.TryGetValue(n, out var c)) return "#" + (c.Length == 7 ? "ff" : "") + c.Substring(1).ToLowerInvariant();
             if (id == 0x0104000a) return "OK";
             if (id == 0x01040000) return "Cancel";
             throw new Android.Content.Res.Resources.NotFoundException("String resource ID #0x" + id.ToString("x"));
