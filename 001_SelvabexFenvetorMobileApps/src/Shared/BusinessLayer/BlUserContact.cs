@@ -133,6 +133,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             }
             else
             {
+                // The view flipped its flag on before this call; it goes back off with the user's.
+                view.PhoneContactSynced = user.SyncMobileContacts;
                 actionMessage = OsSpecific.GetString("MSG_CONTACTS_SYNCED_NOT") + actionResult.ToString();
             }
         }
