@@ -50,8 +50,9 @@ namespace FenvetorServer
             Add<ReqUserChangePassword, ResUserChangePassword>(Needs.Nothing, UserChangePassword, allowExpired: true);
             Add<ReqCreateShortUrl, ResCreateShortUrl>(Needs.Nothing, CreateShortUrl);
             // Conferencing
-            Add<ReqUserGetUpcomingConferences, ResUserGetUpcomingConferences>(Needs.Conferencing, UserGetUpcomingConferences);
-            Add<ReqUserGetConferenceSettings, ResUserGetConferenceSettings>(Needs.Conferencing, UserGetConferenceSettings);
+            // The app reads these two at every start-up, for users without conferencing too.
+            Add<ReqUserGetUpcomingConferences, ResUserGetUpcomingConferences>(Needs.Nothing, UserGetUpcomingConferences);
+            Add<ReqUserGetConferenceSettings, ResUserGetConferenceSettings>(Needs.Nothing, UserGetConferenceSettings);
             Add<ReqUserSetConferenceSettings, ResUserSetConferenceSettings>(Needs.Conferencing, UserSetConferenceSettings);
             Add<ReqUserGetConferenceContactGroups, ResUserGetConferenceContactGroups>(Needs.Conferencing, UserGetConferenceContactGroups);
             Add<ReqUserSetConferenceContactGroups, ResUserSetConferenceContactGroups>(Needs.Conferencing, UserSetConferenceContactGroups);
