@@ -38,6 +38,13 @@ namespace Fenvetor.Tests
             lock (Fixture.Server.Data) return Fixture.Server.Data.Users.First(u => u.LoginEmail == email);
         }
 
+        void LogIn(string email, string password)
+        {
+            Phone.Type("txt1", email);
+            Phone.Type("txt2", password);
+            Phone.Tap("Button1");
+        }
+
         void Expect(string message)
         {
             Assert.Contains("message TextView \"" + message + "\"", Screen());
@@ -89,9 +96,7 @@ namespace Fenvetor.Tests
                     (Email, "", "Please enter your password."), (Email, "wrong", "Wrong e-mail or password.") })
                 {
                     if (password == "wrong") Assert.Empty(calls);
-                    Phone.Type("txt1", id);
-                    Phone.Type("txt2", password);
-                    Phone.Tap("Button1");
+                    LogIn(id, password);
                     Expect(message);
                 }
                 Assert.Single(calls);
@@ -127,9 +132,7 @@ namespace Fenvetor.Tests
             string email = NewUser();
             Start();
             Phone.AddContact("Carol Phone", "+15550999", "carol@example.com");
-            Phone.Type("txt1", email);
-            Phone.Type("txt2", Password);
-            Phone.Tap("Button1");
+            LogIn(email, Password);
             Assert.Contains("activity: SyncContact", Screen());
             Phone.Tap("btnYes");
             Assert.Contains("activity: MainDashboard", Screen());
@@ -138,7 +141,7 @@ namespace Fenvetor.Tests
 
             Phone.Drawer("User");
             Phone.Drawer("Logout");
-            SignIn(email);
+            LogIn(email, Password);
             Assert.Contains("activity: MainDashboard", Screen());
         }
 
@@ -203,8 +206,7 @@ namespace Fenvetor.Tests
 
             SignIn(email);
             Expect("Wrong e-mail or password.");
-            Phone.Type("txt2", "NewPass1!");
-            Phone.Tap("Button1");
+            LogIn(email, "NewPass1!");
             Assert.Contains("activity: MainDashboard", Screen());
         }
 
