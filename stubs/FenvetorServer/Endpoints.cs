@@ -542,7 +542,8 @@ namespace FenvetorServer
             Conference c = Find(u, r.ConferenceId);
             if (c == null) return ResponseCode.ConfNotFound;
             res.NumberList = NumberListOf(u, c);
-            res.DefaultNumbers = c.DefaultNumbers ?? u.DefaultNumbers;
+            // the data file leaves a conference's DefaultNumbers an empty list (not null) when it has none
+            res.DefaultNumbers = c.DefaultNumbers != null && c.DefaultNumbers.Count > 0 ? c.DefaultNumbers : u.DefaultNumbers;
             return ResponseCode.Ok;
         }
 
