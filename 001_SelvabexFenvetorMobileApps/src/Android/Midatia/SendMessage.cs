@@ -115,10 +115,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
             inviteList = new System.Collections.Generic.List<DetailConferenceList>();
 
-            // When input is enabled the list is date, time, duration, SMS, calendar; otherwise it
-            // is only SMS, calendar. The click handler and the update methods depend on these
-            // positions.
-            if (enableInput)
+            // Scheduled rooms list date, time, duration, SMS, calendar (the first three editable
+            // only when input is enabled); other rooms list only SMS, calendar. The click handler
+            // and the update methods depend on these positions.
+            if (conference.RoomType == ConferenceRoomType.Reserved)
             {
                 inviteList.Add(objForDate);
                 inviteList.Add(objForTime);
