@@ -85,7 +85,12 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             this.SetContentView(Resource.Layout.conf_dtmfprofile_layout);
             customActionBar = new CustomActionBar (this, Resource.String.dtmfprofile_label, Resource.Drawable.back, null);
 
-			// ForParticipantOnly is read here during OnCreate, so it must be set before this
+            // The shared slot is taken and then cleared, so it hands the object to exactly one
+            // screen. Opening this screen again without setting it again leaves a null here.
+            blDtmfProfile = (BlDtmfProfile)SharedObjects.DtmfProfileBl;
+            SharedObjects.DtmfProfileBl = null;
+            blDtmfProfile.AddView (this);
+			// ForParticipantOnly is read here during OnCreate, so AddView above sets it before this
 			// point; setting it later leaves the tabs in place. With no tabs, the tab field stays
 			// null, and the branches below that read tab.Position are skipped.
 			if (!ForParticipantOnly) {
@@ -104,11 +109,6 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             listView = FindViewById<ListView> (Resource.Id.listView);
             txtSearch.TextChanged += TxtSearch_TextChanged;
            
-            // The shared slot is taken and then cleared, so it hands the object to exactly one
-            // screen. Opening this screen again without setting it again leaves a null here.
-            blDtmfProfile = (BlDtmfProfile)SharedObjects.DtmfProfileBl;
-            SharedObjects.DtmfProfileBl = null;
-            blDtmfProfile.AddView (this);
             LoadDtmf();
         }
 
