@@ -459,6 +459,7 @@ namespace FenvetorServer
             c.ParticipantPin = NewPinOtherThan(c.ModeratorPin);
             c.Schedules = MakeSchedules(c, r.Recurring ? r.Schedules : null);
             u.Conferences.Add(c);
+            u.Invites.Add(new InviteRecord { ConferenceId = c.Id, Sms = r.SendInviteSms, Mail = r.SendInviteMail });
             res.ConferenceId = c.Id;
             res.ConfirmationCode = c.ConfirmationCode;
             res.ModeratorPin = c.ModeratorPin;
@@ -497,6 +498,7 @@ namespace FenvetorServer
             c.RecurrenceInfo = r.RecurrenceInfo;
             c.RecurrenceString = r.RecurrenceString;
             if (r.Schedules != null) c.Schedules = MakeSchedules(c, r.Schedules);
+            u.Invites.Add(new InviteRecord { ConferenceId = c.Id, Sms = r.SendInviteSms, Mail = r.SendInviteMail });
             res.Conference = c;
             return ResponseCode.Ok;
         }
@@ -516,6 +518,7 @@ namespace FenvetorServer
             s.StartTime = Utc(r.StartTime);
             s.Duration = r.Duration;
             if (r.ConferenceUsers != null) s.Users = r.ConferenceUsers;
+            u.Invites.Add(new InviteRecord { ConferenceId = c.Id, ScheduleId = s.Id, Sms = r.SendInviteSms, Mail = r.SendInviteMail });
             return ResponseCode.Ok;
         }
 

@@ -145,6 +145,8 @@ namespace FenvetorServer
 
         /// <summary>Dial-outs the server accepted (not in the sample file; filled at run time).</summary>
         public List<DialoutRecord> Dialouts { get; set; } = new List<DialoutRecord>();
+        /// <summary>Invites sent on creating or editing a conference (filled at run time).</summary>
+        public List<InviteRecord> Invites { get; set; } = new List<InviteRecord>();
 
         internal void FillDefaults()
         {
@@ -182,6 +184,15 @@ namespace FenvetorServer
         public string ConferenceId { get; set; }
         public DateTime TimeUtc { get; set; }
         public List<ConferenceParticipant> Contacts { get; set; }
+    }
+
+    /// <summary>The invites one create/edit call asked for (SMS and/or e-mail to the participants).</summary>
+    public class InviteRecord
+    {
+        public string ConferenceId { get; set; }
+        public string ScheduleId { get; set; }
+        public bool Sms { get; set; }
+        public bool Mail { get; set; }
     }
 
     public class ShortUrl

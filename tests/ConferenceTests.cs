@@ -1,0 +1,181 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Serialization;
+using FenvetorServer;
+using Microsoft.Data.Sqlite;
+using Selvabex.Fenvetor.PublicApi.Contracts.v11;
+using Xunit;
+
+namespace Fenvetor.Tests
+{
+    /// <summary>J7-J12 and the conference detail: list, schedule, edit, recurring occurrence, delete, new PINs.</summary>
+    public class ConferenceTests : AppTest
+    {
+        const string List = "lay_conference_dashboard_listview";
+        UserRecord own;
+
+        public ConferenceTests(ServerFixture fixture) : base(fixture) { }
+
+        /// <summary>Signs in as a fresh copy of the sample user, so changes stay out of other tests.</summary>
+        void SignInOwnUser(Action<UserRecord> change = null)
+        {
+            lock (Fixture.Server.Data)
+            {
+                var ser = new XmlSerializer(typeof(UserRecord));
+                var text = new StringWriter();
+                ser.Serialize(text, Fixture.Server.Data.Users.First(u => u.LoginEmail == Email));
+                own = (UserRecord)ser.Deserialize(new StringReader(text.ToString()));
+                own.LoginEmail = own.User.Email = Guid.NewGuid().ToString("N") + "@example.com";
+                change?.Invoke(own);
+                Fixture.Server.Data.Users.Add(own);
+            }
+            SignIn(own.LoginEmail);
+        }
+
+        Conference Conf(string id) { lock (Fixture.Server.Data) return own.Conferences.FirstOrDefault(c => c.Id == id); }
+
+        DateTime Start(string id) { return Conf(id).StartTime.ToLocalTime(); }
+
+        /// <summary>The phone's calendar events as "title|start|description" (start local, yyyy-MM-dd HH:mm).</summary>
+        string[] Events()
+        {
+            using (var con = new SqliteConnection("Data Source=" + Path.Combine(DataFolder, "providers.db") + ";Pooling=False"))
+            {
+                con.Open();
+                var cmd = con.CreateCommand();
+                cmd.CommandText = "SELECT title, dtstart, description FROM events";
+                using (var r = cmd.ExecuteReader())
+                    return Enumerable.Range(0, 100).TakeWhile(_ => r.Read()).Select(_ => r.GetString(0) + "|"
+                        + DateTimeOffset.FromUnixTimeMilliseconds(r.GetInt64(1)).LocalDateTime.ToString("yyyy-MM-dd HH:mm") + "|" + r.GetString(2)).ToArray();
+            }
+        }
+
+        void AddEvent(string title, DateTime start, string description = "")
+        {
+            Phone.AddCalendarEvent(title, start, start.AddHours(1), description);
+        }
+
+        [Fact]
+        public void ListShowsConferencesOneRowPerScheduleAndMenusByRoomType()
+        {
+            SignIn();
+
+            string s = Screen();
+            Assert.Contains("[0] imgConfMode ImageView | txtConferenceName TextView \"Team room\" | txtConferenceTime TextView \"Always available\" | txtConferenceInfo TextView \"Moderator PIN: 111222#\" | txtParticipantInfo TextView \"Participant PIN: 333444#\"", s);
+            Assert.Contains("\"Project review\" | txtConferenceTime TextView \"" + Start("1002", Email).ToString("dd MMM yyyy | hh:mm tt"), s);
+            Assert.Equal(2, s.Split("\"Weekly sync\"").Length - 1);
+            Assert.DoesNotContain("Past planning", s);
+            Phone.TapRow(List, 0, "menu");
+            Assert.Contains("popup: popup_join \"Join\"  popup_invite \"Invite\"  popup_dialout \"Dial-out\"  popup_change_participants \"Reset PINs\"  popup_dtmfprofile \"Keypad commands\"\n", Screen());
+            Phone.Back();
+            Phone.TapRow(List, 2, "menu");
+            Assert.Contains("popup: popup_join \"Join\"  popup_invite \"Invite\"  popup_dialout \"Dial-out\"  popup_edit \"Edit\"  popup_dtmfprofile \"Keypad commands\"  popup_delete \"Delete\"\n", Screen());
+        }
+
+        DateTime Start(string id, string email)
+        {
+            lock (Fixture.Server.Data)
+                return Fixture.Server.Data.Users.First(u => u.LoginEmail == email).Conferences.First(c => c.Id == id).StartTime.ToLocalTime();
+        }
+
+        [Fact]
+        public void RowOpensDetailWithInviteJoinAndEdit()
+        {
+            SignIn();
+
+            Phone.TapRow(List, 1);
+            string s = Screen();
+            Assert.Contains("activity: DetailConference", s);
+            Assert.Contains("\"Room name\" | lblConfernceDetail TextView \"Project review\"", s);
+            Assert.Contains("\"Participant PIN: \" | lblConfernceDetail TextView \"444555#\"", s);
+            Assert.DoesNotContain("menuEdit", s);
+            Phone.Tap("btnInvite");
+            Assert.Contains("activity: SendMessage", Screen());
+            Phone.Back();
+            Phone.Tap("btnDialin");
+            Assert.Contains("activity: Dialin", Screen());
+            Phone.Back();
+            Phone.Back();
+            Phone.TapRow(List, 0);
+            Assert.Contains("\"Start time:\" | lblConfernceDetail TextView \"Always available\"", Screen());
+            Phone.Menu("Edit");
+            Assert.Contains("message TextView \"A permanent room cannot be edited.\"", Screen());
+        }
+
+        [Fact]
+        public void ScheduleWithItsSubScreensCreatesTheConferenceOnTheServer()
+        {
+            Start();
+            Phone.AddContact("Erin Phone", "+15550105", "erin@example.com");
+            SignInOwnUser();
+            DateTime day = DateTime.Today.AddDays(3);
+
+            Phone.Tap("lay_conference_dashboard_btn_schedule");
+            Phone.Type("txtConferenceName", "Planning call");
+            Phone.TapRow("conferenceList1", 0);
+            Phone.Tap("buttonMinus");
+            Phone.Tap("buttonPartionDone");
+            Phone.TapRow("conferenceList1", 1);
+            Phone.SetDate(day);
+            Phone.TapRow("conferenceList1", 2);
+            Phone.SetTime(14, 30);
+            Phone.TapRow("conferenceList1", 3);
+            Phone.SetNumber("numberPickerHour", 1);
+            Phone.SetNumber("numberPickerMinutes", 2);
+            Phone.Tap("butonDone");
+            Phone.TapRow("conferenceList1", 4);
+            Phone.TapRow("list", 0);
+            Phone.Tap("backButtonImage");
+            Phone.TapRow("conferenceList1", 5);
+            Phone.Tap("btnAddParticipant");
+            Assert.Contains("\"Erin Phone\"", Screen());
+            Phone.TapRow("Pariticipant_Add_From_Contact_List", 3);
+            Phone.Tab("Groups");
+            Phone.TapRow("Add_Particiant_GroupList", 1, "GroupDialContact_Checkbox");
+            Assert.Contains("[x] \"Support (1)\"", Screen());
+            Phone.Tab("Single");
+            Phone.Type("Participant_Add_Single_Name", "Dan Dial");
+            Phone.Type("Participant_Add_Single_Number", "+15550104");
+            Phone.Tap("Participant_add_single_dialout");
+            Assert.Contains("toast: \"Participant added.\"", Screen());
+            Phone.Tap("backButtonImage");
+            Assert.Contains("\"Carol Clark (carol@example.com)\"", Screen());
+            Phone.Tap("backButtonImage");
+            Phone.TapRow("conferenceList1", 6);
+            Phone.TapRow("confsetting_listview", 4);
+            Phone.Tap("backButtonImage");
+            Phone.TapRow("conferenceList1", 7);
+            Phone.TapRow("ConferenceMailerSettingView_MailerSettingsListview", 0);
+            Phone.Tap("backButtonImage");
+            Phone.TapRow("conferenceList1", 8);
+            Phone.Tap("radioNo");
+            Phone.Tap("buttonAutoDialoutDone");
+            string s = Screen();
+            Assert.Contains("\"Auto dial-out\" | lblConfernceDetail TextView \"Enabled\"", s);
+            Assert.Contains("\"Participants\" | lblConfernceDetail TextView \"4\"", s);
+            Assert.Contains("\"Duration\" | lblConfernceDetail TextView \"01:30\"", s);
+            Phone.Tap("txtMenu");
+
+            Conference c;
+            InviteRecord invite;
+            lock (Fixture.Server.Data)
+            {
+                c = own.Conferences.Single(x => x.Name == "Planning call");
+                invite = own.Invites.Single();
+            }
+            s = Screen();
+            Assert.Contains("toast: \"The conference is scheduled.\"", s);
+            Assert.Contains("\"Planning call\" | txtConferenceTime TextView \"" + day.AddHours(14.5).ToString("dd MMM yyyy | hh:mm tt") + "\" | txtConferenceInfo TextView \"Moderator PIN: " + c.ModeratorPin + "#\" | txtParticipantInfo TextView \"Participant PIN: " + c.ParticipantPin + "#\"", s);
+            Assert.Equal(day.AddHours(14.5).ToUniversalTime(), c.StartTime);
+            Assert.Equal(90, c.Duration);
+            Assert.Equal(24, c.RoomSize);
+            Assert.Equal(ConferenceEntryType.Closed, c.EntryType);
+            Assert.Equal(new[] { "Carol Clark", "Dan Dial", "Erin Phone", "Sam Sample" }, c.Participants.Select(p => p.Name).OrderBy(n => n));
+            Assert.True(c.Settings.LectureMode);
+            Assert.False(c.AutoMailSettings.PostCallReport);
+            Assert.NotNull(c.AutoDialoutSettings);
+            Assert.Equal((c.Id, false, true), (invite.ConferenceId, invite.Sms, invite.Mail));
+        }
+    }
+}
