@@ -177,5 +177,120 @@ namespace Fenvetor.Tests
             Assert.NotNull(c.AutoDialoutSettings);
             Assert.Equal((c.Id, false, true), (invite.ConferenceId, invite.Sms, invite.Mail));
         }
+
+        [Fact]
+        public void EditUpdatesTheServerAndTheCalendarEvent()
+        {
+            SignInOwnUser();
+            DateTime start = Start("1002");
+            AddEvent("Project review | Participant PIN: 444555#", start, "old");
+
+            Phone.TapRow(List, 1, "menu");
+            Phone.Popup("Edit");
+            Assert.Contains("buttonDelete Button \"Delete\"", Screen());
+            Phone.Type("txtConferenceName", "Project review 2");
+            Phone.TapRow("conferenceList1", 2);
+            Phone.SetTime(start.Hour + 1, 15);
+            Phone.Tap("txtMenu");
+
+            DateTime moved = start.Date.AddHours(start.Hour + 1).AddMinutes(15);
+            Assert.Contains("toast: \"The conference is updated.\"", Screen());
+            Assert.Contains("\"Project review 2\" | txtConferenceTime TextView \"" + moved.ToString("dd MMM yyyy | hh:mm tt"), Screen());
+            Assert.Equal(("Project review 2", moved), (Conf("1002").Name, Start("1002")));
+            string e = Events().Single();
+            Assert.StartsWith("Project review 2 | Participant PIN: 444555#|" + moved.ToString("yyyy-MM-dd HH:mm") + "|", e);
+            Assert.Contains("Conference PIN: 444555#\nDial-in numbers: +15550100\n", e);
+
+            Phone.TapRow(List, 1, "menu");
+            Phone.Popup("Edit");
+            Phone.Tap("buttonDelete");
+            Phone.DialogButton("positive");
+            Assert.Contains("toast: \"The conference is deleted.\"", Screen());
+            Assert.Null(Conf("1002"));
+            Assert.Empty(Events());
+        }
+
+        [Fact]
+        public void EditAndDeleteOneOccurrenceOfARecurringConference()
+        {
+            SignInOwnUser();
+            DateTime first = Start("1003");
+            AddEvent("Weekly sync | Participant PIN: 777888#", first);
+
+            Phone.TapRow(List, 2, "menu");
+            Phone.Popup("Edit");
+            Assert.Contains("activity: RecurringConferenceEdit", Screen());
+            Phone.TapRow("recConflistView", 1);
+            Phone.SetTime(first.Hour + 1, 0);
+            Phone.TapRow("recConflistView", 3);
+            Phone.Tap("radioYes");
+            Phone.Tap("send_sms_button");
+            Assert.Contains("\"Send SMS invite\" | lblConfernceDetail TextView \"Yes\"", Screen());
+            Phone.Tap("txtMenu");
+
+            Assert.Contains("toast: \"The conference is updated.\"", Screen());
+            lock (Fixture.Server.Data)
+            {
+                Assert.Equal(first.AddHours(1).ToUniversalTime(), Conf("1003").Schedules[0].StartTime);
+                Assert.Equal(("1003-1", true, true), (own.Invites.Single().ScheduleId, own.Invites[0].Sms, own.Invites[0].Mail));
+            }
+            Assert.StartsWith("Weekly sync | Participant PIN: 777888#|" + first.AddHours(1).ToString("yyyy-MM-dd HH:mm"), Events().Single());
+
+            Phone.TapRow(List, 3, "menu");
+            Phone.Popup("Edit");
+            Phone.Tap("btnRecConfDelete");
+            Phone.DialogButton("positive");
+            Assert.Contains("toast: \"The conference is deleted.\"", Screen());
+            Assert.Equal("1003-1", Conf("1003").Schedules.Single().Id);
+            Assert.Single(Screen().Split("\"Weekly sync\"").Skip(1));
+        }
+
+        [Fact]
+        public void DeleteAfterConfirmationRemovesTheConferenceOrOneOccurrence()
+        {
+            SignInOwnUser();
+            AddEvent("Project review | Participant PIN: 444555#", Start("1002"));
+            AddEvent("Weekly sync | Participant PIN: 777888#", Start("1003"));
+
+            Phone.TapRow(List, 1, "menu");
+            Phone.Popup("Delete");
+            Assert.Contains("message TextView \"Delete this conference?\"", Screen());
+            Phone.DialogButton("negative");
+            Assert.NotNull(Conf("1002"));
+            Phone.TapRow(List, 1, "menu");
+            Phone.Popup("Delete");
+            Phone.DialogButton("positive");
+            Assert.Contains("toast: \"The conference is deleted.\"", Screen());
+            Assert.Null(Conf("1002"));
+            Assert.DoesNotContain("Project review", Screen());
+            Assert.DoesNotContain(Events(), e => e.StartsWith("Project review"));
+
+            Phone.TapRow(List, 1, "menu");
+            Phone.Popup("Delete");
+            Phone.DialogButton("positive");
+            Assert.Equal("1003-2", Conf("1003").Schedules.Single().Id);
+            Assert.Empty(Events());
+        }
+
+        [Fact]
+        public void NewPinsAfterConfirmationShowInTheListAndTheCalendar()
+        {
+            SignInOwnUser();
+            AddEvent("Team room | Participant PIN: 333444#", DateTime.Today, "Dial in, then enter 333444#");
+
+            Phone.TapRow(List, 0, "menu");
+            Phone.Popup("Reset PINs");
+            Assert.Contains("message TextView \"Generate new moderator and participant PINs for this conference?\"", Screen());
+            Phone.DialogButton("negative");
+            Assert.Equal("333444", Conf("1001").ParticipantPin);
+            Phone.TapRow(List, 0, "menu");
+            Phone.Popup("Reset PINs");
+            Phone.DialogButton("positive");
+
+            Conference c = Conf("1001");
+            Assert.NotEqual("333444", c.ParticipantPin);
+            Assert.Contains("\"Moderator PIN: " + c.ModeratorPin + "#\" | txtParticipantInfo TextView \"Participant PIN: " + c.ParticipantPin + "#\"", Screen());
+            Assert.Equal("Team room | Participant PIN: " + c.ParticipantPin + "#|" + DateTime.Today.ToString("yyyy-MM-dd HH:mm") + "|Dial in, then enter " + c.ParticipantPin + "#", Events().Single());
+        }
     }
 }

@@ -545,7 +545,8 @@ namespace FenvetorServer
             Conference c = Find(u, r.ConferenceId);
             if (c == null) return ResponseCode.ConfNotFound;
             res.NumberList = NumberListOf(u, c);
-            res.DefaultNumbers = c.DefaultNumbers ?? u.DefaultNumbers;
+            // XmlSerializer leaves an empty list where the data file has none: the user's then apply.
+            res.DefaultNumbers = c.DefaultNumbers != null && c.DefaultNumbers.Count > 0 ? c.DefaultNumbers : u.DefaultNumbers;
             return ResponseCode.Ok;
         }
 
