@@ -292,5 +292,124 @@ namespace Fenvetor.Tests
             Assert.Contains("\"Moderator PIN: " + c.ModeratorPin + "#\" | txtParticipantInfo TextView \"Participant PIN: " + c.ParticipantPin + "#\"", Screen());
             Assert.Equal("Team room | Participant PIN: " + c.ParticipantPin + "#|" + DateTime.Today.ToString("yyyy-MM-dd HH:mm") + "|Dial in, then enter " + c.ParticipantPin + "#", Events().Single());
         }
+
+        void Done(string message)
+        {
+            Phone.Tap("txtMenu");
+            Assert.Contains("toast: \"" + message + "\"", Screen());
+        }
+
+        void Count(string n)
+        {
+            Phone.TapRow("conferenceList1", 0);
+            Phone.Type("txtNoOfPaticipant", n);
+            Phone.Tap("buttonPartionDone");
+        }
+
+        [Fact]
+        public void ScheduleChecksShowTheirMessagesAndCreateNothing()
+        {
+            SignInOwnUser();
+            Phone.Tap("lay_conference_dashboard_btn_schedule");
+
+            Phone.Type("txtConferenceName", " ");
+            Done("Please enter a conference name.");
+            Phone.Type("txtConferenceName", "Checked call");
+            Count("-1");
+            Assert.Contains("toast: \"The number of participants cannot be negative.\"", Screen());
+            Count("2");
+            Done("A conference needs at least 3 participants.");
+            Count("26");
+            Done("Too many participants. The maximum is:25.");
+            Count("5");
+            Phone.TapRow("conferenceList1", 3);
+            Phone.SetNumber("numberPickerHour", 0);
+            Phone.Tap("butonDone");
+            Assert.Contains("toast: \"The duration must be more than zero.\"", Screen());
+            Done("Please choose a duration.");
+            Phone.TapRow("conferenceList1", 3);
+            Phone.SetNumber("numberPickerHour", 1);
+            Phone.Tap("butonDone");
+            Phone.TapRow("conferenceList1", 1);
+            Phone.SetDate(DateTime.Today.AddDays(-1));
+            Done("The start time must be in the future.");
+            Phone.TapRow("conferenceList1", 1);
+            Phone.SetDate(DateTime.Today.AddDays(1));
+            Phone.TapRow("conferenceList1", 5);
+            Phone.TapRow("participantListView", 0, "ParticipantImage");
+            Phone.Tap("backButtonImage");
+            Phone.TapRow("conferenceList1", 4);
+            Phone.TapRow("list", 0);
+            Phone.Tap("backButtonImage");
+            Done("Auto dial-out needs at least one participant.");
+            Phone.TapRow("conferenceList1", 4);
+            Phone.TapRow("list", 0);
+            Phone.Tap("backButtonImage");
+            Phone.TapRow("conferenceList1", 6);
+            Phone.TapRow("confsetting_listview", 7);
+            Phone.Tap("backButtonImage");
+            Done("Dialled-in users only needs at least one participant.");
+            lock (Fixture.Server.Data) Assert.Equal(4, own.Conferences.Count);
+        }
+
+        [Fact]
+        public void SingleParticipantEntryChecksItsFields()
+        {
+            SignIn();
+            Phone.Tap("lay_conference_dashboard_btn_schedule");
+            Phone.TapRow("conferenceList1", 5);
+            Phone.Tap("btnAddParticipant");
+            Phone.Tab("Single");
+
+            Phone.Tap("Participant_add_single_dialout");
+            Assert.Contains("toast: \"Please enter a phone number.\"", Screen());
+            Phone.Type("Participant_Add_Single_Number", "+15550104");
+            Phone.Tap("Participant_add_single_dialout");
+            Assert.Contains("toast: \"Please enter a name.\"", Screen());
+            Phone.Type("Participant_Add_Single_Name", "Dan Dial");
+            Phone.Type("Participant_Add_Single_email", "dan@");
+            Phone.Tap("Participant_add_single_dialout");
+            Assert.Contains("toast: \"Please enter a valid e-mail address.\"", Screen());
+            Phone.Type("Participant_Add_Single_email", "");
+            Phone.Tap("Participant_add_single_dialout");
+            Phone.Type("Participant_Add_Single_Name", "Dan Again");
+            Phone.Type("Participant_Add_Single_Number", "+15550104");
+            Phone.Tap("Participant_add_single_dialout");
+            Assert.Contains("toast: \"This number is already in the list.\"", Screen());
+            Phone.Tap("backButtonImage");
+            Assert.Contains("participantListView ListView (2 rows)", Screen());
+        }
+
+        [Fact]
+        public void ServerRefusalsShowTheirMessages()
+        {
+            SignInOwnUser(u => { u.User.ReservedConferencingAllowed = false; u.ConferenceSettings.Dialout = false; });
+            Phone.Tap("lay_conference_dashboard_btn_schedule");
+            Phone.TapRow("conferenceList1", 4);
+            Assert.Contains("message TextView \"Dial-out is not allowed for this conference.\"", Screen());
+            Phone.DialogButton("positive");
+            Assert.Contains("\"Auto dial-out\" | lblConfernceDetail TextView \"Disabled\"", Screen());
+            Done("Reserved conferences are not allowed for your account.");
+            Phone.Back();
+
+            lock (Fixture.Server.Data) own.Conferences.Clear();
+            Phone.TapRow(List, 1, "menu");
+            Phone.Popup("Edit");
+            Done("The conference to edit was not found.");
+            Phone.Back();
+            Phone.TapRow(List, 1, "menu");
+            Phone.Popup("Delete");
+            Phone.DialogButton("positive");
+            Assert.Contains("toast: \"Could not delete the conference. Error:ConfNotFound\"", Screen());
+            Phone.TapRow(List, 0, "menu");
+            Phone.Popup("Reset PINs");
+            Phone.DialogButton("positive");
+            Assert.Contains("toast: \"Could not change the PINs. Error:ConfNotFound\"", Screen());
+            Phone.TapRow(List, 2, "menu");
+            Phone.Popup("Edit");
+            Done("Could not update the conference. Error:ConfNotFound");
+            Phone.Back();
+            Assert.Contains("Participant PIN: 333444#", Screen());
+        }
     }
 }

@@ -295,9 +295,11 @@ namespace Fenvetor.Device
                     case "event":
                         {
                             var p = rest.Split('|');
-                            if (p.Length < 3) throw new DeviceException("usage: event <title>|<yyyy-MM-dd HH:mm>|<yyyy-MM-dd HH:mm>|<description>");
+                            // The title may hold '|' itself (the app's invite titles do): it ends before the first date.
+                            int d = Array.FindIndex(p, x => System.Text.RegularExpressions.Regex.IsMatch(x.Trim(), @"^\d{4}-\d\d-\d\d \d\d:\d\d$"));
+                            if (d < 1 || p.Length < d + 2) throw new DeviceException("usage: event <title>|<yyyy-MM-dd HH:mm>|<yyyy-MM-dd HH:mm>|<description>");
                             Func<string, DateTime> t = s => DateTime.ParseExact(s.Trim(), "yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal);
-                            AddCalendarEvent(p[0].Trim(), t(p[1]), t(p[2]), p.Length > 3 ? p[3].Trim() : "");
+                            AddCalendarEvent(string.Join("|", p, 0, d).Trim(), t(p[d]), t(p[d + 1]), p.Length > d + 2 ? string.Join("|", p, d + 2, p.Length - d - 2).Trim() : "");
                             return "event added\n" + Screen();
                         }
                     default: throw new DeviceException("unknown command '" + cmd + "'");

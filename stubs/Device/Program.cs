@@ -25,7 +25,7 @@
 //   back                            press the back key
 //   wait <text> [seconds]           wait until the text shows on the screen (default 10 s)
 //   contact <name>|<number>|<email> add a contact to the phone's contacts
-//   event <title>|<yyyy-MM-dd HH:mm>|<yyyy-MM-dd HH:mm>|<description>   add a calendar event (local time)
+//   event <title>|<yyyy-MM-dd HH:mm>|<yyyy-MM-dd HH:mm>|<description>   add a calendar event (local time; the title may hold |)
 //   quit                            stop (also at the end of the input)
 // Lines that are empty or start with # are skipped.
 //
