@@ -35,7 +35,11 @@ namespace Fenvetor.Tests
 
         Conference Conf(string id) { lock (Fixture.Server.Data) return own.Conferences.FirstOrDefault(c => c.Id == id); }
 
-        DateTime Start(string id) { return Conf(id).StartTime.ToLocalTime(); }
+        DateTime Start(string id, string email = null)
+        {
+            lock (Fixture.Server.Data)
+                return (email == null ? own : Fixture.Server.Data.Users.First(u => u.LoginEmail == email)).Conferences.First(c => c.Id == id).StartTime.ToLocalTime();
+        }
 
         /// <summary>The phone's calendar events as "title|start|description" (start local, yyyy-MM-dd HH:mm).</summary>
         string[] Events()
@@ -45,9 +49,11 @@ namespace Fenvetor.Tests
                 con.Open();
                 var cmd = con.CreateCommand();
                 cmd.CommandText = "SELECT title, dtstart, description FROM events";
+                var events = new System.Collections.Generic.List<string>();
                 using (var r = cmd.ExecuteReader())
-                    return Enumerable.Range(0, 100).TakeWhile(_ => r.Read()).Select(_ => r.GetString(0) + "|"
-                        + DateTimeOffset.FromUnixTimeMilliseconds(r.GetInt64(1)).LocalDateTime.ToString("yyyy-MM-dd HH:mm") + "|" + r.GetString(2)).ToArray();
+                    while (r.Read())
+                        events.Add(r.GetString(0) + "|" + DateTimeOffset.FromUnixTimeMilliseconds(r.GetInt64(1)).LocalDateTime.ToString("yyyy-MM-dd HH:mm") + "|" + r.GetString(2));
+                return events.ToArray();
             }
         }
 
@@ -71,12 +77,6 @@ namespace Fenvetor.Tests
             Phone.Back();
             Phone.TapRow(List, 2, "menu");
             Assert.Contains("popup: popup_join \"Join\"  popup_invite \"Invite\"  popup_dialout \"Dial-out\"  popup_edit \"Edit\"  popup_dtmfprofile \"Keypad commands\"  popup_delete \"Delete\"\n", Screen());
-        }
-
-        DateTime Start(string id, string email)
-        {
-            lock (Fixture.Server.Data)
-                return Fixture.Server.Data.Users.First(u => u.LoginEmail == email).Conferences.First(c => c.Id == id).StartTime.ToLocalTime();
         }
 
         [Fact]
@@ -140,7 +140,8 @@ namespace Fenvetor.Tests
             Phone.Tap("Participant_add_single_dialout");
             Assert.Contains("toast: \"Participant added.\"", Screen());
             Phone.Tap("backButtonImage");
-            Assert.Contains("\"Carol Clark (carol@example.com)\"", Screen());
+            Assert.Contains("[2] ParticipantImage ImageView | ParticipantName TextView \"Dan Dial\" | ParticipantNumber TextView \"+15550104\" | ParticipantType CheckBox [x]", Screen());
+            Phone.TapRow("participantListView", 2, "ParticipantType");
             Phone.Tap("backButtonImage");
             Phone.TapRow("conferenceList1", 6);
             Phone.TapRow("confsetting_listview", 4);
@@ -172,6 +173,7 @@ namespace Fenvetor.Tests
             Assert.Equal(24, c.RoomSize);
             Assert.Equal(ConferenceEntryType.Closed, c.EntryType);
             Assert.Equal(new[] { "Carol Clark", "Dan Dial", "Erin Phone", "Sam Sample" }, c.Participants.Select(p => p.Name).OrderBy(n => n));
+            Assert.Equal(ConferenceParticipantType.Moderator, c.Participants.Single(p => p.Name == "Dan Dial").Type);
             Assert.True(c.Settings.LectureMode);
             Assert.False(c.AutoMailSettings.PostCallReport);
             Assert.NotNull(c.AutoDialoutSettings);
