@@ -460,6 +460,7 @@ namespace FenvetorServer
             c.ParticipantPin = NewPinOtherThan(c.ModeratorPin);
             c.Schedules = MakeSchedules(c, r.Recurring ? r.Schedules : null);
             u.Conferences.Add(c);
+            u.Invites.Add(new InviteRecord { ConferenceId = c.Id, Sms = r.SendInviteSms, Mail = r.SendInviteMail });
             res.ConferenceId = c.Id;
             res.ConfirmationCode = c.ConfirmationCode;
             res.ModeratorPin = c.ModeratorPin;
@@ -498,6 +499,7 @@ namespace FenvetorServer
             c.RecurrenceInfo = r.RecurrenceInfo;
             c.RecurrenceString = r.RecurrenceString;
             if (r.Schedules != null) c.Schedules = MakeSchedules(c, r.Schedules);
+            u.Invites.Add(new InviteRecord { ConferenceId = c.Id, Sms = r.SendInviteSms, Mail = r.SendInviteMail });
             res.Conference = c;
             return ResponseCode.Ok;
         }
@@ -517,6 +519,7 @@ namespace FenvetorServer
             s.StartTime = Utc(r.StartTime);
             s.Duration = r.Duration;
             if (r.ConferenceUsers != null) s.Users = r.ConferenceUsers;
+            u.Invites.Add(new InviteRecord { ConferenceId = c.Id, ScheduleId = s.Id, Sms = r.SendInviteSms, Mail = r.SendInviteMail });
             return ResponseCode.Ok;
         }
 
@@ -543,7 +546,7 @@ namespace FenvetorServer
             Conference c = Find(u, r.ConferenceId);
             if (c == null) return ResponseCode.ConfNotFound;
             res.NumberList = NumberListOf(u, c);
-            // the data file leaves a conference's DefaultNumbers an empty list (not null) when it has none
+            // XmlSerializer leaves an empty list where the data file has none: the user's then apply.
             res.DefaultNumbers = c.DefaultNumbers != null && c.DefaultNumbers.Count > 0 ? c.DefaultNumbers : u.DefaultNumbers;
             return ResponseCode.Ok;
         }
