@@ -388,7 +388,9 @@ namespace Fenvetor.Device
                 {
                     var parts = new List<string>();
                     Describe(list.GetChildAt(i), parts);
-                    sb.Append(indent).Append("  [").Append(i).Append("] ").Append(string.Join(" | ", parts)).Append('\n');
+                    sb.Append(indent).Append("  [").Append(i).Append("] ").Append(string.Join(" | ", parts));
+                    var images = Views(list.GetChildAt(i)).OfType<ImageView>().Where(x => x.IsShown && x.ImageName != null).Select(x => (Name(x) ?? "image") + " @" + x.ImageName).ToList();
+                    sb.Append(images.Count > 0 ? "  (images: " + string.Join(", ", images) + ")" : "").Append('\n');
                 }
                 return;
             }

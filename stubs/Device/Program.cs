@@ -32,7 +32,8 @@
 // The screen lists: the top activity and its title; the action bar (its title, or its custom view's
 // views) and tabs (* marks the selected one); each shown view as "<id> <Type> "text"" with [x]/[ ] for
 // check boxes and radio buttons, hint="..." for empty fields and (disabled); each list with its rows as
-// the adapter renders them ("[n] <id> <Type> "text" | ..."); the options menu; open dialogs (title,
+// the adapter renders them ("[n] <id> <Type> "text" | ...", then "(images: <id> @<drawable>, ...)" for
+// the images shown); the options menu; open dialogs (title,
 // message, items, buttons button1=positive, button2=negative, button3=neutral); an open popup menu; and the
 // toasts ("toast:"), intents sent to other apps ("intent:") and app crashes ("crash:") of the last command.
 using System;

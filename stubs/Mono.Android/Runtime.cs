@@ -175,7 +175,7 @@ namespace Android.Runtime
         /// <summary>Runs a UI frame now (on the UI thread): options menus are built and lists take their rows.</summary>
         public static void RunFrame() { LayoutPass(); }
 
-        /// <summary>The frame after the queue drains: options menus are built and lists take their adapters' rows.</summary>
+        /// <summary>The frame after each UI message: options menus are built and lists take their adapters' rows.</summary>
         internal static void LayoutPass()
         {
             var top = TopActivity;
@@ -241,9 +241,9 @@ namespace Android.Runtime
                     busy = true;
                 }
                 Run(item.act, item.guard);
-                bool empty;
-                lock (gate) empty = queue.Count == 0;
-                if (empty) Run(DeviceHost.LayoutPass, true);
+                // A frame after each message, as a real looper's traversal goes ahead of the messages queued
+                // meanwhile (a load's result never finds the new screen not yet laid out and focused).
+                Run(DeviceHost.LayoutPass, true);
             }
         }
 
