@@ -318,6 +318,26 @@ namespace Fenvetor.Tests
             Assert.Contains("activity: MainDashboard", Screen());
         }
 
+        [Fact]
+        public void PreferencesTheServerRefusesAreNotSaved()
+        {
+            SignInOwnUser(u => u.PbxSettings.RecodingSettingsChangeAllowed = false);
+            Open("Preferences");
+            Phone.TapRow(Prefs, 0);
+            Phone.Tap("txtMenu");
+            Expect("Could not save the PBX preferences. Error:AuthorizationError");
+            lock (Fixture.Server.Data) Assert.False(own.PbxSettings.RecordAllInternalCalls);
+        }
+
+        [Fact]
+        public void AcdQueuesSayWhenTheUserHasNone()
+        {
+            SignInOwnUser(u => u.Acds.Clear());
+            Open("ACD queues");
+            Assert.Contains("No ACD queues found.", Screen());
+            Assert.Contains("(0 rows)", Screen());
+        }
+
         string Date(string extensionId)
         {
             DateTime t = Sample.Extensions.First(e => e.Id == extensionId).OnlineTime.ToLocalTime();
