@@ -90,6 +90,8 @@ namespace Fenvetor.Tests
             Open("Directory");
             Expect("Could not load the extensions. Error:AuthorizationError");
 
+            Phone.Dispose();
+            Directory.Delete(DataFolder, true);
             SignInOwnUser(u => u.User.PbxAllowed = false);
             Phone.Drawer("Conferencing");
             Assert.DoesNotContain("\"PBX\"", Screen());
