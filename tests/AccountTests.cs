@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using System.Xml.Serialization;
 using FenvetorServer;
 using Xunit;
 
@@ -18,19 +17,7 @@ namespace Fenvetor.Tests
         /// <summary>Adds a copy of the sample user under a new e-mail, with the given services.</summary>
         string NewUser(bool conferencing = true, bool pbx = true)
         {
-            string email = "acc-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
-            var xs = new XmlSerializer(typeof(UserRecord));
-            var sw = new StringWriter();
-            lock (Fixture.Server.Data)
-            {
-                xs.Serialize(sw, Record(Email));
-                var copy = (UserRecord)xs.Deserialize(new StringReader(sw.ToString()));
-                copy.LoginEmail = copy.User.Email = email;
-                copy.User.ConferencingAllowed = conferencing;
-                copy.User.PbxAllowed = pbx;
-                Fixture.Server.Data.Users.Add(copy);
-            }
-            return email;
+            return OwnUser(u => { u.User.ConferencingAllowed = conferencing; u.User.PbxAllowed = pbx; }).LoginEmail;
         }
 
         UserRecord Record(string email)

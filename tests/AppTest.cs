@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using Fenvetor.Device;
 using FenvetorServer;
+using Selvabex.Fenvetor.PublicApi.Contracts;
 using Xunit;
 
 namespace Fenvetor.Tests
@@ -50,6 +52,22 @@ namespace Fenvetor.Tests
         }
 
         protected string Screen() { return Phone.Screen(); }
+
+        /// <summary>Adds a copy of the sample user under a new e-mail, changed as the test needs, so that what
+        /// the test changes on the server stays out of other tests.</summary>
+        protected UserRecord OwnUser(Action<UserRecord> change = null)
+        {
+            lock (Fixture.Server.Data)
+            {
+                var sample = Fixture.Server.Data.Users.First(u => u.LoginEmail == Email);
+                var own = (UserRecord)WebRequestHelper.XmlDeserialize(typeof(UserRecord), WebRequestHelper.XmlSerialize(sample));
+                own.LoginEmail = own.User.Email = Guid.NewGuid().ToString("N") + "@example.com";
+                own.Dialouts.Clear();
+                change?.Invoke(own);
+                Fixture.Server.Data.Users.Add(own);
+                return own;
+            }
+        }
 
         public void Dispose()
         {

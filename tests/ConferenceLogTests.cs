@@ -16,20 +16,6 @@ namespace Fenvetor.Tests
 
         public ConferenceLogTests(ServerFixture fixture) : base(fixture) { }
 
-        /// <summary>Adds a copy of the sample user under a new e-mail, changed as given.</summary>
-        UserRecord AddUser(string email, Action<UserRecord> change)
-        {
-            lock (Fixture.Server.Data)
-            {
-                UserRecord sample = Fixture.Server.Data.Users.First(u => u.LoginEmail == Email);
-                var u = (UserRecord)WebRequestHelper.XmlDeserialize(typeof(UserRecord), WebRequestHelper.XmlSerialize(sample));
-                u.LoginEmail = email;
-                change(u);
-                Fixture.Server.Data.Users.Add(u);
-                return u;
-            }
-        }
-
         [Fact]
         public void ConferenceLogsPageBackSearchAndOpenParticipants()
         {
@@ -62,12 +48,12 @@ namespace Fenvetor.Tests
         [Fact]
         public void EmptyWindowsRetryOnceThenShowTheMessageAndGetMoreWalksFurther()
         {
-            AddUser("oldlogs@example.com", u =>
+            var own = OwnUser(u =>
             {
                 u.ConferenceCdrs.RemoveAt(0);
                 u.ConferenceCdrs[0].StartTime = DateTime.UtcNow.AddDays(-40);
             });
-            SignIn("oldlogs@example.com");
+            SignIn(own.LoginEmail);
             Phone.Drawer("Conference logs");
             Assert.Contains("\"No conference logs in the last 22 days.\"", Screen());
             Phone.Tap(Logs + "butn_getmore");
@@ -78,8 +64,7 @@ namespace Fenvetor.Tests
         [Fact]
         public void NoLogsAtAllShowsTheServersAnswerAndHidesGetMore()
         {
-            AddUser("nologs@example.com", u => u.ConferenceCdrs.Clear());
-            SignIn("nologs@example.com");
+            SignIn(OwnUser(u => u.ConferenceCdrs.Clear()).LoginEmail);
             Phone.Drawer("Conference logs");
             Assert.Contains("No logs available.", Screen());
             Phone.DialogButton("positive");
@@ -117,8 +102,8 @@ namespace Fenvetor.Tests
         [Fact]
         public void RecordingRefusalShowsTheErrorAndADisallowedUserHasNoEntry()
         {
-            UserRecord u = AddUser("norec@example.com", x => { });
-            SignIn("norec@example.com");
+            UserRecord u = OwnUser();
+            SignIn(u.LoginEmail);
             lock (Fixture.Server.Data)
                 u.User.ConferencingRecordingDisallowed = true;
             Phone.Drawer("Recordings");

@@ -17,9 +17,7 @@ namespace Fenvetor.Tests
         /// <summary>Adds a fresh copy of user@example.com under a unique e-mail, signs in and opens Contacts and groups.</summary>
         void OpenContactsAsOwnUser(int tab = 0)
         {
-            user = ServerData.Load(Path.Combine(AppContext.BaseDirectory, "sample-data.xml")).Users[0];
-            user.LoginEmail = user.User.Email = "contacts-" + Guid.NewGuid().ToString("N") + "@example.com";
-            lock (Fixture.Server.Data) Fixture.Server.Data.Users.Add(user);
+            user = OwnUser();
             SignIn(user.LoginEmail);
             Phone.Drawer("Contacts and groups");
             if (tab > 0) Phone.Tab(tab.ToString());

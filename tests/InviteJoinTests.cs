@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using FenvetorServer;
 using Selvabex.Fenvetor.PublicApi.Contracts.v11;
 using Xunit;
@@ -23,23 +22,6 @@ namespace Fenvetor.Tests
         UserRecord Sample => Fixture.Server.Data.Users.First(u => u.LoginEmail == Email);
 
         int DialoutCount(UserRecord u) { lock (Fixture.Server.Data) return u.Dialouts.Count; }
-
-        /// <summary>A copy of the sample user under its own e-mail, changed by the test as it needs.</summary>
-        UserRecord OwnUser(Action<UserRecord> change)
-        {
-            lock (Fixture.Server.Data)
-            {
-                var xml = new XmlSerializer(typeof(UserRecord));
-                var text = new StringWriter();
-                xml.Serialize(text, Sample);
-                var u = (UserRecord)xml.Deserialize(new StringReader(text.ToString()));
-                u.LoginEmail = u.User.Email = "ij" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
-                u.Dialouts.Clear();
-                change(u);
-                Fixture.Server.Data.Users.Add(u);
-                return u;
-            }
-        }
 
         static long Millis(DateTime t) { return (long)(t.ToUniversalTime() - DateTime.UnixEpoch).TotalMilliseconds; }
 
@@ -91,7 +73,7 @@ namespace Fenvetor.Tests
         [Fact]
         public void InviteShowsNumberListErrorWhenServerLostTheConference()
         {
-            var u = OwnUser(x => { });
+            var u = OwnUser();
             SignIn(u.LoginEmail);
             lock (Fixture.Server.Data) u.Conferences.RemoveAll(c => c.Id == "1002");
             OpenPopup(1, "popup_invite");
@@ -223,7 +205,7 @@ namespace Fenvetor.Tests
         [Fact]
         public void DialoutShowsServerRefusal()
         {
-            var u = OwnUser(x => { });
+            var u = OwnUser();
             SignIn(u.LoginEmail);
             OpenPopup(1, "popup_dialout");
             lock (Fixture.Server.Data) u.Conferences.RemoveAll(c => c.Id == "1002");

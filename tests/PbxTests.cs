@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using FenvetorServer;
 using Xunit;
 
@@ -18,16 +17,7 @@ namespace Fenvetor.Tests
         /// <summary>Signs in as a fresh copy of the sample user, so changes stay out of other tests.</summary>
         void SignInOwnUser(Action<UserRecord> change = null)
         {
-            lock (Fixture.Server.Data)
-            {
-                var ser = new XmlSerializer(typeof(UserRecord));
-                var text = new StringWriter();
-                ser.Serialize(text, Fixture.Server.Data.Users.First(u => u.LoginEmail == Email));
-                own = (UserRecord)ser.Deserialize(new StringReader(text.ToString()));
-                own.LoginEmail = own.User.Email = Guid.NewGuid().ToString("N") + "@example.com";
-                change?.Invoke(own);
-                Fixture.Server.Data.Users.Add(own);
-            }
+            own = OwnUser(change);
             SignIn(own.LoginEmail);
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using FenvetorServer;
 using Xunit;
 
@@ -15,21 +14,6 @@ namespace Fenvetor.Tests
         const string Profiles = "lay_audioprofile_dashboard_audioProfileListView";
 
         public PreferenceEventProfileTests(ServerFixture fixture) : base(fixture) { }
-
-        /// <summary>A copy of the sample user under its own e-mail, so that saving changes no other test's data.</summary>
-        UserRecord OwnUser()
-        {
-            lock (Fixture.Server.Data)
-            {
-                var x = new XmlSerializer(typeof(UserRecord));
-                var w = new StringWriter();
-                x.Serialize(w, Fixture.Server.Data.Users.First(u => u.LoginEmail == Email));
-                var user = (UserRecord)x.Deserialize(new StringReader(w.ToString()));
-                user.LoginEmail = user.User.Email = "prefs-" + Guid.NewGuid().ToString("N") + "@example.com";
-                Fixture.Server.Data.Users.Add(user);
-                return user;
-            }
-        }
 
         [Fact]
         public void J19_PreferencesFromServerAreToggledAndSavedWithContactSync()
