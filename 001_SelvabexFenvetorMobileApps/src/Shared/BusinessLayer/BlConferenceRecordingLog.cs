@@ -143,7 +143,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
            if (actionResult != ResponseCode.Ok)
            {
                view.ShowError(actionMessage);
-               // RECORD_NOT_FOUND is taken to mean nothing is older, so paging stops.
+               // NoLogsAvaiable is taken to mean nothing is older, so paging stops.
                if (actionResult == ResponseCode.NoLogsAvaiable)
                {
                    view.MoreDataAvailable = false;

@@ -15,7 +15,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
     {
         private IViewLogin loginView;
         /// <summary>
-        /// All results start as UnknownResult, which AfterLogin treats as failure until a call sets
+        /// All results start as NoResponse, which AfterLogin treats as failure until a call sets
         /// them.
         /// </summary>
         private ResponseCode loginResult = ResponseCode.NoResponse;
@@ -47,7 +47,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             {
                 loginResult = user.Login(loginView.UserId, loginView.Passward);
                 // Conferences and settings are only loaded for users allowed to conference, so
-                // their results stay UnknownResult otherwise.
+                // their results stay NoResponse otherwise.
                 if (loginResult == ResponseCode.Ok && user.ConferencingAllowed)
                 {
                     loadConferenceResult = user.LoadUpCommingConference();
@@ -59,7 +59,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                     case ResponseCode.Ok:
                         errorMessage = string.Empty;
                         break;
-                    // UnknownResult here means the login call gave no answer, shown as an
+                    // NoResponse here means the login call gave no answer, shown as an
                     // unreachable server.
                     case ResponseCode.NoResponse:
                         errorMessage = OsSpecific.GetString("MSG_SERVER_UNREACHABLE");

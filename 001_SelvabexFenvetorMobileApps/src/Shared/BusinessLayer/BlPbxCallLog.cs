@@ -109,7 +109,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
            if (actionResult != ResponseCode.Ok)
            {
                view.ShowError(actionMessage);
-               // RECORD_NOT_FOUND ends paging by clearing MoreDataAvailable.
+               // NoLogsAvaiable ends paging by clearing MoreDataAvailable.
                if (actionResult == ResponseCode.NoLogsAvaiable)
                {
                    view.MoreDataAvailable = false;

@@ -136,7 +136,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
            if (actionResult != ResponseCode.Ok)
            {
                view.ShowError(actionMessage);
-               // RECORD_NOT_FOUND is taken as the end of the history, so loading more is turned
+               // NoLogsAvaiable is taken as the end of the history, so loading more is turned
                // off.
                if (actionResult == ResponseCode.NoLogsAvaiable)
                {

@@ -137,7 +137,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
            if (actionResult != ResponseCode.Ok)
            {
                view.ShowError(actionMessage);
-               // RECORD_NOT_FOUND turns paging off for good in this view.
+               // NoLogsAvaiable turns paging off for good in this view.
                if (actionResult == ResponseCode.NoLogsAvaiable)
                {
                    view.MoreDataAvailable = false;

@@ -132,7 +132,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                         actionMessage = OsSpecific.GetString("MSG_CONF_UPDATED");
 
                         // Loads the number list only when it is not loaded yet. actionResult2 then
-                        // stays at its default value, which AfterAskToEdit compares with SUCCESS
+                        // stays at its default value, which AfterAskToEdit compares with Ok
                         // before showing actionMessage2.
                         if (conference.NumberList == null)
                         {

@@ -360,8 +360,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         /// <summary>
         /// The extra number-list and DTMF messages are shown whenever their result codes are not
-        /// SUCCESS. When the step did not run, the result keeps its default value, so this relies
-        /// on that default being SUCCESS.
+        /// Ok. When the step did not run, the result keeps its default value, so this relies
+        /// on that default being Ok.
         /// </summary>
         public void AfterEditSchedule()
         {

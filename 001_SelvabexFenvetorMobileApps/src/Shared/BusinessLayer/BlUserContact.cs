@@ -123,7 +123,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         public void RequestSyncContact()
         {
             // The full local contact list is sent together with the current groups. Sync is only
-            // marked on when the server answers OKAY.
+            // marked on when the server answers Ok.
             actionResult = user.SetContectsAndGroups(OsSpecific.GetAllContacts(), user.ConfContactGroups);
             if (actionResult == ResponseCode.Ok)
             {
@@ -204,7 +204,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
             List<ConferenceContactGroup> toUpdate = new List<ConferenceContactGroup>();
             // The changes are made on copies of the groups so that user.ConfContactGroups stays as
-            // it was if UpdateUserContacts does not return OKAY. Only the groups that held the old
+            // it was if UpdateUserContacts does not return Ok. Only the groups that held the old
             // contact are sent as toUpdate.
             List<ConferenceContactGroup> groups = GetGroupsCopy(user.ConfContactGroups);
             if (groups != null)

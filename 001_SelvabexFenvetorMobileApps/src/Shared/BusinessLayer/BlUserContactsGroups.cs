@@ -227,7 +227,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         }
         /// <summary>
         /// Always returns false; the outcome is read from actionResult in AfterAddGroup. Failed
-        /// validation makes no server call and leaves actionResult set to WrongInput.
+        /// validation makes no server call and leaves actionResult set to InvalidDataOrArgument.
         /// </summary>
         public bool AddGroup()
         {

@@ -360,7 +360,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                     userData.LoginId = userid;
                     userData.Password = request.PasswordMD5;
                     // Credentials are saved only after the server accepts them, or reports
-                    // PasswordHasChanged, so a mistyped password never overwrites the stored
+                    // LoginPasswordExpired, so a mistyped password never overwrites the stored
                     // login.
                     WriteData(userData);
 

@@ -354,7 +354,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
         }
 
         /// <summary>
-        /// Fails with Req_Send_Fail_Exception, without a request, when no local schedule has the
+        /// Fails with NoResponse, without a request, when no local schedule has the
         /// same Id. Start times are kept in local time here and converted to universal time only
         /// for the request.
         /// </summary>
@@ -402,7 +402,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
         }
 
         /// <summary>
-        /// Returns Req_Send_Fail_Exception, without a server call, when the Id is not in the local
+        /// Returns NoResponse, without a server call, when the Id is not in the local
         /// schedule list. The local entry is removed only after the server reports success.
         /// </summary>
         public ResponseCode DeleteRecurringSchedule(string scheduleId)
@@ -432,7 +432,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
         }
 
         /// <summary>
-        /// Both out values are overwritten by the response. The initial Successful and empty
+        /// Both out values are overwritten by the response. The initial Ok and empty
         /// message only hold if the call throws before the assignments.
         /// </summary>
         public string GetNumberListUrlShort(out ResponseCode responseCode, out string errorMessage)
@@ -448,7 +448,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
         }
 
         /// <summary>
-        /// Fetches both keypad profiles lazily. It returns Successful with no request when both are
+        /// Fetches both keypad profiles lazily. It returns Ok with no request when both are
         /// cached. If only one is cached, both are fetched again.
         /// </summary>
         public ResponseCode LoadDtmfProfile()
