@@ -16,7 +16,7 @@ namespace Fenvetor.Tests
         public PreferenceEventProfileTests(ServerFixture fixture) : base(fixture) { }
 
         [Fact]
-        public void J19_PreferencesFromServerAreToggledAndSavedWithContactSync()
+        public void PreferencesFromServerAreToggledAndSavedWithContactSync()
         {
             var user = OwnUser();
             Start().AddContact("Ann Phone", "+15550999", "ann@phone.example");
@@ -55,7 +55,7 @@ namespace Fenvetor.Tests
         }
 
         [Fact]
-        public void J19_ReminderOfZeroSyncCancelAndServerRefusal()
+        public void ReminderOfZeroSyncCancelAndServerRefusal()
         {
             var user = OwnUser();
             SignIn(user.LoginEmail);
@@ -81,7 +81,7 @@ namespace Fenvetor.Tests
         }
 
         [Fact]
-        public void J20_CalendarEventsSplitIntoOwnInvitesAndOthersAndJoin()
+        public void CalendarEventsSplitIntoOwnInvitesAndOthersAndJoin()
         {
             var day = DateTime.Today.AddDays(2);
             Start().AddCalendarEvent("Team room invite", day.AddHours(10), day.AddHours(11), Invite);
@@ -120,7 +120,7 @@ namespace Fenvetor.Tests
         }
 
         [Fact]
-        public void J20_ParticipantUnknownPinPastEventsAndJoinChecks()
+        public void ParticipantUnknownPinPastEventsAndJoinChecks()
         {
             var day = DateTime.Today.AddDays(1);
             Start().AddCalendarEvent("Unknown invite", day.AddHours(9), day.AddHours(10), "Conference PIN: 000111#\nMIDATIA Conferencing Service");
@@ -162,7 +162,7 @@ namespace Fenvetor.Tests
         }
 
         [Fact]
-        public void J21_AudioProfileIsCreatedEditedJoinedDeletedAndKeptPerUser()
+        public void AudioProfileIsCreatedEditedJoinedDeletedAndKeptPerUser()
         {
             SignIn();
             Phone.Drawer("Audio profiles");
@@ -191,7 +191,7 @@ namespace Fenvetor.Tests
         }
 
         [Fact]
-        public void J21_ProfileChecksAndParticipantProfilesApartFromTheUsers()
+        public void ProfileChecksAndParticipantProfilesApartFromTheUsers()
         {
             SignIn();
             Phone.Drawer("Audio profiles");
