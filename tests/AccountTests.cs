@@ -32,12 +32,6 @@ namespace Fenvetor.Tests
             Phone.Tap("Button1");
         }
 
-        void Expect(string message)
-        {
-            Assert.Contains("message TextView \"" + message + "\"", Screen());
-            Phone.DialogButton("positive");
-        }
-
         [Fact]
         public void SignInOpensTheConferenceListWithItsDrawer()
         {

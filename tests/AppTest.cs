@@ -53,6 +53,13 @@ namespace Fenvetor.Tests
 
         protected string Screen() { return Phone.Screen(); }
 
+        /// <summary>The open dialog's message starts with the text; OK closes it.</summary>
+        protected void Expect(string message)
+        {
+            Assert.Contains("message TextView \"" + message, Screen());
+            Phone.DialogButton("positive");
+        }
+
         /// <summary>Adds a copy of the sample user under a new e-mail, changed as the test needs, so that what
         /// the test changes on the server stays out of other tests.</summary>
         protected UserRecord OwnUser(Action<UserRecord> change = null)

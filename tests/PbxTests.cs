@@ -29,12 +29,6 @@ namespace Fenvetor.Tests
             Phone.Drawer(entry);
         }
 
-        void Expect(string message)
-        {
-            Assert.Contains("message TextView \"" + message, Screen());
-            Phone.DialogButton("positive");
-        }
-
         /// <summary>Row n of the list shown.</summary>
         string Row(int n) { return Screen().Split('\n').First(l => l.TrimStart().StartsWith("[" + n + "] ")); }
 

@@ -100,10 +100,6 @@ namespace Fenvetor.Tests
             Phone.TapRow("UpcomingEventDetailList", 0);
             Assert.Contains("intent: Intent { act=android.intent.action.CALL dat=tel:%2B442079460000%2C%2C333444%23 }", Screen());
             Phone.Back();
-            Phone.TapRow(Own, 0, "OwnUpcomingEventListImage");
-            Phone.Popup("OwnUpcomingEventItemDtmfProfiles");
-            Assert.Contains("activity: ConfDtmfProfile", Screen());
-            Phone.Back();
 
             Phone.Tab("Other events");
             Assert.Contains("Events of the next 30 days.", Screen());

@@ -524,7 +524,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                 this.smsNotificationBeforeMinutes.Enabled = false;
                 this.emailNotification.Checked = false;
                 this.smsNotification.Checked = false;
-                // With dial-out off, the type list shows DialoutTimeStartTime, using its enum
+                // With dial-out off, the type list shows ModeratorEntry, using its enum
                 // value as the list position.
                 this.dialOutType.SetValueIndex((int)ConferenceAutoDialoutType.ModeratorEntry);
                 this.dialOutType.Summary = this.dialOutType.Entry + "\n\n" + this.GetString(Resource.String.IfAnyoneParticZero);

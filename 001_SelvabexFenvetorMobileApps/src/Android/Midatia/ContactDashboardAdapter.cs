@@ -59,7 +59,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             view.FindViewById<TextView>(Resource.Id.txtContactName).Text = participant.Name;
             view.FindViewById<TextView>(Resource.Id.txtContactNumber).Text = GetPhoneExentsion(participant);
 
-            // Any type other than Internal gets the external icon.
+            // Any type other than Moderator gets the external icon.
             if (participant.Type == ConferenceParticipantType.Moderator)
                 view.FindViewById<ImageView>(Resource.Id.imgPartcipantType).SetImageResource(Resource.Drawable.intnl_user_blue);
             else

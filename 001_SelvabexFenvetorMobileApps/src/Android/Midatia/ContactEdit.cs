@@ -117,7 +117,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             this.Contact.Email = txtEmail.Text;
             this.Contact.DialOutNumber = txtDialoutNumber.Text;
             this.Contact.DialOutExtn = txtDialoutExtension.Text;
-            // An unchecked box maps to External, which mirrors how the box is set in OnCreate.
+            // An unchecked box maps to Participant, which mirrors how the box is set in OnCreate.
             this.Contact.Type = chkParticipantType.Checked ? ConferenceParticipantType.Moderator : ConferenceParticipantType.Participant;
 
             StatusDialog statusDialog = new StatusDialog(

@@ -66,7 +66,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         view.FindViewById<TextView>(Resource.Id.ParticipantNumber).Text = participant.DialOutNumber;
         remove = view.FindViewById<ImageView>(Resource.Id.ParticipantImage);
         participantType = view.FindViewById<CheckBox>(Resource.Id.ParticipantType);
-        // Checked means the Participant role; unchecked means EndUser.
+        // Checked means the Participant role; unchecked means Moderator.
         participantType.Checked = participant.Type == ConferenceParticipantType.Participant;
         CustomisePropertyOfControl.SetCustomiseNormalFont(view.FindViewById<TextView>(Resource.Id.ParticipantName));
         CustomisePropertyOfControl.SetCustomiseNormalFont(view.FindViewById<TextView>(Resource.Id.ParticipantNumber));

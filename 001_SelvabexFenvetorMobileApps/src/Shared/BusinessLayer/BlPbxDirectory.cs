@@ -266,7 +266,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             view.Type = Utility.GetPbxExtensionTypeName(selecedExtension.Type);
             view.OfflineTime = selecedExtension.OnlineTime;
 
-            // The time is shown only for hard phones that are online, although the field is named
+            // The time is shown only for user (hard phone) extensions that are online, although the field is named
             // OfflineTime.
             if (selecedExtension.Type == PbxExtensionType.User && selecedExtension.Status == PbxExtensionStatus.Online)
             {
