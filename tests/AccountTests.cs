@@ -25,13 +25,6 @@ namespace Fenvetor.Tests
             lock (Fixture.Server.Data) return Fixture.Server.Data.Users.First(u => u.LoginEmail == email);
         }
 
-        void LogIn(string email, string password)
-        {
-            Phone.Type("txt1", email);
-            Phone.Type("txt2", password);
-            Phone.Tap("Button1");
-        }
-
         [Fact]
         public void SignInOpensTheConferenceListWithItsDrawer()
         {

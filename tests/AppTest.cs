@@ -43,12 +43,18 @@ namespace Fenvetor.Tests
         protected Phone SignIn(string email = Email, string password = Password)
         {
             Start();
-            Phone.Type("txt1", email);
-            Phone.Type("txt2", password);
-            Phone.Tap("Button1");
+            LogIn(email, password);
             if (Phone.Screen().Contains("SyncContact"))
                 Phone.Tap("btnSkip");
             return Phone;
+        }
+
+        /// <summary>Types the e-mail and password into the login screen and taps Login.</summary>
+        protected void LogIn(string email, string password)
+        {
+            Phone.Type("txt1", email);
+            Phone.Type("txt2", password);
+            Phone.Tap("Button1");
         }
 
         protected string Screen() { return Phone.Screen(); }
@@ -60,14 +66,16 @@ namespace Fenvetor.Tests
             Phone.DialogButton("positive");
         }
 
+        /// <summary>The sample user on the server.</summary>
+        protected UserRecord Sample { get { lock (Fixture.Server.Data) return Fixture.Server.Data.Users.First(u => u.LoginEmail == Email); } }
+
         /// <summary>Adds a copy of the sample user under a new e-mail, changed as the test needs, so that what
         /// the test changes on the server stays out of other tests.</summary>
         protected UserRecord OwnUser(Action<UserRecord> change = null)
         {
             lock (Fixture.Server.Data)
             {
-                var sample = Fixture.Server.Data.Users.First(u => u.LoginEmail == Email);
-                var own = (UserRecord)WebRequestHelper.XmlDeserialize(typeof(UserRecord), WebRequestHelper.XmlSerialize(sample));
+                var own = (UserRecord)WebRequestHelper.XmlDeserialize(typeof(UserRecord), WebRequestHelper.XmlSerialize(Sample));
                 own.LoginEmail = own.User.Email = Guid.NewGuid().ToString("N") + "@example.com";
                 own.Dialouts.Clear();
                 change?.Invoke(own);

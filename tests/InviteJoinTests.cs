@@ -19,8 +19,6 @@ namespace Fenvetor.Tests
             Phone.Popup(item);
         }
 
-        UserRecord Sample => Fixture.Server.Data.Users.First(u => u.LoginEmail == Email);
-
         int DialoutCount(UserRecord u) { lock (Fixture.Server.Data) return u.Dialouts.Count; }
 
         static long Millis(DateTime t) { return (long)(t.ToUniversalTime() - DateTime.UnixEpoch).TotalMilliseconds; }

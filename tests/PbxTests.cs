@@ -32,8 +32,6 @@ namespace Fenvetor.Tests
         /// <summary>Row n of the list shown.</summary>
         string Row(int n) { return Screen().Split('\n').First(l => l.TrimStart().StartsWith("[" + n + "] ")); }
 
-        UserRecord Sample { get { lock (Fixture.Server.Data) return Fixture.Server.Data.Users.First(u => u.LoginEmail == Email); } }
-
         [Fact]
         public void CallLogsShowTheWindowWithDirectionsSearchAndGetMore()
         {
