@@ -124,11 +124,6 @@ namespace Android.App
             dialog.Show();
         }
 
-        public void DismissDialog(int id)
-        {
-            if (managedDialogs.TryGetValue(id, out var d)) d.Dismiss();
-        }
-
         public void InvalidateOptionsMenu() { OptionsMenu = null; }
 
         // ---- lifecycle driven by DeviceHost ----
@@ -300,7 +295,6 @@ namespace Android.App
         public void SetIcon(int resId) { }
         public void SetTitle(int resId) { title = activity.GetString(resId); }
         public void SetTitle(string text) { title = text; }
-        public void SetBackgroundDrawable(Drawable d) { }
 
         public class Tab : Java.Lang.Object
         {
@@ -310,7 +304,6 @@ namespace Android.App
             public string Text { get; private set; }
             public Tab SetText(int resId) { Text = bar.activity.GetString(resId); return this; }
             public Tab SetText(string text) { Text = text; return this; }
-            public void Select() { bar.SelectTab(this); }
             public event EventHandler<TabEventArgs> TabSelected;
             public event EventHandler<TabEventArgs> TabUnselected;
             public event EventHandler<TabEventArgs> TabReselected;
@@ -340,7 +333,6 @@ namespace Android.App
         public Activity Activity { get; internal set; }
         public FragmentManager FragmentManager { get { return Activity?.FragmentManager; } }
         public View View { get; internal set; }
-        public bool IsAdded { get { return Activity != null; } }
         internal bool HasOptionsMenu;
         internal bool Resumed;
         public string GetString(int resId) { return Application.Context.GetString(resId); }
@@ -608,7 +600,6 @@ namespace Android.App
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { return SetButton(-1, text, handler); }
             public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) { return SetButton(-2, context.GetString(textId), handler); }
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { return SetButton(-2, text, handler); }
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { return SetButton(-3, text, handler); }
             public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { this.items = items; itemsHandler = handler; return this; }
             Builder SetButton(int which, string text, EventHandler<DialogClickEventArgs> handler)
             {
@@ -622,8 +613,6 @@ namespace Android.App
     public class ProgressDialog : AlertDialog
     {
         public ProgressDialog(Context context) : base(context) { }
-        public virtual void SetProgressStyle(int style) { }
-        public virtual bool Indeterminate { get; set; }
     }
 
     public class DatePickerDialog : AlertDialog

@@ -87,8 +87,6 @@ namespace Android.Content
 
         public virtual bool GetBooleanExtra(string name, bool defaultValue) { return extras.TryGetValue(name, out var v) && v is bool b ? b : defaultValue; }
         public virtual int GetIntExtra(string name, int defaultValue) { return extras.TryGetValue(name, out var v) && v is int i ? i : defaultValue; }
-        public virtual long GetLongExtra(string name, long defaultValue) { return extras.TryGetValue(name, out var v) && v is long l ? l : defaultValue; }
-        public virtual string GetStringExtra(string name) { return extras.TryGetValue(name, out var v) ? v as string : null; }
         public virtual Intent PutExtra(string name, bool value) { extras[name] = value; return this; }
         public virtual Intent PutExtra(string name, int value) { extras[name] = value; return this; }
         public virtual Intent PutExtra(string name, long value) { extras[name] = value; return this; }
@@ -98,7 +96,6 @@ namespace Android.Content
         public virtual Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
         public virtual Intent SetType(string type) { Type = type; Data = null; return this; }
         public virtual Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
-        public virtual Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public virtual Intent SetPackage(string packageName) { Package = packageName; return this; }
 
         public override string ToString()
@@ -184,7 +181,6 @@ namespace Android.Content.Res
         }
 
         public virtual string GetString(int id) { return Android.Runtime.Res.GetString(id); }
-        public virtual string[] GetStringArray(int id) { return Android.Runtime.Res.GetArray(Android.Runtime.Res.Name(id)); }
 
         /// <summary>The id of a resource by name and kind ("string", "id", "layout", ...), 0 when there is none.</summary>
         public virtual int GetIdentifier(string name, string defType, string defPackage)
@@ -270,12 +266,6 @@ namespace Android.OS
         public const string MediaMounted = "mounted";
         public static Java.IO.File ExternalStorageDirectory { get { return new Java.IO.File(System.IO.Path.Combine(DeviceHost.DataFolder, "sdcard")); } }
         public static string ExternalStorageState { get { return MediaMounted; } }
-    }
-
-    /// <summary>Posts work to the UI thread.</summary>
-    public class Handler : Java.Lang.Object
-    {
-        public bool Post(Action action) { DeviceHost.Post(action); return true; }
     }
 
     public abstract class AsyncTask : Java.Lang.Object

@@ -1,5 +1,5 @@
 // Stand-in for the Android platform (Mono.Android): the Java.* types the app uses (Java.Lang.Object,
-// ICharSequence, Java.IO.File) and tiny types for namespaces the app imports but barely uses.
+// ICharSequence, Java.IO.File) and empty types for namespaces the app imports but does not use.
 using System;
 
 namespace Java.Lang
@@ -50,7 +50,6 @@ namespace Java.IO
         readonly string path;
         public File(string path) { this.path = path.Length > 1 ? path.TrimEnd('/') : path; }
         public virtual string Path { get { return path; } }
-        public virtual string AbsolutePath { get { return System.IO.Path.GetFullPath(path); } }
         public virtual bool Exists() { return System.IO.File.Exists(path) || System.IO.Directory.Exists(path); }
         public virtual bool Mkdirs()
         {
@@ -64,33 +63,20 @@ namespace Java.IO
 
 namespace Java.Util
 {
-    public class Locale : Java.Lang.Object
-    {
-        public static Locale Default { get { return new Locale(); } }
-        public override string ToString() { return System.Globalization.CultureInfo.CurrentCulture.Name.Replace('-', '_'); }
-    }
+    public class Locale : Java.Lang.Object { }
 }
 
 namespace Android.Net.Wifi
 {
-    public class WifiManager : Java.Lang.Object
-    {
-        public virtual bool IsWifiEnabled { get { return true; } }
-    }
+    public class WifiManager : Java.Lang.Object { }
 }
 
 namespace Android.Database.Sqlite
 {
-    public class SQLiteException : Exception
-    {
-        public SQLiteException(string message) : base(message) { }
-    }
+    public class SQLiteException : Exception { }
 }
 
 namespace Android.Text.Format
 {
-    public static class DateFormat
-    {
-        public static bool Is24HourFormat(Android.Content.Context context) { return true; }
-    }
+    public static class DateFormat { }
 }

@@ -115,8 +115,6 @@ namespace Android.Preferences
 
         public virtual string Value { get { return value; } set { this.value = value; Changed(); } }
         public string Entry { get { var i = Array.IndexOf(entryValues, value); return i >= 0 && i < entries.Length ? entries[i] : null; } }
-        public string[] GetEntries() { return entries; }
-        public string[] GetEntryValues() { return entryValues; }
         public void SetEntries(string[] entries) { this.entries = entries ?? new string[0]; }
         public void SetEntryValues(string[] entryValues) { this.entryValues = entryValues ?? new string[0]; }
         public virtual void SetValueIndex(int index) { Value = entryValues[index]; }

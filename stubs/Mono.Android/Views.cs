@@ -167,7 +167,6 @@ namespace Android.Views
     {
         readonly Context context;
         public LayoutInflater(Context context) { this.context = context; }
-        public static LayoutInflater From(Context context) { return new LayoutInflater(context); }
         public virtual View Inflate(int resource, ViewGroup root) { return Inflate(resource, root, root != null); }
         public virtual View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
@@ -184,7 +183,6 @@ namespace Android.Views
     public interface IMenu
     {
         IMenuItem GetItem(int index);
-        IMenuItem FindItem(int id);
         int Size();
     }
 
@@ -196,7 +194,6 @@ namespace Android.Views
         Java.Lang.ICharSequence TitleFormatted { get; }
         IMenuItem SetTitle(Java.Lang.ICharSequence title);
         IMenuItem SetVisible(bool visible);
-        IMenuItem SetEnabled(bool enabled);
     }
 
     internal sealed class Menu : Java.Lang.Object, IMenu
@@ -205,7 +202,6 @@ namespace Android.Views
         public readonly Context Context;
         public Menu(Context context) { Context = context; }
         public IMenuItem GetItem(int index) { return Items[index]; }
-        public IMenuItem FindItem(int id) { return Items.FirstOrDefault(i => i.ItemId == id); }
         public int Size() { return Items.Count; }
     }
 
@@ -281,11 +277,8 @@ namespace Android.Graphics
         public static Color Black { get { return new Color(0, 0, 0); } }
         public static Color White { get { return new Color(255, 255, 255); } }
         public static Color LightGray { get { return new Color(211, 211, 211); } }
-        public static Color Gray { get { return new Color(128, 128, 128); } }
-        public static Color Red { get { return new Color(255, 0, 0); } }
         public static Color Transparent { get { return new Color(0, 0, 0, 0); } }
         public static Color Rgb(int red, int green, int blue) { return new Color(red, green, blue); }
-        public static Color Argb(int alpha, int red, int green, int blue) { return new Color(red, green, blue, alpha); }
         public override string ToString() { return "#" + A.ToString("x2") + R.ToString("x2") + G.ToString("x2") + B.ToString("x2"); }
     }
 
@@ -301,7 +294,6 @@ namespace Android.Graphics
     public class Typeface : Java.Lang.Object
     {
         public string Name { get; private set; }
-        public static Typeface Default { get { return new Typeface { Name = "default" }; } }
         public static Typeface CreateFromAsset(Android.Content.Res.AssetManager mgr, string path) { return new Typeface { Name = path }; }
     }
 }

@@ -210,8 +210,6 @@ namespace Android.Widget
                 foreach (var w in Observers)
                     if (w.TryGetTarget(out var list)) list.Dirty = true;
         }
-
-        public virtual void NotifyDataSetInvalidated() { NotifyDataSetChanged(); }
     }
 
     public abstract class BaseAdapter<T> : BaseAdapter
