@@ -79,18 +79,22 @@ namespace Fenvetor.Tests
             Assert.Contains("activity: DetailConference", s);
             Assert.Contains("\"Room name\" | lblConfernceDetail TextView \"Project review\"", s);
             Assert.Contains("\"Participant PIN: \" | lblConfernceDetail TextView \"444555#\"", s);
-            Assert.DoesNotContain("menuEdit", s);
             Phone.Tap("btnInvite");
             Assert.Contains("activity: SendMessage", Screen());
             Phone.Back();
             Phone.Tap("btnDialin");
             Assert.Contains("activity: Dialin", Screen());
             Phone.Back();
+            Phone.Menu("Edit");
+            s = Screen();
+            Assert.Contains("activity: AddEditConferences", s);
+            Assert.Contains("txtConferenceName EditText \"Project review\"", s);
+            Phone.Back();
             Phone.Back();
             Phone.TapRow(List, 0);
-            Assert.Contains("\"Start time:\" | lblConfernceDetail TextView \"Always available\"", Screen());
-            Phone.Menu("Edit");
-            Assert.Contains("message TextView \"A permanent room cannot be edited.\"", Screen());
+            s = Screen();
+            Assert.Contains("\"Start time:\" | lblConfernceDetail TextView \"Always available\"", s);
+            Assert.DoesNotContain("menuEdit", s);
         }
 
         [Fact]

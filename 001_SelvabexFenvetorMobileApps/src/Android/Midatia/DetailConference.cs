@@ -164,9 +164,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            // The edit menu appears only for RoomType 0. Conf must be set by the time the menu is
-            // built, or this throws.
-            if (this.Conf.RoomType == 0)
+            // The edit menu appears for every room type but 0 (reservation-less), which cannot be
+            // edited. Conf must be set by the time the menu is built, or this throws.
+            if (this.Conf.RoomType != 0)
             {
                 this.MenuInflater.Inflate(Resource.Menu.EditJoinConference, menu);
             }
