@@ -55,11 +55,11 @@ namespace Fenvetor.Tests
         [Fact]
         public void ListShowsConferencesOneRowPerScheduleAndMenusByRoomType()
         {
-            SignIn();
+            SignInOwnUser(u => u.Conferences.First(c => c.Id == "1003").Schedules.Insert(0, new ConferenceSchedule { Id = "1003-0", Name = "Weekly sync", StartTime = DateTime.UtcNow.AddDays(-10), Duration = 300 }));
 
             string s = Screen();
             Assert.Contains("[0] imgConfMode ImageView | txtConferenceName TextView \"Team room\" | txtConferenceTime TextView \"Always available\" | txtConferenceInfo TextView \"Moderator PIN: 111222#\" | txtParticipantInfo TextView \"Participant PIN: 333444#\"", s);
-            Assert.Contains("\"Project review\" | txtConferenceTime TextView \"" + Start("1002", Email).ToString("dd MMM yyyy | hh:mm tt"), s);
+            Assert.Contains("\"Project review\" | txtConferenceTime TextView \"" + Start("1002").ToString("dd MMM yyyy | hh:mm tt"), s);
             Assert.Equal(2, s.Split("\"Weekly sync\"").Length - 1);
             Assert.DoesNotContain("Past planning", s);
             Phone.TapRow(List, 0, "menu");

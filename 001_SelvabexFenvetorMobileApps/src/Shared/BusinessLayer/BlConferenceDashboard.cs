@@ -139,7 +139,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 foreach (var item in user.Conferences)
                 {
                     // Each future schedule of a recurring conference becomes its own row. A
-                    // schedule is dropped once start plus Duration (read as hours) is before the
+                    // schedule is dropped once start plus Duration (in minutes) is before the
                     // local time now.
                     if (item.Recurring)
                     {
@@ -147,7 +147,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                         {
                             foreach (var schedule in item.Schedules)
                             {
-                                if (schedule.StartTime.AddHours(schedule.Duration) < DateTime.Now)
+                                if (schedule.StartTime.AddMinutes(schedule.Duration) < DateTime.Now)
                                     continue;
 
                                 conference = new ConferenceInfo(item, schedule);
