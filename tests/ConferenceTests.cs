@@ -25,11 +25,7 @@ namespace Fenvetor.Tests
 
         Conference Conf(string id) { lock (Fixture.Server.Data) return own.Conferences.FirstOrDefault(c => c.Id == id); }
 
-        DateTime Start(string id, string email = null)
-        {
-            lock (Fixture.Server.Data)
-                return (email == null ? own : Fixture.Server.Data.Users.First(u => u.LoginEmail == email)).Conferences.First(c => c.Id == id).StartTime.ToLocalTime();
-        }
+        DateTime Start(string id) { lock (Fixture.Server.Data) return own.Conferences.First(c => c.Id == id).StartTime.ToLocalTime(); }
 
         /// <summary>The phone's calendar events as "title|start|description" (start local, yyyy-MM-dd HH:mm).</summary>
         string[] Events()
