@@ -25,11 +25,7 @@ namespace Fenvetor.Tests
 
         Conference Conf(string id) { lock (Fixture.Server.Data) return own.Conferences.FirstOrDefault(c => c.Id == id); }
 
-        DateTime Start(string id, string email = null)
-        {
-            lock (Fixture.Server.Data)
-                return (email == null ? own : Fixture.Server.Data.Users.First(u => u.LoginEmail == email)).Conferences.First(c => c.Id == id).StartTime.ToLocalTime();
-        }
+        DateTime Start(string id) { lock (Fixture.Server.Data) return own.Conferences.First(c => c.Id == id).StartTime.ToLocalTime(); }
 
         /// <summary>The phone's calendar events as "title|start|description" (start local, yyyy-MM-dd HH:mm).</summary>
         string[] Events()
@@ -55,11 +51,11 @@ namespace Fenvetor.Tests
         [Fact]
         public void ListShowsConferencesOneRowPerScheduleAndMenusByRoomType()
         {
-            SignIn();
+            SignInOwnUser(u => u.Conferences.First(c => c.Id == "1003").Schedules.Insert(0, new ConferenceSchedule { Id = "1003-0", Name = "Weekly sync", StartTime = DateTime.UtcNow.AddDays(-10), Duration = 300 }));
 
             string s = Screen();
             Assert.Contains("[0] imgConfMode ImageView | txtConferenceName TextView \"Team room\" | txtConferenceTime TextView \"Always available\" | txtConferenceInfo TextView \"Moderator PIN: 111222#\" | txtParticipantInfo TextView \"Participant PIN: 333444#\"", s);
-            Assert.Contains("\"Project review\" | txtConferenceTime TextView \"" + Start("1002", Email).ToString("dd MMM yyyy | hh:mm tt"), s);
+            Assert.Contains("\"Project review\" | txtConferenceTime TextView \"" + Start("1002").ToString("dd MMM yyyy | hh:mm tt"), s);
             Assert.Equal(2, s.Split("\"Weekly sync\"").Length - 1);
             Assert.DoesNotContain("Past planning", s);
             Phone.TapRow(List, 0, "menu");
@@ -79,18 +75,22 @@ namespace Fenvetor.Tests
             Assert.Contains("activity: DetailConference", s);
             Assert.Contains("\"Room name\" | lblConfernceDetail TextView \"Project review\"", s);
             Assert.Contains("\"Participant PIN: \" | lblConfernceDetail TextView \"444555#\"", s);
-            Assert.DoesNotContain("menuEdit", s);
             Phone.Tap("btnInvite");
             Assert.Contains("activity: SendMessage", Screen());
             Phone.Back();
             Phone.Tap("btnDialin");
             Assert.Contains("activity: Dialin", Screen());
             Phone.Back();
+            Phone.Menu("Edit");
+            s = Screen();
+            Assert.Contains("activity: AddEditConferences", s);
+            Assert.Contains("txtConferenceName EditText \"Project review\"", s);
+            Phone.Back();
             Phone.Back();
             Phone.TapRow(List, 0);
-            Assert.Contains("\"Start time:\" | lblConfernceDetail TextView \"Always available\"", Screen());
-            Phone.Menu("Edit");
-            Assert.Contains("message TextView \"A permanent room cannot be edited.\"", Screen());
+            s = Screen();
+            Assert.Contains("\"Start time:\" | lblConfernceDetail TextView \"Always available\"", s);
+            Assert.DoesNotContain("menuEdit", s);
         }
 
         [Fact]
