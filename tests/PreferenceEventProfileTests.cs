@@ -81,6 +81,31 @@ namespace Fenvetor.Tests
         }
 
         [Fact]
+        public void RecordingTogglesAreSavedAndTheReminderRowStaysAfterTheStartReminder()
+        {
+            var user = OwnUser();
+            SignIn(user.LoginEmail);
+            Phone.Drawer("Preferences");
+            Phone.TapRow(Prefs, 8);
+            Phone.Tab("Mail alerts");
+            Phone.TapRow(Prefs, 6);
+            Phone.TapRow(Prefs, 7);
+            Phone.TapRow(Prefs, 6);
+            Phone.TapRow(Prefs, 7);
+            Phone.SetNumber("addremindbeforemin_hour", 0);
+            Phone.SetNumber("addremindbeforemin_mintues", 45);
+            Phone.Tap("addremindbeforemin_btnOk");
+            Phone.Tap("txtMenu");
+            Assert.Contains("\"Recording e-mail\" | confpre_subheading TextView \"Mail me when a recording is ready.\" | confpre_Checkbox CheckBox [ ]", Screen());
+            lock (Fixture.Server.Data)
+            {
+                Assert.True(user.ConferenceSettings.AutoRecord);
+                Assert.False(user.MailSettings.ConferenceRecordingReport);
+                Assert.Equal(45, user.MailSettings.ReservedConfereneStartReminderMinutes);
+            }
+        }
+
+        [Fact]
         public void CalendarEventsSplitIntoOwnInvitesAndOthersAndJoin()
         {
             var day = DateTime.Today.AddDays(2);

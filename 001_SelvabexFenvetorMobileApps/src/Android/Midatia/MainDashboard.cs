@@ -1967,9 +1967,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         /// <summary>
         /// Conference preferences on two tabs. The list order is fixed and saveUserPreference reads
         /// by index: general 0..7 (sync contacts through participant count) plus auto-record at 8
-        /// when recording is shown; mailer 0..6 (post-call report through start reminder) plus one
-        /// extra row after them. AddView has to fill the properties before the lists are built from
-        /// them.
+        /// when recording is shown; mailer 0..6 (post-call report through start reminder), the
+        /// reminder-duration row at 7 while the start reminder is on, and the recording row last
+        /// when recording is shown. AddView has to fill the properties before the lists are built
+        /// from them.
         /// </summary>
         internal class UserPreferenceFragment : global::Android.App.Fragment, IViewUserPreference
         {
@@ -2111,7 +2112,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             /// A click flips the tapped row's status. Turning on contact sync (general row 0) needs
             /// READ_CONTACTS on Android 6 and above and a confirmation; the status only flips when
             /// the user confirms. On the mailer tab, toggling row 6 adds or removes the reminder
-            /// row, and tapping row 7 opens the hour/minute picker.
+            /// row, and tapping row 7 while row 6 is on opens the hour/minute picker.
             /// </summary>
             private void ConfPreferenceListView_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
             {
@@ -2158,10 +2159,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                 {
                     confPreferenceMailerSettingList[e.Position].Status = !confPreferenceMailerSettingList[e.Position].Status;
                     AddRemoveViewReminderBeforeMin(e.Position);
-                    // Row 6 was toggled just above, so a tap on row 7 is the reminder-duration row
-                    // only when the reminder is on. When it is off and recording is shown, index 7
-                    // is the recording row and tapping it still opens this dialog.
-                    if (e.Position == 7)
+                    // Row 6 was toggled just above; row 7 is the reminder-duration row only while
+                    // the reminder is on.
+                    if (e.Position == 7 && confPreferenceMailerSettingList[6].Status)
                     {
                         Dialog dialog = new Dialog(this.Activity);
                         dialog.SetContentView(Resource.Layout.addremindbeforemin);
@@ -2215,9 +2215,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             }
 
             /// <summary>
-            /// Adds or removes the reminder-duration row right after the start reminder toggle
-            /// (mailer row 6), defaulting to 5 minutes when none is set. Removal assumes the row is
-            /// at index 7.
+            /// Inserts or removes the reminder-duration row at index 7, right after the start
+            /// reminder toggle (mailer row 6), defaulting to 5 minutes when none is set.
             /// </summary>
             public void AddRemoveViewReminderBeforeMin(int position)
             {
@@ -2231,7 +2230,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                         }
                         TimeSpan timeSpan = TimeSpan.FromMinutes(ReservedConfereneStartReminderMinutes);
                         string durationOfReminder = timeSpan.ToString(@"hh\:mm");
-                        this.confPreferenceMailerSettingList.Add(new SettingsModel() { Heading = this.GetString(Resource.String.lbl_scheduleConference_ReminderMessage), SubHeading = durationOfReminder, ImageId = Resource.Drawable.addicon });
+                        this.confPreferenceMailerSettingList.Insert(7, new SettingsModel() { Heading = this.GetString(Resource.String.lbl_scheduleConference_ReminderMessage), SubHeading = durationOfReminder, ImageId = Resource.Drawable.addicon });
                         this.confPrefereneAdapter.NotifyDataSetChanged();
                         confPreferenceListView.SmoothScrollToPosition(7);
                     }
@@ -2290,7 +2289,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             }
             /// <summary>
             /// Copies the list statuses back to the properties by fixed index before the business
-            /// object saves them. AutoRecord and ConferenceRecordingReport are not copied here.
+            /// object saves them; AutoRecord and ConferenceRecordingReport too when recording is
+            /// shown (the recording row is the mailer list's last).
             /// </summary>
             public void saveUserPreference()
             {
@@ -2311,6 +2311,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                 this.ReservedConferenceScheduled = confPreferenceMailerSettingList[4].Status;
                 this.ReservedConferenceCancelled = confPreferenceMailerSettingList[5].Status;
                 this.ReservedConferenceStartReminder = confPreferenceMailerSettingList[6].Status;
+                if (ShowRecordingSettings)
+                {
+                    this.AutoRecord = confPreferenceGeneralSettingList[8].Status;
+                    this.ConferenceRecordingReport = confPreferenceMailerSettingList[confPreferenceMailerSettingList.Count - 1].Status;
+                }
 
                 StatusDialog saveStatusDialog = new StatusDialog(this.Activity, new TaskFunction(() =>
                 {
