@@ -2271,16 +2271,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                     {
                         TimeSpan timeSpan = TimeSpan.FromMinutes(ReservedConfereneStartReminderMinutes);
                         string durationOfReminder = timeSpan.ToString(@"hh\:mm");
-                        // With recording settings shown, the recording row takes index 7, so the
-                        // duration row is taken to be at 8.
-                        if (ShowRecordingSettings)
-                        {
-                            this.confPreferenceMailerSettingList[8].SubHeading = durationOfReminder;
-                        }
-                        else
-                        {
-                            this.confPreferenceMailerSettingList[7].SubHeading = durationOfReminder;
-                        }
+                        this.confPreferenceMailerSettingList[7].SubHeading = durationOfReminder;
                         dialog.Dismiss();
                         this.confPrefereneAdapter.NotifyDataSetChanged();
                     }
