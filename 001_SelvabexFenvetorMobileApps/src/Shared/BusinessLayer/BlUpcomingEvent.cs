@@ -61,8 +61,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         /// <summary>
         /// Loads the next window of events and appends them. The first call covers today at
-        /// midnight to midnight 30 days later. For example, a first call on the 1st covers the 1st
-        /// 00:00 to the 31st 00:00 and records the 31st 23:59:59. The next call then starts on the
+        /// midnight to the end of the day 30 days later. For example, a first call on the 1st covers
+        /// the 1st 00:00 to the 31st 23:59:59 and records that end. The next call then starts on the
         /// 32nd day at 00:00 and ends 29 days after that recorded end.
         /// </summary>
         public void GetMore()
@@ -74,10 +74,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             {
                 startTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 00, 00, 00);
                 endTime = startTime.AddDays(30);
-                
-                // The recorded end is the last second of the end day, while the first query stops
-                // at midnight of that day, so events on that day fall between the two windows.
-                this.eventLoadedDate = new DateTime(endTime.Year, endTime.Month, endTime.Day, 23, 59, 59);
+                this.eventLoadedDate = endTime = new DateTime(endTime.Year, endTime.Month, endTime.Day, 23, 59, 59);
             }
             else
             {
