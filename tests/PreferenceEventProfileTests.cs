@@ -87,6 +87,7 @@ namespace Fenvetor.Tests
             Start().AddCalendarEvent("Team room invite", day.AddHours(10), day.AddHours(11), Invite);
             Phone.AddCalendarEvent("Dentist", day.AddHours(15), day.AddHours(16), "Bring the card");
             Phone.AddCalendarEvent("Later lunch", day.AddDays(38), day.AddDays(38).AddHours(1), "");
+            Phone.AddCalendarEvent("Day 30 lunch", day.AddDays(28).AddHours(10), day.AddDays(28).AddHours(11), "");
             SignIn();
             Phone.Drawer("Upcoming events");
             Assert.Contains("Team room invite", Screen());
@@ -94,6 +95,7 @@ namespace Fenvetor.Tests
             Phone.TapRow(Own, 0, "OwnUpcomingEventListImage");
             Phone.Popup("OwnUpcomingEventItemJoinConference");
             Assert.Contains("activity: OwnUpcomingEventDetails", Screen());
+            Assert.Contains("txtTitle TextView \"Upcoming events\"", Screen());
             Assert.Contains("(3 rows)", Screen());
             Phone.Type("UpcomingEventDetailSearchText", "king");
             Assert.Contains("(1 rows)", Screen());
@@ -107,8 +109,10 @@ namespace Fenvetor.Tests
             Phone.Tap("lay_user_contact_and_group_management_other_upcoming_get_more");
             Assert.Contains("Events of the next 60 days.", Screen());
             Assert.Contains("Later lunch", Screen());
+            Assert.Contains("Day 30 lunch", Screen());
             Phone.TapRow(Other, 0);
             Assert.Contains("UpcomingEventNote EditText \"Bring the card\"", Screen());
+            Assert.Contains("txtTitle TextView \"Upcoming events\"", Screen());
             Phone.Type("UpcomingEventDialInNumber", "+15550100");
             Phone.Type("UpcomingEventConfPasscode", "1234");
             Phone.Tap("UpcomingEventJoinConference");

@@ -113,7 +113,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
     {
       base.OnCreate(savedInstanceState);
       this.SetContentView(Resource.Layout.OtherConferenceDetail);
-      new CustomActionBar(this, Resource.Color.DashboardBackground, Resource.Drawable.ApplicationLogoWithName);
+      new CustomActionBar(this, Resource.String.lbl_upcoming_event, Resource.Drawable.ApplicationLogoWithName);
       this.txtNote = this.FindViewById<EditText>(Resource.Id.UpcomingEventNote);
       this.txtDialInNumber = this.FindViewById<EditText>(Resource.Id.UpcomingEventDialInNumber);
       this.txtConfPasscode = this.FindViewById<EditText>(Resource.Id.UpcomingEventConfPasscode);

@@ -94,7 +94,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
     {
       base.OnCreate(savedInstanceState);
       this.SetContentView(Resource.Layout.OwnConferenceDetail);
-      CustomActionBar customActionBar = new CustomActionBar(this, Resource.Color.DashboardBackground, Resource.Drawable.ApplicationLogoWithName);
+      CustomActionBar customActionBar = new CustomActionBar(this, Resource.String.lbl_upcoming_event, Resource.Drawable.ApplicationLogoWithName);
       this.txtSearch = this.FindViewById<EditText>(Resource.Id.UpcomingEventDetailSearchText);
       this.lblInformation = this.FindViewById<TextView>(Resource.Id.UpcomingEventDetailInformation);
       this.listViw = this.FindViewById<ListView>(Resource.Id.UpcomingEventDetailList);
