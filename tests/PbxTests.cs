@@ -271,6 +271,16 @@ namespace Fenvetor.Tests
         }
 
         [Fact]
+        public void ForwardingOnWithoutANumberAsksForOne()
+        {
+            SignInOwnUser(u => u.PbxSettings.CallForwardToPhoneNumber = null);
+            Open("Preferences");
+            Phone.TapRow(Prefs, 2);
+            Phone.Tap("txtMenu");
+            Expect("Please enter a call forwarding number.");
+        }
+
+        [Fact]
         public void DirectoryShowsWhenNothingMatchesAndAnOfflineExtensionWithoutNumbers()
         {
             SignIn();

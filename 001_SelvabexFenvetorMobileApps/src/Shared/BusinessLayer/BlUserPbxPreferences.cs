@@ -81,14 +81,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         /// <summary>
         /// Checks the forwarding number held in pbxSettings, which SetForwardingNumber updates, not
-        /// a field on the preferences view. It throws if the number is null, because Trim is called
-        /// before the null check.
+        /// a field on the preferences view. A null or blank number asks for one.
         /// </summary>
         private bool ValidateNewPbxSettings()
         {
             if (viewPreference.CallForwardingEnabled)
             {
-                if (String.IsNullOrWhiteSpace(pbxSettings.CallForwardToPhoneNumber.Trim()))
+                if (String.IsNullOrWhiteSpace(pbxSettings.CallForwardToPhoneNumber))
                 {
                     actionMessage = OsSpecific.GetString("MSG_SPECIFY_CALL_FORWARD_NO");
                     actionResult = ResponseCode.InvalidDataOrArgument;
