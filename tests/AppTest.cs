@@ -28,19 +28,30 @@ namespace Fenvetor.Tests
 
         protected readonly ServerFixture Fixture;
         protected readonly string DataFolder = Path.Combine(Path.GetTempPath(), "fenvetor-" + Guid.NewGuid().ToString("N"));
-        protected Phone Phone;
+        protected PhoneProcess Phone;
 
         protected AppTest(ServerFixture fixture) { Fixture = fixture; }
 
-        protected Phone Start()
+        /// <summary>Starts the app as a new process on the test's phone (an earlier start is quit first).</summary>
+        protected PhoneProcess Start()
         {
-            Phone?.Dispose();
-            Phone = Phone.Start(DataFolder);
+            Quit();
+            Phone = PhoneProcess.Start(DataFolder);
             return Phone;
         }
 
+        /// <summary>Quits the app; a crash that it recorded fails the test.</summary>
+        void Quit()
+        {
+            if (Phone == null) return;
+            var crashes = Phone.Crashes;
+            Phone.Dispose();
+            Phone = null;
+            Assert.True(crashes.Count == 0, "the app crashed:\n" + string.Join("\n", crashes));
+        }
+
         /// <summary>Starts the phone, signs in on the login screen and skips the first-run contact sync.</summary>
-        protected Phone SignIn(string email = Email, string password = Password)
+        protected PhoneProcess SignIn(string email = Email, string password = Password)
         {
             Start();
             LogIn(email, password);
@@ -86,8 +97,11 @@ namespace Fenvetor.Tests
 
         public void Dispose()
         {
-            Phone?.Dispose();
-            try { Directory.Delete(DataFolder, true); } catch (IOException) { }
+            try { Quit(); }
+            finally
+            {
+                try { Directory.Delete(DataFolder, true); } catch (IOException) { }
+            }
         }
     }
 }

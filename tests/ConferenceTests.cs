@@ -166,7 +166,7 @@ namespace Fenvetor.Tests
             Assert.Equal(ConferenceParticipantType.Moderator, c.Participants.Single(p => p.Name == "Dan Dial").Type);
             Assert.True(c.Settings.LectureMode);
             Assert.False(c.AutoMailSettings.PostCallReport);
-            Assert.NotNull(c.AutoDialoutSettings);
+            Assert.Equal(ConferenceAutoDialoutType.ModeratorEntry, c.AutoDialoutSettings.Type);
             Assert.Equal((c.Id, false, true), (invite.ConferenceId, invite.Sms, invite.Mail));
         }
 

@@ -231,7 +231,7 @@ namespace Fenvetor.Tests
             Dialog("Delete this group?");
             Assert.Contains("toast: \"The group is deleted.\"", Screen());
             Assert.Empty(ServerGroup("Ops"));
-            Assert.Equal(2, user.Groups.Count);
+            lock (Fixture.Server.Data) Assert.Equal(2, user.Groups.Count);
         }
 
         [Fact]
@@ -246,7 +246,7 @@ namespace Fenvetor.Tests
             Dialog("Add at least one contact to the group.");
             Phone.Back();
             Assert.Contains("(2 rows)", Screen());
-            Assert.Equal(2, user.Groups.Count);
+            lock (Fixture.Server.Data) Assert.Equal(2, user.Groups.Count);
         }
     }
 }

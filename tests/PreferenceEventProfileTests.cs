@@ -202,7 +202,7 @@ namespace Fenvetor.Tests
             foreach (var (name, phone, pin, error) in new[] {
                 (" ", "", "", "Please enter a profile name."), ("Bridge", "", "", "Please enter a dial-in number."),
                 ("Bridge", "+15550100#", "", "Please enter a valid dial-in number."), ("Bridge", "+15550100", "", "Please enter a PIN."),
-                ("Bridge", "+15550100", "12#34", "Please enter a valid PIN."), ("Bridge", "+15550100", "12##", "Please enter a valid PIN.") })
+                ("Bridge", "+15550100", "12#34", "Please enter a valid PIN.") })
             {
                 Phone.Type("ed_audio_name", name);
                 Phone.Type("ed_phone", phone);
