@@ -68,10 +68,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             SetCustomFont();
 
             blAddEditAudioProfile = (BlAddEditAudioProfile)SharedObjects.AddEditAudioProfileBl;
-            // Clearing the shared slot makes the handoff one-shot, so a later screen opened
+            // The shared slot is cleared when this screen finishes, so a later screen opened
             // without a profile does not pick up this one. A non-null value here means an existing
             // profile is being edited.
-            SharedObjects.AddEditAudioProfileBl = null;
 
             if (blAddEditAudioProfile != null)
             {
@@ -117,6 +116,15 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         public override bool OnCreateOptionsMenu(global::Android.Views.IMenu menu)
         {
             return base.OnCreateOptionsMenu(menu);
+        }
+
+        protected override void OnDestroy()
+        {
+            if (IsFinishing && SharedObjects.AddEditAudioProfileBl == blAddEditAudioProfile)
+            {
+                SharedObjects.AddEditAudioProfileBl = null;
+            }
+            base.OnDestroy();
         }
 
         public override bool OnOptionsItemSelected(global::Android.Views.IMenuItem item)
