@@ -96,8 +96,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             CustomActionBar obj = new CustomActionBar(this, Resource.String.AutoDialout, Resource.Drawable.back_arrow, this.BackButtonClickEvent, 0, null);
 
             // The business object must be placed in SharedObjects before this activity starts.
-            // Otherwise the call at the next step fails.
+            // If it is no longer there, as after a recreation, the screen closes.
             this.editScheduleBl = (BlScheduleEditConference)SharedObjects.EditScheduleBl;
+            if (this.editScheduleBl == null)
+            {
+                this.Finish();
+                return;
+            }
             // Clears the shared slot so the handoff is used only once and the slot does not keep
             // this object alive.
             SharedObjects.EditScheduleBl = null;
