@@ -51,6 +51,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 			base.OnCreate (savedInstanceState);
 			blConferenceLog = (BlConferenceLog)SharedObjects.ConferenceLog;
 			SharedObjects.ConferenceLog = null;
+			if (blConferenceLog == null) {
+				Finish ();
+				return;
+			}
 			this.SetContentView (Resource.Layout.conferencelog_view);
 			CustomActionBar customActionBar = new CustomActionBar (this,Resource.String.conferenceLogDetail_label, Resource.Drawable.back,null);		
 			listView = FindViewById<ListView> (Resource.Id.listView);
