@@ -84,6 +84,12 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
             base.OnCreate(bundle);
 
+            if (conferenceDetailBL == null)
+            {
+                Finish();
+                return;
+            }
+
             //Set Layout on the View
             
             SetContentView(Resource.Layout.Activity_Main);
