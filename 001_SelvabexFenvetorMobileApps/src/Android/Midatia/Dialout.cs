@@ -178,7 +178,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             ActionBar.NavigationMode = ActionBarNavigationMode.Tabs;
 
             // Ownership is taken from the shared slot and the slot is cleared, so the BL object is
-            // not reused by another screen.
+            // not reused by another screen. It is handed back in OnDestroy when the activity is
+            // being recreated.
             dialoutBl = (BlDialout)SharedObjects.DialOut;
             SharedObjects.DialOut = null;
 
@@ -367,6 +368,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         protected override void OnDestroy()
         {
             base.OnDestroy();
+            if (!IsFinishing && dialoutBl != null)
+            {
+                SharedObjects.DialOut = dialoutBl;
+            }
             SharedObjects.isPause = false;
         }
     }
