@@ -25,6 +25,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 		private ConferenceContactGroup userGroup;
 		private GroupDetailsAdapter groupDetailsAdapter;
 		private BlUserContactsGroups blUserContactsGroups;
+		private static BlUserContactsGroups retainedBl;
 		#endregion
 		
 		#region Public Properties
@@ -67,14 +68,19 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 			SetCustomFont ();
 
 			// Business Layer Object
-			blUserContactsGroups=(BlUserContactsGroups)SharedObjects.EditScheduleBl;
+			if (SharedObjects.EditScheduleBl != null)
+				retainedBl=(BlUserContactsGroups)SharedObjects.EditScheduleBl;
+			blUserContactsGroups=retainedBl;
 			SharedObjects.EditScheduleBl = null;
 			// Add Model View
 			blUserContactsGroups.AddUserConferenceGroupDetailView(this); 
 			
 			groupName.Text=userGroup.Name;
-			groupDetailsAdapter=new GroupDetailsAdapter(this,userGroup.Contacts);
-			groupDetailsListView.Adapter=groupDetailsAdapter;
+			if (userGroup.Contacts!=null)
+			{
+				groupDetailsAdapter=new GroupDetailsAdapter(this,userGroup.Contacts);
+				groupDetailsListView.Adapter=groupDetailsAdapter;
+			}
 		}
 		
 		private void EditButtonClickEvent()
