@@ -59,7 +59,6 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
             mailerSettingListView = FindViewById<ListView>(Resource.Id.ConferenceMailerSettingView_MailerSettingsListview);
             editScheduleBl = (BlScheduleEditConference)SharedObjects.EditScheduleBl;
-            SharedObjects.EditScheduleBl = null;
 			editScheduleBl.AddConferenceMailerSettingsView(this);
 
             // Order matters: indexes 0 to 4 are read back by position on close, and the time row
@@ -241,6 +240,15 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 			editScheduleBl.UpdateMailerSettings();
 			editScheduleBl.ConferenceMailerViewClose();
             Finish();
+        }
+
+        protected override void OnDestroy()
+        {
+            if (IsFinishing)
+            {
+                SharedObjects.EditScheduleBl = null;
+            }
+            base.OnDestroy();
         }
 
     }
