@@ -75,7 +75,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
           {
             // The number is URL-encoded before it goes into the tel: URI, so characters such as
             // '#' or ',' in a bridge number are escaped instead of ending the URI.
-            number = System.Net.WebUtility.UrlEncode(number);
+            number = global::System.Uri.EscapeDataString(number);
             var uri = global::Android.Net.Uri.Parse("tel:" + number);
             var intent = new Intent(Intent.ActionCall);
             intent.SetData(uri);
@@ -88,7 +88,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         }
         else
         {
-          number = System.Net.WebUtility.UrlEncode(number);
+          number = global::System.Uri.EscapeDataString(number);
           var uri = global::Android.Net.Uri.Parse("tel:" + number);
           var intent = new Intent(Intent.ActionCall);
           intent.SetData(uri);
