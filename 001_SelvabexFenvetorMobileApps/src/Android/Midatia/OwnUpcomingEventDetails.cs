@@ -47,7 +47,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
           if (AndroidPermission.CheckCallingPermission(this))
           {
             // Encoded so special characters in the number survive the tel: URI.
-            number = System.Net.WebUtility.UrlEncode(number);
+            number = System.Uri.EscapeDataString(number);
             var uri = global::Android.Net.Uri.Parse("tel:" + number);
             var intent = new Intent(Intent.ActionCall);
             intent.SetData(uri);
@@ -60,7 +60,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         }
         else
         {
-          number = System.Net.WebUtility.UrlEncode(number);
+          number = System.Uri.EscapeDataString(number);
           var uri = global::Android.Net.Uri.Parse("tel:" + number);
           var intent = new Intent(Intent.ActionCall);
           intent.SetData(uri);
@@ -102,6 +102,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
       // starts.
       this.blUpcomingEvent = SharedObjects.UpcomingEventDetails as BlUpcomingEvent;
       SharedObjects.UpcomingEventDetails = null;
+      if (this.blUpcomingEvent == null)
+      {
+        this.Finish();
+        return;
+      }
       // The view must be registered before the adapter is built, as that is what fills
       // NumberListDetail; a null list would fail on Count.
       this.blUpcomingEvent.AddViewNumberListDetail1(this);
