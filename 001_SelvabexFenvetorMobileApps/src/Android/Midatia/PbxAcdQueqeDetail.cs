@@ -26,6 +26,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         private List<DetailConferenceList> AcdQueqeDetail;
         private ListView pbxAcdQueqeDetailListview;
         private BlUserAcd blUserAcd;
+        private static BlUserAcd retainedBlUserAcd;
         #endregion
 
         #region property
@@ -49,9 +50,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             CustomActionBar customActionBar = new CustomActionBar(this, Resource.String.directoryDetails, Resource.Drawable.icon, null, 0, null);
             this.pbxAcdQueqeDetailListview = FindViewById<ListView>(Resource.Id.pbxAcdQueqeDetailListview);
 
-            // The business object is taken from the shared slot and the slot is cleared, so this
-            // screen cannot be recreated from the same handoff.
-            blUserAcd = (BlUserAcd)SharedObjects.AcdQueqeDetail;
+            // The business object is taken from the shared slot and the slot is cleared; it is kept
+            // so this screen can be recreated after a configuration change.
+            blUserAcd = (BlUserAcd)SharedObjects.AcdQueqeDetail ?? retainedBlUserAcd;
+            retainedBlUserAcd = blUserAcd;
             SharedObjects.AcdQueqeDetail = null;
 
             // Registration must come before the detail list is built, because it is what fills
@@ -85,6 +87,15 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
             // The row order is fixed: status, online time, login required, code.
             this.pbxAcdQueqeDetailListview.Adapter = new PbxAcdQueqeDetailAdapter(this, AcdQueqeDetail);
+        }
+
+        protected override void OnDestroy()
+        {
+            if (IsFinishing)
+            {
+                retainedBlUserAcd = null;
+            }
+            base.OnDestroy();
         }
         #endregion
     }
