@@ -65,6 +65,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             // properties that the rows below read.
             blPbxDirectory = (BlPbxDirectory)SharedObjects.PbxDirectory;
             SharedObjects.PbxDirectory = null;
+            if (blPbxDirectory == null)
+            {
+                Finish();
+                return;
+            }
             blPbxDirectory.AddViewPbxExtensionDetail(this);
 
             string statusString = string.Empty;
