@@ -52,7 +52,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
             blUserSipDetail = (BlUserSipDetail)SharedObjects.SipDetail;
             // The shared reference is cleared once taken, so this screen holds the only handle
-            // from here on.
+            // until it is handed back at destroy for a recreation.
             SharedObjects.SipDetail = null;
             blUserSipDetail.AddResetPbxPasswordView(this);
             
@@ -100,6 +100,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         {
             base.OnDestroy();
 
+            if (!IsFinishing)
+            {
+                SharedObjects.SipDetail = blUserSipDetail;
+            }
             SharedObjects.isPause = false;
         }
 
