@@ -24,6 +24,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         CheckBox chkParticipantModerator;
 
         #region Constructor....
+        public SingleParticipantDialout()
+        {
+        }
+
         public SingleParticipantDialout(Dialout dialout)
         {
             this.dialout = dialout;
@@ -33,6 +37,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         #region Overriden Methods....
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            if (dialout == null)
+            {
+                dialout = Activity as Dialout;
+            }
             var view = inflater.Inflate(Resource.Layout.SingleParticipant, null);
             txtParticipantName = view.FindViewById<EditText>(Resource.Id.txtParticipantName);
             txtParticipantNumber = view.FindViewById<EditText>(Resource.Id.txtParticipantNumber);
