@@ -37,6 +37,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             CustomisePropertyOfControl.SetCustomiseNormalFont(btnSkip);
             sycContactBl = (BlSyncContact)SharedObjects.sycContact;
             SharedObjects.sycContact = null;
+            if (sycContactBl == null)
+            {
+                Finish();
+                return;
+            }
             sycContactBl.AddView(this);
             btnYes.Click += BtnYes_Click;
             btnSkip.Click += BtnSkip_Click;
