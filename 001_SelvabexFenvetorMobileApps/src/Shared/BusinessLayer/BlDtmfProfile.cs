@@ -79,9 +79,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             }
             else
             {
-                // In the conference form, actionResult is never set here, so it keeps its default
-                // value. Any profile from an earlier successful load stays in use.
-                if (this.conference.LoadDtmfProfile() == ResponseCode.Ok)
+                // In the conference form, actionResult comes from the profile load. Any profile
+                // from an earlier successful load stays in use.
+                this.actionResult = this.conference.LoadDtmfProfile();
+                if (this.actionResult == ResponseCode.Ok)
                 {
                     this.participantDtmf = this.conference.GetParticipantDtmfProfile();
                     this.modratorDtmf = this.conference.GetModeratorDtmfProfile();
