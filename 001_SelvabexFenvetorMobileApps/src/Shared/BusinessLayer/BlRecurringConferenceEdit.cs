@@ -107,7 +107,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             {
                 // The old invite title must be built before Name is overwritten from the view,
                 // because the calendar entry is matched by this old title.
-                inviteTitleLast = conferenceSchedule.Name + " | " + OsSpecific.GetString("PARTICIPNAT_PASSCODE") + ": " + conference.ParticipantPin + "#";
+                if (inviteTitleLast == null)
+                {
+                    inviteTitleLast = conferenceSchedule.Name + " | " + OsSpecific.GetString("PARTICIPNAT_PASSCODE") + ": " + conference.ParticipantPin + "#";
+                }
 
                 conferenceSchedule.Name = view.Name;
                 conferenceSchedule.StartTime = view.StartDateTime;
@@ -260,7 +263,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
             ConferenceLastScheduleDate = conferenceSchedule.StartTime;
 
-            inviteTitleLast = conferenceSchedule.Name + " | " + OsSpecific.GetString("PARTICIPNAT_PASSCODE") + ": " + conference.ParticipantPin + "#";
+            if (inviteTitleLast == null)
+            {
+                inviteTitleLast = conferenceSchedule.Name + " | " + OsSpecific.GetString("PARTICIPNAT_PASSCODE") + ": " + conference.ParticipantPin + "#";
+            }
             switch (actionResult)
             {
                 case ResponseCode.Ok:
