@@ -164,7 +164,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 // otherwise the extensions must be equal.
                 ConferenceParticipant moderator = conference.Participants.Find(delegate(ConferenceParticipant x)
                 {
-                    return x.DialOutNumber.EndsWith(this.user.Phone) && (string.IsNullOrWhiteSpace(user.PhoneExtn) ? string.IsNullOrWhiteSpace(x.DialOutExtn) : x.DialOutExtn == user.PhoneExtn);
+                    return !string.IsNullOrEmpty(this.user.Phone) && x.DialOutNumber.EndsWith(this.user.Phone) && (string.IsNullOrWhiteSpace(user.PhoneExtn) ? string.IsNullOrWhiteSpace(x.DialOutExtn) : x.DialOutExtn == user.PhoneExtn);
                 });
 
                 if (moderator != null)
@@ -926,6 +926,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
                 ConferenceParticipant temp = new ConferenceParticipant() { Name = name, Email = email, DialOutNumber = phone, DialOutExtn = extension, Type = ConferenceParticipantType.Participant };
                 conference.Participants.Add(temp);
+                if (viewConfParityAdd.NumberStatus.ContainsKey(Utility.GetContactId(temp)))
+                {
+                    viewConfParityAdd.NumberStatus[Utility.GetContactId(temp)] = temp;
+                }
                 viewConfParityAdd.ShowMessage(OsSpecific.GetString("MSG_PARTI_ADDED"));
                 return true;
             }
@@ -970,13 +974,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                         exitst.Add(cp);
                         viewConfParityAdd.NumberStatus[Utility.GetContactId(cp)] = null;
                     }
-                    else
+                    else if (!viewConfParityAdd.NumberStatus.ContainsKey(Utility.GetContactId(cp)))
                     {
                         previous.Add(cp);
                     }
                 }
 
-                // Participants that were added by hand and have no selected contact are kept, not
+                // Participants that were added by hand and have no matching contact are kept, not
                 // dropped.
                 conference.Participants.Clear();
                 conference.Participants.AddRange(exitst);
