@@ -62,18 +62,20 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Common
 
 				if (OsSpecific.GetString("APP_BRANDING") == "TALTANEX")
 				{
-					startIndex = conferenceData.IndexOf("conference passcode: ");
-					startIndex = startIndex + ("conference passcode: ").Length;
+					startIndex = conferenceData.IndexOf("conference passcode:");
+					startIndex = startIndex + ("conference passcode:").Length;
 				}
 				else
 				{
-					if (conferenceData.Contains("conference pin: "))
+					if (conferenceData.Contains("conference pin:"))
 					{
-						startIndex = conferenceData.IndexOf("conference pin: ");
+						startIndex = conferenceData.IndexOf("conference pin:");
 					}
-					startIndex = startIndex + ("conference pin: ").Length;
+					startIndex = startIndex + ("conference pin:").Length;
 				}
 
+				while (startIndex < conferenceData.Length && char.IsWhiteSpace(conferenceData[startIndex]))
+					startIndex++;
 				string pin = string.Empty;
 				for (; startIndex < conferenceData.Length; startIndex++)
 				{
