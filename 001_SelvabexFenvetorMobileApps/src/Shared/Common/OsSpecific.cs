@@ -350,8 +350,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Common
                     // The provider gives no ordering, so events are sorted by start time here.
                     calendarEventList = calendarEventList.OrderBy(x => x.StartTime).ToList();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    errorMessage = ex.ToString();
 
                 }
             }
