@@ -375,11 +375,19 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                     {
                         Thread thr = new Thread(delegate()
                         {
+                            try
+                            {
                             lock (allContactsLock)
                             {
                                 Thread readContactGroupThread = new Thread(delegate()
                                 {
-                                    currentUser.LoadContactsGroups();
+                                    try
+                                    {
+                                        currentUser.LoadContactsGroups();
+                                    }
+                                    catch
+                                    {
+                                    }
                                 });
                                 readContactGroupThread.Start();
 
@@ -388,9 +396,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                                 readContactGroupThread.Join();
 
                                 allContacts = new List<ConferenceParticipant>(currentUser.ConfContacts);
-                                // Unlike IsAuthenticated, the try here covers only the merge and
-                                // sync. An exception while loading groups or reading phone
-                                // contacts ends the thread unhandled.
+                                // This inner try covers the merge and sync. An exception while
+                                // loading groups or reading phone contacts is caught by the
+                                // outer try, as in IsAuthenticated.
                                 try
                                 {
                                     foreach (ConferenceParticipant contact in phoneContacts)
@@ -418,6 +426,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                                 catch
                                 {
                                 }
+                            }
+                            }
+                            catch
+                            {
                             }
                         });
                         thr.Start();
@@ -1632,6 +1644,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                 // Only one request field is expected to be set per item. If several were set, each
                 // would download in turn into the same FilePath and the last one's id and result
                 // would win.
+                try
+                {
                 if (item.ReqConferenceRecording != null)
                 {
                     id = item.ReqConferenceRecording.RecordingId;
@@ -1649,12 +1663,17 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                     id = item.ReqVoiceMail.VoiceMailId;
                     retVal = GetPbxVoiceMail(item.ReqVoiceMail, item.FilePath);
                 }
+                }
+                catch (Exception ex)
+                {
+                    retVal = "" + ex;
+                }
 
                 try
                 {
                     // Any non-empty text from the Get* download methods is an exception message,
                     // so the partial file is deleted and no completion callback fires. A
-                    // WebException is not caught here; it escapes the thread.
+                    // WebException is turned into its text above and handled the same way.
                     if (!string.IsNullOrWhiteSpace(retVal))  // Some issue while downloading
                     {
                         if (File.Exists(item.FilePath))
