@@ -314,7 +314,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 
                 // The gate entry is shown only while running with the gate setting on; the running
                 // check comes first, so Settings is not read when stopped.
-                if (!IsConferenceRunning || !ConferenceRunningInfo.Settings.ParticipantGate)
+                if (!IsConferenceRunning || ConferenceRunningInfo == null || !ConferenceRunningInfo.Settings.ParticipantGate)
                 {
                     if (item.ItemId == Resource.Id.participant_gate_setting)
                     {
