@@ -63,6 +63,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
             // second open with no new hand-off gets a null here.
             AudioConsolebl = SharedObjects.AudioConsoleBl as BlAudioConsole;
             SharedObjects.AudioConsoleBl = null;
+            if (AudioConsolebl == null)
+            {
+                Finish();
+                return;
+            }
             // Registering the view is expected to fill the properties below, because the list
             // items copy them straight away.
             AudioConsolebl.AddSettingview(this);
@@ -229,15 +234,16 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
                 // the Tag set on each bind.
                 view.FindViewById<CheckBox>(Resource.Id.chkContact).Click += AudioConsoleSettingAdapter_Click;
             }
-            // A recycled row keeps earlier visibility changes, since neither the checkbox nor the
-            // arrow is made visible again.
+            // Both the checkbox and the arrow visibility are set on every bind, since rows are recycled.
             if (position == 0)
             {
                 view.FindViewById<CheckBox>(Resource.Id.chkContact).Visibility = ViewStates.Invisible;
+                view.FindViewById<ImageView>(Resource.Id.arrow).Visibility = ViewStates.Visible;
             }
             else
             {
                 view.FindViewById<ImageView>(Resource.Id.arrow).Visibility = ViewStates.Gone;
+                view.FindViewById<CheckBox>(Resource.Id.chkContact).Visibility = ViewStates.Visible;
             }
 
             if (settings[2].Status == false)
