@@ -149,6 +149,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
             lblConfLogShowingDataMsg.Visibility = ViewStates.Gone;
             
             btnGetMore.Click += BtnGetMore_Click;                                    
+            txtSearch.TextChanged += TxtSearch_TextChanged;
             conferenceLogListView.ItemClick += ConferenceLogListView_ItemClick;
 
             blConferenceLogs.AddView(this);
