@@ -58,6 +58,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 			// once, so this screen cannot be rebuilt from that slot later.
 			blConferenceLog=(BlConferenceLog)SharedObjects.ConferenceLog;
 			SharedObjects.ConferenceLog=null;
+			if(blConferenceLog==null)
+			{
+				Finish();
+				return;
+			}
 			SetContentView(Resource.Layout.ConferenceLogDetail);
 			new CustomActionBar(this,Resource.String.ConferenceLogDetail);
 			listView = FindViewById<ListView>(Resource.Id.listViewLogDetail);;
