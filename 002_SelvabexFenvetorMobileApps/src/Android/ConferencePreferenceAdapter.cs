@@ -106,9 +106,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
                                 {
                                     SelvabexDialogBox.Show(context, context.GetString(Resource.String.SyncContactPermissionAlertMessage), null, () =>
                             {
-                                // On confirm, the checkbox's new checked state is stored. On
+                                // On confirm, the row is stored as on. On
                                 // cancel it is unchecked, and the stored state stays off.
-                                ConfePreferenceSetting[(int)status.Tag].Status = status.Checked;
+                                ConfePreferenceSetting[index].Status = true;
+                                NotifyDataSetChanged();
                             }, () =>
                             {
                                 status.Checked = false; ;
@@ -120,7 +121,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
                             {
                                 SelvabexDialogBox.Show(context, context.GetString(Resource.String.SyncContactPermissionAlertMessage), null, () =>
                             {
-                                ConfePreferenceSetting[(int)status.Tag].Status = status.Checked;
+                                ConfePreferenceSetting[index].Status = true;
+                                NotifyDataSetChanged();
                             }, () =>
                                {
                                    status.Checked = false; ;
