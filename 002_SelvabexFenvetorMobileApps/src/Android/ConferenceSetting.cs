@@ -12,7 +12,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
     /// Handling keyboard and orientation changes in code keeps the activity from being recreated,
     /// so the settings list and the business object taken in OnCreate survive a rotation.
     /// </summary>
-    [Activity(Label = "ConferenceSetting",ConfigurationChanges=ConfigChanges.KeyboardHidden|ConfigChanges.Orientation)]
+    [Activity(Label = "ConferenceSetting",ConfigurationChanges=ConfigChanges.KeyboardHidden|ConfigChanges.Orientation|ConfigChanges.ScreenSize)]
     public class ConferenceSetting : Activity,IViewConferenceSettings
     {
         BlScheduleEditConference editScheduleBl;
