@@ -105,10 +105,15 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
             txtConfPasscode.Hint = GetString(Resource.String.label_conf_pin);
 
             // Takes the event handed over through SharedObjects and clears the slot at once, so a
-            // later screen never picks up a stale event. It assumes the slot held a
-            // BlUpcomingEvent.
+            // later screen never picks up a stale event. If the slot held no
+            // BlUpcomingEvent, the screen closes.
             blUpcomingEvent = SharedObjects.UpcomingEventDetails as BlUpcomingEvent;
             SharedObjects.UpcomingEventDetails = null;
+            if (blUpcomingEvent == null)
+            {
+                Finish();
+                return;
+            }
             // Must run before Note is read below, since registering this view lets the business
             // layer fill Note and the phone and passcode fields.
             blUpcomingEvent.AddViewNumberListDetail2(this);
@@ -125,6 +130,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 
         void BtnSave_Click(object sender, EventArgs e)
         {
+            Note = txtNote.Text;
             blUpcomingEvent.SaveCalenderEventExtraInfo();
         }
 
