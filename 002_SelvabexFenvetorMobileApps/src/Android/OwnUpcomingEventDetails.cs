@@ -71,7 +71,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 			{
 				// The number is URL-encoded before it goes into the tel: URI, so characters such
 				// as '#' or '+' arrive intact at the dialer.
-				number = WebUtility.UrlEncode(number);
+				number = global::System.Uri.EscapeDataString(number);
 				var callIntent = new Intent(Intent.ActionCall);
 				callIntent.SetData(global::Android.Net.Uri.Parse("tel:" + number));
 				StartActivity(callIntent);
