@@ -110,8 +110,12 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
                 this.btngetMore.Visibility = ViewStates.Gone;
             }
 
-            // CurrentFocus is null when no view has focus, and then this line throws.
-            this.inputMethod.HideSoftInputFromWindow(this.CurrentFocus.WindowToken, HideSoftInputFlags.ImplicitOnly);
+            // CurrentFocus is null when no view has focus, and then there is no keyboard to hide.
+            var focusedView = this.CurrentFocus;
+            if (focusedView != null)
+            {
+                this.inputMethod.HideSoftInputFromWindow(focusedView.WindowToken, HideSoftInputFlags.ImplicitOnly);
+            }
         }
         /// <summary>
         /// Show/Hide View method
