@@ -23,6 +23,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
     {
         private ListView sipAccountlistView;
         private BlUserSipDetail blUserSipDetail;
+        private static BlUserSipDetail retainedUserSipDetail;
 
 
         #region IViewUserSipDetail Methods
@@ -187,8 +188,14 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
             this.sipAccountlistView = this.FindViewById<ListView>(Resource.Id.lstPbxSipAccountDetail);           
 
             // SharedObjects.UserSipDetailBl is a one-time handover and is cleared once taken.
-            blUserSipDetail = SharedObjects.UserSipDetailBl;
+            blUserSipDetail = SharedObjects.UserSipDetailBl ?? (savedInstanceState != null ? retainedUserSipDetail : null);
             SharedObjects.UserSipDetailBl = null;
+            retainedUserSipDetail = blUserSipDetail;
+            if (blUserSipDetail == null)
+            {
+                Finish();
+                return;
+            }
 
             blUserSipDetail.AddView(this);
             LoadSipAccontDetails();
@@ -270,6 +277,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
         {
             base.OnDestroy();
             SharedObjects.isPause = false;
+            if (IsFinishing && retainedUserSipDetail == blUserSipDetail)
+            {
+                retainedUserSipDetail = null;
+            }
         }
     }
 }
