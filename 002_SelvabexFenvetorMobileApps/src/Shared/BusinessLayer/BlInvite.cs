@@ -236,8 +236,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         public void AskCalenderInvite()
         {
-            // int.Parse throws on a non-numeric duration; a negative value sets an error result.
-            if (int.Parse(InviteView.ConferenceDuration) < 0)
+            this.actionResult = ResponseCode.SUCCESS;
+            // A non-numeric or negative duration sets an error result.
+            int duration;
+            if (!int.TryParse(InviteView.ConferenceDuration, out duration) || duration < 0)
             {
                 this.actionResult = ResponseCode.SERVER_ERROR;
                 this.actionMessage = OsSpecific.GetString("MSG_INVITE_DURATION_INVALID");
