@@ -50,7 +50,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 				// The end of the first page is pinned to 23:59:59 of day 30. For example, today
 				// 0:00 gives a range running to the end of the 30th day after. The next call
 				// continues from that date.
-				eventLoadedDate = new DateTime(dateTo.Year,dateTo.Month,dateTo.Day,23,59,59);
+				eventLoadedDate = dateTo = new DateTime(dateTo.Year,dateTo.Month,dateTo.Day,23,59,59);
 
 			}else{
 				dateFrom = new DateTime(eventLoadedDate.Year,eventLoadedDate.Month,eventLoadedDate.Day,0,0,0);
