@@ -341,8 +341,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Common
                     evCursor.Close();
                     calendarEvents = calendarEvents.OrderBy(x => x.StartTime).ToList();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    errorMessage = ex.ToString();
                 }
             }
             return calendarEvents;
