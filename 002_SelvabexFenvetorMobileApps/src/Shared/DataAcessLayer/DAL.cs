@@ -445,6 +445,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                         // thread.
                         Thread thread = new Thread(() =>
                         {
+                            try
+                            {
                             lock (allContactsLock)
                             {
                                 Thread gThread = new Thread(() =>
@@ -490,6 +492,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                                 catch
                                 {
                                 }
+                            }
+                            }
+                            catch
+                            {
                             }
                         });
 
@@ -1937,6 +1943,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                 // Each DownloadItem built by the Download* methods carries exactly one request, so
                 // only one of these three branches runs for a given item. reqId stays empty if
                 // none is set.
+                try
+                {
                 if (nextItem.ReqConferenceRecording != null)
                 {
                     reqId = nextItem.ReqConferenceRecording.RecordingId;
@@ -1951,6 +1959,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                 {
                     reqId = nextItem.ReqVoiceMail.VoiceMailId;
                     downloadResult = GetPbxVoiceMail(nextItem.ReqVoiceMail, nextItem.FilePath);
+                }
+                }
+                catch (System.Net.WebException webE)
+                {
+                    downloadResult = webE.ToString();
                 }
                 try
                 {
