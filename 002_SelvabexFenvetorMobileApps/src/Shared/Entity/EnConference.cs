@@ -98,7 +98,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
                     // Times are converted to local once, here. Edits later send them back through
                     // Utility.GetUniversalTime, so every StartTime in Schedules is local and must
                     // not be converted a second time.
-                    schedule.StartTime = Utility.GetLocalTime(schedule.StartTime);
+                    if (!(confInfo is EnConference))
+                    {
+                        schedule.StartTime = Utility.GetLocalTime(schedule.StartTime);
+                    }
                 }
                 // Newest first: y is compared to x, so the list runs in descending start time and
                 // index 0 is the latest schedule. The sort runs after the local-time conversion so
@@ -154,10 +157,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             this.StartTime = confInfo.StartTime;
             this.UserId = confInfo.UserId;
 
-            this.NumberList = confInfo.NumberList;
-            this.DefaultNumbers = confInfo.DefaultNumbers;
-            this.modDtmfProfile = confInfo.ModratorDtmfProfile;
-            this.partiDtmfProfile = confInfo.ParticipantDtmfProfile;
+            EnConference source = confInfo as EnConference;
+            this.NumberList = source != null ? source.NumberList : confInfo.NumberList;
+            this.DefaultNumbers = source != null ? source.DefaultNumbers : confInfo.DefaultNumbers;
+            this.modDtmfProfile = source != null ? source.modDtmfProfile : confInfo.ModratorDtmfProfile;
+            this.partiDtmfProfile = source != null ? source.partiDtmfProfile : confInfo.ParticipantDtmfProfile;
         }
 
         /// <summary>
@@ -323,15 +327,16 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             this.StartTime = confInfo.StartTime;
             this.UserId = confInfo.UserId;
 
-            this.NumberList = confInfo.NumberList;
-            this.DefaultNumbers = confInfo.DefaultNumbers;
-            this.modDtmfProfile = confInfo.ModratorDtmfProfile;
-            this.partiDtmfProfile = confInfo.ParticipantDtmfProfile;
+            EnConference source = confInfo as EnConference;
+            this.NumberList = source != null ? source.NumberList : confInfo.NumberList;
+            this.DefaultNumbers = source != null ? source.DefaultNumbers : confInfo.DefaultNumbers;
+            this.modDtmfProfile = source != null ? source.modDtmfProfile : confInfo.ModratorDtmfProfile;
+            this.partiDtmfProfile = source != null ? source.partiDtmfProfile : confInfo.ParticipantDtmfProfile;
         }
 
         /// <summary>
-        /// This goes through the conversion constructor, so schedule start times are passed through
-        /// Utility.GetLocalTime again and the list is re-sorted. The schedule, participant, number
+        /// This goes through the conversion constructor, so the schedule list is re-sorted; start
+        /// times that are already local are not converted again. The schedule, participant, number
         /// list and DTMF profile objects are shared with this instance, not duplicated.
         /// </summary>
         public EnConference GetClone()
@@ -433,7 +438,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
 
                 ResConferenceScheduleEdit edit = DAL.EditRecurringSchedule(req);
 
-                // edit is read without a null check.
+                // A missing response is reported as ServerException.
+                if (edit == null)
+                {
+                    return ResponseCode.ServerException;
+                }
                 if (edit.Code == ResponseCode.Success)
                 {
                     currentSchedule.Duration = schedule.Duration;
@@ -477,6 +486,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
 
                 ResConferenceScheduleDelete delete = DAL.DeleteRecurringSchedule(req);
 
+                if (delete == null)
+                {
+                    return ResponseCode.ServerException;
+                }
+
                 // The local entry is removed only after the service confirms, so a failed delete
                 // leaves the list unchanged.
                 if (delete.Code == ResponseCode.Success)
@@ -507,6 +521,12 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             req.Url = Utility.GetNumberListUrl(this);
 
             ResCreateShortUrl resConferenceNumberList = DAL.RequestGetShortUrl(req);
+
+            if (resConferenceNumberList == null)
+            {
+                responseCode = ResponseCode.ServerException;
+                return null;
+            }
 
             // The out values start as Success and empty and are then overwritten from the
             // response.
@@ -599,10 +619,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             if (response.RunningConference != null)
             {
                 ResConfSubscribe resConfSubscribe = DAL.SubscribeConference(this.registrationId);
-                subscribeCode = resConfSubscribe.Code;
-                // A null participant list from the service is replaced by the empty list, so
-                // callers never get null here.
-                participants = resConfSubscribe.Participants == null ? participants : resConfSubscribe.Participants;
+                if (resConfSubscribe != null)
+                {
+                    subscribeCode = resConfSubscribe.Code;
+                    // A null participant list from the service is replaced by the empty list, so
+                    // callers never get null here.
+                    participants = resConfSubscribe.Participants == null ? participants : resConfSubscribe.Participants;
+                }
             }
             else
             {
@@ -614,13 +637,17 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
         }
 
         /// <summary>
-        /// This relies on StartLiveView having set registrationId first. The response is read
-        /// without a null check, and the participant list may be null.
+        /// This relies on StartLiveView having set registrationId first. A missing response returns
+        /// null with ServerException, and the participant list may be null.
         /// </summary>
         public List<ConferenceLiveParticipant> StartRecevingParticipantLiveState(out ResponseCode responseCode)
         {
             responseCode = ResponseCode.ServerException;
             ResConfSubscribe resConfSubscribe = DAL.SubscribeConference(this.registrationId);
+            if (resConfSubscribe == null)
+            {
+                return null;
+            }
             responseCode = resConfSubscribe.Code;
             return resConfSubscribe.Participants;
         }
