@@ -28,12 +28,12 @@ namespace Selvabex.Fenvetor.PublicApi.Contracts.v11.Response
 		public Conference Conference { get; set; }
 
 		/// <summary>
-		/// Prints both PINs into the log. The Conference object is left out, and "Conference:"
+		/// Masks both PINs in the log. The Conference object is left out, and "Conference:"
 		/// follows the base text with no separator.
 		/// </summary>
 		public override string ToString ()
 		{
-			return base.ToString () + "Conference: " + ConferenceId + ", ConfirmationCode: " + ConfirmationCode + ", ModeratorPin: " + ModeratorPin + ", ParticipantPin: " + ParticipantPin;
+			return base.ToString () + "Conference: " + ConferenceId + ", ConfirmationCode: " + ConfirmationCode + ", ModeratorPin: " + (ModeratorPin != null ? "****" : "null") + ", ParticipantPin: " + (ParticipantPin != null ? "****" : "null");
 		}
 	}
 }
