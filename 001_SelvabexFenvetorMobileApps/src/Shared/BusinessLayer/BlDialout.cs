@@ -51,7 +51,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             {
                 conference.Participants.ForEach(x => confAddedPartis.Add(Utility.GetCopyConferenceParticipant(x)));
             }
-            if (user.Phone != null)
+            if (!String.IsNullOrEmpty(user.Phone))
             {
                 // Looks for the user's own entry. The number match is by suffix, so a stored
                 // number with a country prefix still matches. If the user has no extension, the
