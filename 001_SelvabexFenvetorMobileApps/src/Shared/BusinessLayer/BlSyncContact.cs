@@ -26,8 +26,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         /// <summary>
         /// The upload runs on a background thread so the view can close at once without waiting for
-        /// it. Nothing reports the upload result, and an exception on that thread is not caught
-        /// here.
+        /// it. Nothing reports the upload result, and an exception on that thread is dropped.
         /// </summary>
         public void UploadUser()
         {
@@ -39,8 +38,14 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
                         // The sync flag is set before the upload. Existing contact groups are
                         // passed back unchanged alongside the phone's contacts.
-                        user.SyncMobileContacts = true;
-                        user.SetContectsAndGroups(OsSpecific.GetAllContacts(), user.ConfContactGroups);
+                        try
+                        {
+                            user.SyncMobileContacts = true;
+                            user.SetContectsAndGroups(OsSpecific.GetAllContacts(), user.ConfContactGroups);
+                        }
+                        catch
+                        {
+                        }
                     });
 
                 t1.Start();
