@@ -85,10 +85,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             {
                 Schedules = new List<ConferenceSchedule>(confInfo.Schedules);
                 // This changes StartTime on the element objects themselves, which are shared with
-                // confInfo.Schedules. The source conference's schedules are converted too. Running
-                // it twice on the same objects, for example through GetClone, converts them twice.
-                foreach(ConferenceSchedule item in Schedules) {
-                    item.StartTime = Utility.GetLocalTime(item.StartTime);
+                // confInfo.Schedules. The schedules of an EnConference, as through GetClone, are
+                // already local and are not converted again.
+                if (!(confInfo is EnConference))
+                {
+                    foreach(ConferenceSchedule item in Schedules) {
+                        item.StartTime = Utility.GetLocalTime(item.StartTime);
+                    }
                 }
                 // Sorts newest first, because the comparison is reversed (y before x). For start
                 // times 09:00 and 11:00, the 11:00 schedule comes first.
@@ -128,10 +131,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             }
             StartTime = confInfo.StartTime;
             UserId = confInfo.UserId;
-            NumberList = confInfo.NumberList;
-            DefaultNumbers = confInfo.DefaultNumbers;
-            modDtmfProfile = confInfo.ModratorDtmfProfile;
-            partiDtmfProfile = confInfo.ParticipantDtmfProfile;
+            EnConference source = confInfo as EnConference;
+            NumberList = source != null ? source.NumberList : confInfo.NumberList;
+            DefaultNumbers = source != null ? source.DefaultNumbers : confInfo.DefaultNumbers;
+            modDtmfProfile = source != null ? source.modDtmfProfile : confInfo.ModratorDtmfProfile;
+            partiDtmfProfile = source != null ? source.partiDtmfProfile : confInfo.ParticipantDtmfProfile;
         }
 
         /// <summary>
@@ -280,16 +284,17 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             }
             StartTime = confInfo.StartTime;
             UserId = confInfo.UserId;
-            NumberList = confInfo.NumberList;
-            DefaultNumbers = confInfo.DefaultNumbers;
-            modDtmfProfile = confInfo.ModratorDtmfProfile;
-            partiDtmfProfile = confInfo.ParticipantDtmfProfile;
+            EnConference source = confInfo as EnConference;
+            NumberList = source != null ? source.NumberList : confInfo.NumberList;
+            DefaultNumbers = source != null ? source.DefaultNumbers : confInfo.DefaultNumbers;
+            modDtmfProfile = source != null ? source.modDtmfProfile : confInfo.ModratorDtmfProfile;
+            partiDtmfProfile = source != null ? source.partiDtmfProfile : confInfo.ParticipantDtmfProfile;
         }
         #endregion //Props, Constructors
 
         /// <summary>
-        /// Goes through the copy constructor, so the local-time conversion runs again on the
-        /// schedule objects, which are shared.
+        /// Goes through the copy constructor, which shares the schedule objects and leaves their
+        /// local times as they are.
         /// </summary>
         public EnConference GetClone()
         {
@@ -374,7 +379,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
                 req.SendInviteSms = sendSmsInvite;
                 req.StartTime = Utility.GetUniversalTime(schedule.StartTime);
                 ResConferenceScheduleEdit res = DAL.EditRecurringSchedule(req);
-                // res is dereferenced with no null check, unlike the other calls.
+                if (res == null)
+                {
+                    return ResponseCode.NoResponse;
+                }
                 if (res.Code == ResponseCode.Ok)
                 {
                     match.Duration = schedule.Duration;
@@ -414,6 +422,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
                 req.ConferenceId = this.Id;
                 req.ScheduleId = scheduleId;
                 ResConferenceScheduleDelete res = DAL.DeleteRecurringSchedule(req);
+                if (res == null)
+                {
+                    return ResponseCode.NoResponse;
+                }
                 if (res.Code == ResponseCode.Ok)
                 {
                     Schedules.Remove(match);
@@ -433,7 +445,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
 
         /// <summary>
         /// Both out values are overwritten by the response. The initial Ok and empty
-        /// message only hold if the call throws before the assignments.
+        /// message only hold if the call throws before the assignments. A missing response gives
+        /// NoResponse and no URL.
         /// </summary>
         public string GetNumberListUrlShort(out ResponseCode responseCode, out string errorMessage)
         {
@@ -442,6 +455,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             ReqCreateShortUrl req = new ReqCreateShortUrl();
             req.Url = Utility.GetNumberListUrl(this);
             ResCreateShortUrl res = DAL.RequestGetShortUrl(req);
+            if (res == null)
+            {
+                responseCode = ResponseCode.NoResponse;
+                return null;
+            }
             responseCode = res.Code;
             errorMessage = res.ErrorMessage;
             return res.ShortUrl;
