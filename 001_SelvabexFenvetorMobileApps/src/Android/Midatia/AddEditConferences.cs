@@ -19,7 +19,7 @@ using Android.Support.V4.Content;
 
 namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 {
-    [Activity(Label = "Schedule Conference", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden)]
+    [Activity(Label = "Schedule Conference", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
     public class AddEditConferences : Activity,IViewScheduleEditConference
     {
         List<DetailConferenceList> conferenceDetail;
