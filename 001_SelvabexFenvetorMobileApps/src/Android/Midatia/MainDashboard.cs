@@ -3137,9 +3137,12 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                 {
                     btngetMore.Visibility = ViewStates.Gone;
                 }
-                // Hides the keyboard after a search or load. CurrentFocus must be non-null or this
-                // throws.
-                inputMethod.HideSoftInputFromWindow(Activity.CurrentFocus.WindowToken, HideSoftInputFlags.NotAlways);
+                // Hides the keyboard after a search or load. Without a focused view there is no
+                // keyboard to hide.
+                if (Activity.CurrentFocus != null)
+                {
+                    inputMethod.HideSoftInputFromWindow(Activity.CurrentFocus.WindowToken, HideSoftInputFlags.NotAlways);
+                }
             }
 
             public void ShowExtensionDetailView(BlPbxDirectory blPbxDirectory)
