@@ -183,12 +183,23 @@ namespace Fenvetor.Tests
             Phone.Type("txtConferenceName", "Project review 2");
             Phone.TapRow("conferenceList1", 2);
             Phone.SetTime(start.Hour + 1, 15);
+            Phone.TapRow("conferenceList1", 5);
+            Phone.Tap("btnAddParticipant");
+            Phone.TapRow("Pariticipant_Add_From_Contact_List", 1, "pariticipant_Add_Name_Check");
+            Phone.Tab("Single");
+            Phone.Type("Participant_Add_Single_Name", "Carol Clark");
+            Phone.Type("Participant_Add_Single_Number", "+15550103");
+            Phone.Type("Participant_Add_Single_ext", "12");
+            Phone.Tap("Participant_add_single_dialout");
+            Phone.Tap("backButtonImage");
+            Phone.Tap("backButtonImage");
             Phone.Tap("txtMenu");
 
             DateTime moved = start.Date.AddHours(start.Hour + 1).AddMinutes(15);
             Assert.Contains("toast: \"The conference is updated.\"", Screen());
             Assert.Contains("\"Project review 2\" | txtConferenceTime TextView \"" + moved.ToString("dd MMM yyyy | hh:mm tt"), Screen());
             Assert.Equal(("Project review 2", moved), (Conf("1002").Name, Start("1002")));
+            Assert.Equal(new[] { "Alice Adams", "Carol Clark" }, Conf("1002").Participants.Select(p => p.Name).OrderBy(n => n));
             string e = Events().Single();
             Assert.StartsWith("Project review 2 | Participant PIN: 444555#|" + moved.ToString("yyyy-MM-dd HH:mm") + "|", e);
             Assert.Contains("Conference PIN: 444555#\nDial-in numbers: +15550100\n", e);
@@ -200,6 +211,13 @@ namespace Fenvetor.Tests
             Assert.Contains("toast: \"The conference is deleted.\"", Screen());
             Assert.Null(Conf("1002"));
             Assert.Empty(Events());
+
+            File.Delete(Path.Combine(DataFolder, "files", "UserData"));
+            SignInOwnUser(u => u.User.Phone = null);
+            Phone.TapRow(List, 1, "menu");
+            Phone.Popup("Edit");
+            Assert.Contains("txtConferenceName EditText \"Project review\"", Screen());
+            Done("The conference is updated.");
         }
 
         [Fact]
