@@ -215,7 +215,8 @@ namespace Fenvetor.Tests
         [Fact]
         public void DtmfProfileShowsModeratorAndParticipantKeyMaps()
         {
-            SignIn();
+            var u = OwnUser();
+            SignIn(u.LoginEmail);
             OpenPopup(1, "popup_dtmfprofile");
             Assert.Contains("tabs: *[0] \"Moderator\"  [1] \"Participant\"", Screen());
             Assert.Contains("listView ListView (5 rows)", Screen());
@@ -224,6 +225,10 @@ namespace Fenvetor.Tests
             Phone.Tab("Participant");
             Assert.Contains("listView ListView (3 rows)", Screen());
             Assert.Contains("[1] lblDigit TextView \"*5\" | lblAction TextView \"Play the participant count\"", Screen());
+            Phone.Back();
+            lock (Fixture.Server.Data) u.Conferences.RemoveAll(c => c.Id == "1003");
+            OpenPopup(3, "popup_dtmfprofile");
+            Assert.Contains("Could not load the keypad commands. Error:ConfNotFound", Screen());
         }
 
         [Fact]

@@ -142,6 +142,9 @@ namespace Fenvetor.Tests
             Phone.Type("UpcomingEventConfPasscode", "1234");
             Phone.Tap("UpcomingEventJoinConference");
             Assert.Contains("intent: Intent { act=android.intent.action.CALL dat=tel:%2B15550100%2C%2C1234%23 }", Screen());
+            Phone.Type("UpcomingEventDialInNumber", "+1 555 0100");
+            Phone.Tap("UpcomingEventJoinConference");
+            Assert.Contains("intent: Intent { act=android.intent.action.CALL dat=tel:%2B1%20555%200100%2C%2C1234%23 }", Screen());
         }
 
         [Fact]
@@ -151,6 +154,7 @@ namespace Fenvetor.Tests
             Start().AddCalendarEvent("Unknown invite", day.AddHours(9), day.AddHours(10), "Conference PIN: 000111#\nMIDATIA Conferencing Service");
             Phone.AddCalendarEvent("Team room invite", day.AddHours(10), day.AddHours(11), Invite);
             Phone.AddCalendarEvent("Gone", DateTime.Now.AddMinutes(-2), DateTime.Now.AddMinutes(-1), Invite);
+            Phone.AddCalendarEvent("Tight invite", day.AddHours(11), day.AddHours(12), "Conference PIN:333444#\nMIDATIA Conferencing Service");
             Phone.AddCalendarEvent("Board meeting", day.AddHours(12), day.AddHours(13), " ");
             Phone.Tap("btn_forparticipants");
             Assert.Contains("txtTitle TextView \"Upcoming events\"", Screen());
@@ -161,6 +165,12 @@ namespace Fenvetor.Tests
             Phone.DialogButton("positive");
             Phone.TapRow(Own, 1, "OwnUpcomingEventListImage");
             Phone.Popup("OwnUpcomingEventItemJoinConference");
+            Phone.TapRow("UpcomingEventDetailList", 0);
+            Assert.Contains("dat=tel:%2B15550100%2C%2C333444%23", Screen());
+            Phone.Back();
+            Phone.TapRow(Own, 2, "OwnUpcomingEventListImage");
+            Phone.Popup("OwnUpcomingEventItemJoinConference");
+            Assert.DoesNotContain("Conference not found.", Screen());
             Phone.TapRow("UpcomingEventDetailList", 0);
             Assert.Contains("dat=tel:%2B15550100%2C%2C333444%23", Screen());
             Phone.Back();
