@@ -110,6 +110,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             // Initialisepage, which uses it.
             this.editScheduleBl = (BlScheduleEditConference)SharedObjects.EditScheduleBl;
             SharedObjects.EditScheduleBl = null;
+            if (editScheduleBl == null)
+            {
+                Finish();
+                return;
+            }
             this.Initialisepage();
         }
 
@@ -263,6 +268,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             private EditText search;
             public TextView warrningMsg;
 
+            public AddParticipantFromContact()
+            {
+            }
+
             public AddParticipantFromContact(AddParticipant addParticipant)
             {
                 this.addParticipant = addParticipant;
@@ -271,6 +280,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             public override View OnCreateView(LayoutInflater inflater, ViewGroup container,
                 Bundle savedInstanceState)
             {
+                if (addParticipant == null)
+                {
+                    addParticipant = Activity as AddParticipant;
+                }
 
                 var view = inflater.Inflate(Resource.Layout.ParticipantAdd_FromContact, null);
 
@@ -330,6 +343,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             private AddParticipant addParticipant;
             private EditText txtsearch;
 
+            public AddParticipantFromGrop()
+            {
+            }
+
             public AddParticipantFromGrop(AddParticipant addParticipant)
             {
                 this.addParticipant = addParticipant;
@@ -338,6 +355,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             public override View OnCreateView(LayoutInflater inflater, ViewGroup container,
                 Bundle savedInstanceState)
             {
+                if (addParticipant == null)
+                {
+                    addParticipant = Activity as AddParticipant;
+                }
                 var view = inflater.Inflate(Resource.Layout.Add_Participant_From_Grop, null);
                 listViewGroup = view.FindViewById<ListView>(Resource.Id.Add_Particiant_GroupList);
                 warringMsg = view.FindViewById<TextView>(Resource.Id.Add_Participant_Show_Search_Warrning); ;
@@ -386,6 +407,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             private EditText txtParticipantEmail;
             private Button btnParticipantDialout;
 
+            public AddSingleParticipant()
+            {
+            }
+
             public AddSingleParticipant(AddParticipant addParticipant)
             {
                 this.addParticipant = addParticipant;
@@ -394,6 +419,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             public override View OnCreateView(LayoutInflater inflater, ViewGroup container,
                 Bundle savedInstanceState)
             {
+                if (addParticipant == null)
+                {
+                    addParticipant = Activity as AddParticipant;
+                }
                 var view = inflater.Inflate(Resource.Layout.Participant_Add_Single, null);
                 txtParticipantName = view.FindViewById<EditText>(Resource.Id.Participant_Add_Single_Name);
                 txtParticipantNumber = view.FindViewById<EditText>(Resource.Id.Participant_Add_Single_Number);
