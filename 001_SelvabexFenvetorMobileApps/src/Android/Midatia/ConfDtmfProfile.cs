@@ -89,6 +89,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             // screen. Opening this screen again without setting it again leaves a null here.
             blDtmfProfile = (BlDtmfProfile)SharedObjects.DtmfProfileBl;
             SharedObjects.DtmfProfileBl = null;
+            if (blDtmfProfile == null) {
+                Finish ();
+                return;
+            }
             blDtmfProfile.AddView (this);
 			// ForParticipantOnly is read here during OnCreate, so AddView above sets it before this
 			// point; setting it later leaves the tabs in place. With no tabs, the tab field stays
