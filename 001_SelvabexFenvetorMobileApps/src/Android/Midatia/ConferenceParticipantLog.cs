@@ -58,6 +58,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 			// it for the next screen.
 			blConferenceLog = (BlConferenceLog)SharedObjects.ConferenceLog;
 			SharedObjects.ConferenceLog = null;
+			if (blConferenceLog == null) {
+				Finish ();
+				return;
+			}
 			this.SetContentView (Resource.Layout.participant_view);
 			CustomActionBar customActionBar = new CustomActionBar (this,Resource.String.participantcdr, Resource.Drawable.back,null);		
 			listviewParticipant = FindViewById<ListView> (Resource.Id.listView);
