@@ -40,9 +40,14 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             base.OnCreate(savedInstanceState);
             // The business object is handed over through a shared static slot and cleared at once,
             // so a second activity cannot pick up the same instance; if the slot is empty on entry
-            // the cast yields null and the call below throws.
+            // the screen closes.
             blConferenceLog = (BlConferenceLog)Selvabex.Fenvetor.Mobile.Apps.Android.Midatia.SharedObjects.ConferenceLog;
             Selvabex.Fenvetor.Mobile.Apps.Android.Midatia.SharedObjects.ConferenceLog = null;
+            if (blConferenceLog == null)
+            {
+                Finish();
+                return;
+            }
 
             SetContentView(Resource.Layout.ConferenceParticipantLogDetail);
 
