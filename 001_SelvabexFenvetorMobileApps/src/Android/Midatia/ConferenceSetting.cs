@@ -56,6 +56,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             // slot.
             editScheduleBl = (BlScheduleEditConference)Selvabex.Fenvetor.Mobile.Apps.Android.Midatia.SharedObjects.EditScheduleBl;
             Selvabex.Fenvetor.Mobile.Apps.Android.Midatia.SharedObjects.EditScheduleBl = null;
+            if (editScheduleBl == null)
+            {
+                Finish();
+                return;
+            }
             // Registering fills the boolean properties, so it must come before the list is built
             // from them.
             editScheduleBl.AddConferenceSettingView(this);
