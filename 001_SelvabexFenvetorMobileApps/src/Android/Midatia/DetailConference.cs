@@ -124,6 +124,12 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
             base.OnCreate(bundle);
 
+            if (conferenceDetailBL == null)
+            {
+                Finish();
+                return;
+            }
+
             // Convert.ToDateTime parses with the current culture, so this string reads as a
             // different date under day-first and month-first locales.
             DateTime time = System.Convert.ToDateTime("10/01/2015");
