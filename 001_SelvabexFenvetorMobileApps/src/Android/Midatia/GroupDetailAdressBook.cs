@@ -94,6 +94,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 			// straight away, so a second OnCreate without a fresh handoff would find it null.
 			bl = (BlUserContactsGroups)SharedObjects.AddEditGroup;
 			SharedObjects.AddEditGroup = null;
+			if (bl == null)
+			{
+				Finish();
+				return;
+			}
 			bl.AddIViewAddressBook (this);
 			
 			StatusDialog statusDialog = new StatusDialog(this,
