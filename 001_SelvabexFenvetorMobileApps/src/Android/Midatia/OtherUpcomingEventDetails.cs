@@ -119,9 +119,14 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
       this.txtConfPasscode = this.FindViewById<EditText>(Resource.Id.UpcomingEventConfPasscode);
       this.btnJoinConference = this.FindViewById<Button>(Resource.Id.UpcomingEventJoinConference);
       // The business object is passed through a shared static slot and cleared right away so it is
-      // not picked up again; the screen fails here if it was not set.
+      // not picked up again; the screen closes if it was not set.
       this.blUpcomingEvent = SharedObjects.UpcomingEventDetails as BlUpcomingEvent;
       SharedObjects.UpcomingEventDetails = null;
+      if (this.blUpcomingEvent == null)
+      {
+        this.Finish();
+        return;
+      }
       this.blUpcomingEvent.AddViewNumberListDetail2(this);
       // Registering the view first lets the business object fill the fields; an empty note is then
       // replaced with a "not included" message.
