@@ -84,6 +84,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             // opening of this screen takes exactly one handed-over instance.
             editScheduleBl = (BlScheduleEditConference)SharedObjects.EditScheduleBl;
             SharedObjects.EditScheduleBl = null;
+            if (editScheduleBl == null)
+            {
+                Finish();
+                return;
+            }
 
             // Registering the view lets the business layer set Participnats and call back into
             // ShowMessage and ShowAddParticipantView.
