@@ -76,7 +76,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         /// <summary>
         /// The business object must be placed in SharedObjects.InviteBL before this activity
         /// starts; it is taken once and the slot cleared, so a second launch without setting it
-        /// again fails on the cast or AddView.
+        /// again closes the screen.
         /// </summary>
         protected override void OnCreate(Bundle bundle)
         {
@@ -88,6 +88,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             listview = FindViewById<ListView>(Resource.Id.SendInviteView);
             InviteBL = (Blinvite)SharedObjects.InviteBL;
             SharedObjects.InviteBL = null;
+            if (InviteBL == null)
+            {
+                Finish();
+                return;
+            }
             InviteBL.AddView(this);
 
             // Stime and Dur must already be set through the IViewInvite properties by the time
