@@ -22,6 +22,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         EditText search;
         public TextView warrningMsg;
         Button btnDialout;
+        public ContactAndGroupDialout()
+        {
+        }
+
         public ContactAndGroupDialout(Dialout dialout)
         {
             this.dialout = dialout;
@@ -30,6 +34,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         #region Override Methods....
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            if (dialout == null)
+            {
+                dialout = Activity as Dialout;
+            }
             var view = inflater.Inflate(Resource.Layout.ContactAndGroup, null);
             contactListView = view.FindViewById<ListView>(Resource.Id.contactListView);
             search = view.FindViewById<EditText>(Resource.Id.search);
