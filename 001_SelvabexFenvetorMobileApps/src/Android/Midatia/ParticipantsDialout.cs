@@ -24,9 +24,13 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 		public TextView warrningMsg;
 		private Button btnDialout;
 		
+		public ParticipantsDialout()
+		{
+		}
+
 		/// <summary>
 		/// The fragment holds no state of its own; the list, its adapter and the business layer all
-		/// live on the Dialout passed in, so it must be non-null before the view is created.
+		/// live on the Dialout passed in, or on the activity when the fragment is rebuilt.
 		/// </summary>
 		public ParticipantsDialout(Dialout dialout)
 		{
@@ -36,6 +40,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
 		public override View OnCreateView (LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{ 
+			if (dialout == null)
+			{
+				dialout = Activity as Dialout;
+			}
 			View rootView = inflater.Inflate (Resource.Layout.participants_to_dialout_xlarge, null);
 			contactListView = rootView.FindViewById<ListView>(Resource.Id.contactList);
 			search = rootView.FindViewById<EditText>(Resource.Id.txtSearch);
