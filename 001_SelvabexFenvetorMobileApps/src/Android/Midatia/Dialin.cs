@@ -323,6 +323,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             private EditText searchText;
             Dialin obj;
 
+            public DialInFragment()
+            {
+            }
+
             public DialInFragment(Dialin obj)
             {
                 this.obj = obj;
@@ -331,6 +335,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             
             public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
             {
+                if (obj == null)
+                {
+                    obj = Activity as Dialin;
+                }
                 var view = inflater.Inflate(Resource.Layout.DialIn, null);
                 DialinListView = view.FindViewById<ListView>(Resource.Id.dialinListView);
                 searchText = view.FindViewById<EditText>(Resource.Id.etFilter);
@@ -375,6 +383,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             private Button btnCallMeOnNumber;
             private EditText txtCallMeNumber;
 
+            public CallMeFragment()
+            {
+            }
+
             public CallMeFragment(Dialin obj)
             {
                 this.obj = obj;
@@ -382,6 +394,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
             public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
             {
+                if (obj == null)
+                {
+                    obj = Activity as Dialin;
+                }
                 var view = inflater.Inflate(Resource.Layout.CallMe, null);
                 txtCallMeNumber = view.FindViewById<EditText>(Resource.Id.txtCallMeNumber);
                 btnCallMeOnNumber = view.FindViewById<Button>(Resource.Id.btnCallMeOnNumber);
