@@ -139,9 +139,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         }
 
         /// <summary>
-        /// Nested fragment that takes its owning activity in the constructor. The Android framework
-        /// needs a parameterless constructor to rebuild fragments, so this one cannot be recreated
-        /// by the framework and needs the live ContactAdd.
+        /// Nested fragment that takes its owning activity in the constructor. When the Android
+        /// framework rebuilds it through the parameterless constructor, it takes the live ContactAdd
+        /// from its activity.
         /// </summary>
         public class AddContactFromPhoneContact : Fragment
         {
@@ -151,6 +151,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             public TextView warrningMsg;
             public Button btnAutoSync;
 
+            public AddContactFromPhoneContact()
+            {
+            }
+
             public AddContactFromPhoneContact(ContactAdd addContact)
             {
                 this.addContact = addContact;
@@ -158,6 +162,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
             public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
             {
+                if (addContact == null)
+                {
+                    addContact = Activity as ContactAdd;
+                }
                 View view = inflater.Inflate(Resource.Layout.ContactAddFromPhoneContact, null);
                 contactListView = view.FindViewById<ListView>(Resource.Id.contactListView);
                 search = view.FindViewById<EditText>(Resource.Id.edtSearch);
@@ -232,6 +240,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             private Button btnContactAdd;
             private ContactAdd addContact;
 
+            public AddSingleContact()
+            {
+            }
+
             public AddSingleContact(ContactAdd addContact)
             {
                 this.addContact = addContact;
@@ -239,6 +251,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
             public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
             {
+                if (addContact == null)
+                {
+                    addContact = Activity as ContactAdd;
+                }
                 View view = inflater.Inflate(Resource.Layout.ContactAdd, null);
 
                 txtName = view.FindViewById<EditText>(Resource.Id.txtName);
