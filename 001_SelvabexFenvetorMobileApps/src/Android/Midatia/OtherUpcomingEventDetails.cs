@@ -75,7 +75,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
           {
             // The number is URL-encoded before it goes into the tel: URI, so characters such as
             // '#' or ',' in a bridge number are escaped instead of ending the URI.
-            number = System.Net.WebUtility.UrlEncode(number);
+            number = global::System.Uri.EscapeDataString(number);
             var uri = global::Android.Net.Uri.Parse("tel:" + number);
             var intent = new Intent(Intent.ActionCall);
             intent.SetData(uri);
@@ -88,7 +88,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         }
         else
         {
-          number = System.Net.WebUtility.UrlEncode(number);
+          number = global::System.Uri.EscapeDataString(number);
           var uri = global::Android.Net.Uri.Parse("tel:" + number);
           var intent = new Intent(Intent.ActionCall);
           intent.SetData(uri);
@@ -119,9 +119,14 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
       this.txtConfPasscode = this.FindViewById<EditText>(Resource.Id.UpcomingEventConfPasscode);
       this.btnJoinConference = this.FindViewById<Button>(Resource.Id.UpcomingEventJoinConference);
       // The business object is passed through a shared static slot and cleared right away so it is
-      // not picked up again; the screen fails here if it was not set.
+      // not picked up again; the screen closes if it was not set.
       this.blUpcomingEvent = SharedObjects.UpcomingEventDetails as BlUpcomingEvent;
       SharedObjects.UpcomingEventDetails = null;
+      if (this.blUpcomingEvent == null)
+      {
+        this.Finish();
+        return;
+      }
       this.blUpcomingEvent.AddViewNumberListDetail2(this);
       // Registering the view first lets the business object fill the fields; an empty note is then
       // replaced with a "not included" message.
