@@ -31,8 +31,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         public int InwardNumbersCount { get; set; }
         public string Name { get; set; }
         public string Type { get; set; }
-        public bool ShowOfflineTime { get; set; }
-        public DateTime OfflineTime { get; set; }
+        public bool ShowOnlineTime { get; set; }
+        public DateTime OnlineTime { get; set; }
         public PbxExtensionStatus Status { get; set; }
         #endregion
 
@@ -95,9 +95,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                     break;
             }
 
-            // The offline-time row is inserted before the inward numbers row, which moves that row
+            // The online-time row is inserted before the inward numbers row, which moves that row
             // from index 4 to index 5.
-            if (ShowOfflineTime)
+            if (ShowOnlineTime)
             {
                 pbxDirectoryDetails = new List<DetailConferenceList>()
                 {
@@ -124,7 +124,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                     new DetailConferenceList()
                     {
                         Heading = GetString(Resource.String.lastOnlineTime),
-                        subHeading = Utility.GetFormatedDateTime(OfflineTime)
+                        subHeading = Utility.GetFormatedDateTime(OnlineTime)
                     },
                     new DetailConferenceList()
                     {
@@ -168,16 +168,16 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         }
 
         /// <summary>
-        /// The indices must match where the inward numbers row sits: 5 with the offline time shown
+        /// The indices must match where the inward numbers row sits: 5 with the online time shown
         /// and 4 without it. Reordering the rows needs this changed too.
         /// </summary>
         void Listview_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            if (ShowOfflineTime && e.Position == 5 && InwardNumbersCount > 0)
+            if (ShowOnlineTime && e.Position == 5 && InwardNumbersCount > 0)
             {
                 blPbxDirectory.AskToShowInwardAccessView();
             }
-            if (!ShowOfflineTime && e.Position == 4 && InwardNumbersCount > 0)
+            if (!ShowOnlineTime && e.Position == 4 && InwardNumbersCount > 0)
             {
                 blPbxDirectory.AskToShowInwardAccessView();
             }

@@ -264,17 +264,16 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             view.Name = selecedExtension.Name;
             view.Status = selecedExtension.Status;
             view.Type = Utility.GetPbxExtensionTypeName(selecedExtension.Type);
-            view.OfflineTime = selecedExtension.OnlineTime;
+            view.OnlineTime = selecedExtension.OnlineTime;
 
-            // The time is shown only for user (hard phone) extensions that are online, although the field is named
-            // OfflineTime.
+            // The time is shown only for user (hard phone) extensions that are online.
             if (selecedExtension.Type == PbxExtensionType.User && selecedExtension.Status == PbxExtensionStatus.Online)
             {
-                view.ShowOfflineTime = true;
+                view.ShowOnlineTime = true;
             }
             else
             {
-                view.ShowOfflineTime = false;
+                view.ShowOnlineTime = false;
             }
         }
 

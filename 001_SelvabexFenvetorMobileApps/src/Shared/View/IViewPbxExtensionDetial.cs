@@ -17,10 +17,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.View
         string Name { get; set; }
         PbxExtensionStatus Status { get; set; }
         /// <summary>
-        /// Shown only when ShowOfflineTime is true.
+        /// Shown only when ShowOnlineTime is true.
         /// </summary>
-        DateTime OfflineTime { get; set; }
-        Boolean ShowOfflineTime { get; set; }
+        DateTime OnlineTime { get; set; }
+        Boolean ShowOnlineTime { get; set; }
         string Type { get; set; }
         /// <summary>
         /// Show inward matching numbers

@@ -17,12 +17,12 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.View
 
 		PbxExtensionStatus Status{ get; set; }
 
-		DateTime OfflineTime{ get; set; }
+		DateTime OnlineTime{ get; set; }
 
 		/// <summary>
-		/// Controls whether OfflineTime is shown at all.
+		/// Controls whether OnlineTime is shown at all.
 		/// </summary>
-		bool ShowOfflineTime{ get; set; }
+		bool ShowOnlineTime{ get; set; }
 
 		String Type { get; set; }
 
