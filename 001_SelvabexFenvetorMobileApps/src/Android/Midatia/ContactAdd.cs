@@ -269,13 +269,12 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
                 SetCustomFont();
 
-                // Despite the handler's name, this submits the new contact.
-                btnContactAdd.Click += BtnContactDelete_Click;
+                btnContactAdd.Click += BtnContactAdd_Click;
 
                 return view;
             }
 
-            void BtnContactDelete_Click(object sender, EventArgs e)
+            void BtnContactAdd_Click(object sender, EventArgs e)
             {
                 StatusDialog statusDialog = new StatusDialog(
                      this.Activity,
