@@ -13,7 +13,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 {
     [Activity(Label = "OtherUpcomingEventDetails",
         ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize)]
-    public class OtherUpcomingEventDetails : Activity, IViewUpcomingEventDetail2
+    public class OtherUpcomingEventDetails : Activity, IViewOtherUpcomingEventDetail
     {
         EditText txtNote;
         EditText txtDialInNumber;
@@ -116,7 +116,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
             }
             // Must run before Note is read below, since registering this view lets the business
             // layer fill Note and the phone and passcode fields.
-            blUpcomingEvent.AddViewNumberListDetail2(this);
+            blUpcomingEvent.AddViewOtherUpcomingEventDetail(this);
 
             // With no stored note, the field shows the note title text instead.
             txtNote.Text = string.IsNullOrEmpty(Note) ? GetString(Resource.String.title_note) : Note;

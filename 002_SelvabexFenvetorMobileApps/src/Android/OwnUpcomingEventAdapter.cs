@@ -194,7 +194,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 			StatusDialog dialog = new StatusDialog(context, () =>
 			{
 				setcalendarEvent(calendarEvent);
-				blUpcomingEvent.AskToShowDetailView1();
+				blUpcomingEvent.AskToShowOwnUpcomingViewDetail();
 			}, (bool networkError, int errorMessage) =>
 			{
 				if (errorMessage > 0)
@@ -203,7 +203,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 				}
 				else
 				{
-					blUpcomingEvent.AfterAskToShowDetailView1();
+					blUpcomingEvent.AfterAskToShowOwnUpcomingViewDetail();
 				}
 			}, context.GetString(Resource.String.CalllogLoading));
 			dialog.Start();

@@ -23,7 +23,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 	/// upcoming event details class shows the numbers of a conference
 	/// </summary>
 	[Activity(Label = "OwnUpcomingEventDetails", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize)]
-	public class OwnUpcomingEventDetails : Activity, IViewUpcomingEventDetail1
+	public class OwnUpcomingEventDetails : Activity, IViewOwnUpcomingEventDetail
 	{
 		#region all local variable
 		/// <summary>
@@ -137,7 +137,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 			SharedObjects.UpcomingEventDetails = null;
 			// Must run before the adapter is created: registering this view is what fills
 			// NumberListDetail.
-			blUpcomingEvent.AddViewNumberListDetail1(this);
+			blUpcomingEvent.AddViewOwnUpcomingEventDetail(this);
 
 			ownUpcomingEventDetailsList = new OwnUpcomingEventDetailsList(this, NumberListDetail);
 			listViw.Adapter = ownUpcomingEventDetailsList;

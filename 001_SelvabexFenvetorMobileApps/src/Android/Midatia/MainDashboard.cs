@@ -1666,7 +1666,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                 }
             }
 
-            public void ShowDetailView1()
+            public void ShowOwnUpcomingViewDetail()
             {
                 SharedObjects.UpcomingEventDetails = blUpcomingEvent;
                 Intent addEditContact = new Intent(this.Activity, typeof(OwnUpcomingEventDetails));

@@ -15,7 +15,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
   /// passcode, and joins by dialing.
   /// </summary>
   [Activity(Label = "OtherUpcomingEventDetails")]
-  public class OtherUpcomingEventDetails : Activity, IViewUpcomingEventDetail2
+  public class OtherUpcomingEventDetails : Activity, IViewOtherUpcomingEventDetail
   {
     EditText txtNote;
     EditText txtDialInNumber;
@@ -127,7 +127,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         this.Finish();
         return;
       }
-      this.blUpcomingEvent.AddViewNumberListDetail2(this);
+      this.blUpcomingEvent.AddViewOtherUpcomingEventDetail(this);
       // Registering the view first lets the business object fill the fields; an empty note is then
       // replaced with a "not included" message.
       this.txtNote.Text = (string.IsNullOrEmpty(this.Note)) ? this.GetString(Resource.String.ConferenceNotIncluded) : this.Note;

@@ -136,7 +136,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         StatusDialog statusDialog = new StatusDialog(this.context,
         () =>
         {
-          this.blUpcomingEvent.AskToShowDetailView1();
+          this.blUpcomingEvent.AskToShowOwnUpcomingViewDetail();
         },
         (networkError, errorMessage) =>
         {
@@ -148,7 +148,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
           }
           else
           {
-            this.blUpcomingEvent.AfterAskToShowDetailView1();
+            this.blUpcomingEvent.AfterAskToShowOwnUpcomingViewDetail();
           }
         }, this.context.GetString(Resource.String.TaskGettingDetails));
         statusDialog.Start();

@@ -18,7 +18,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
   /// to join.
   /// </summary>
   [Activity(Label = "OwnUpcomingEventDetails")]
-  public class OwnUpcomingEventDetails : Activity, IViewUpcomingEventDetail1
+  public class OwnUpcomingEventDetails : Activity, IViewOwnUpcomingEventDetail
   {
     EditText txtSearch;
     TextView lblInformation;
@@ -109,7 +109,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
       }
       // The view must be registered before the adapter is built, as that is what fills
       // NumberListDetail; a null list would fail on Count.
-      this.blUpcomingEvent.AddViewNumberListDetail1(this);
+      this.blUpcomingEvent.AddViewOwnUpcomingEventDetail(this);
       this.ownUpcomingEventDetailsList = new OwnUpcomingEventDetailsList(this, NumberListDetail);
       this.listViw.Adapter = this.ownUpcomingEventDetailsList;
       this.txtSearch.TextChanged += this.TxtSearch_TextChanged;

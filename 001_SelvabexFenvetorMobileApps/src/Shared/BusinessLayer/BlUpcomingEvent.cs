@@ -18,8 +18,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         private IViewUpcomingEvent view;
         private EnUser user;
-        private IViewUpcomingEventDetail1 iViewUpcomingEventDetail1;
-        private IViewUpcomingEventDetail2 iViewUpcomingEventDetail2;
+        private IViewOwnUpcomingEventDetail ownEventDetailView;
+        private IViewOtherUpcomingEventDetail otherEventDetailView;
 
         /// <summary>
         /// Cache keyed by conference PIN, so each PIN's number list is fetched once per instance.
@@ -124,10 +124,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         /// <summary>
         /// First half of a two-step action. It only sets actionResult and actionMessage;
-        /// AfterAskToShowDetailView1 acts on them. A PIN already in the cache counts as success
+        /// AfterAskToShowOwnUpcomingViewDetail acts on them. A PIN already in the cache counts as success
         /// without a new request.
         /// </summary>
-        public void AskToShowDetailView1()
+        public void AskToShowOwnUpcomingViewDetail()
         {
             if (this.view.SelectedEvent.IsConferencingEvent())
             {
@@ -174,11 +174,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             }
         }
 
-        public void AfterAskToShowDetailView1()
+        public void AfterAskToShowOwnUpcomingViewDetail()
         {
             if (this.actionResult == ResponseCode.Ok)
             {
-                this.view.ShowDetailView1();
+                this.view.ShowOwnUpcomingViewDetail();
             }
             else
             {
@@ -190,10 +190,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         /// Fills the number list from the cache. It stays empty if the selected event is null, its
         /// PIN is not cached, or the list has no numbers.
         /// </summary>
-        public void AddViewNumberListDetail1(IViewUpcomingEventDetail1 iViewUpcomingEventDetail1)
+        public void AddViewOwnUpcomingEventDetail(IViewOwnUpcomingEventDetail ownEventDetailView)
         {
-            this.iViewUpcomingEventDetail1 = iViewUpcomingEventDetail1;
-            iViewUpcomingEventDetail1.NumberListDetail = new List<KeyValuePair<string, string>>();
+            this.ownEventDetailView = ownEventDetailView;
+            ownEventDetailView.NumberListDetail = new List<KeyValuePair<string, string>>();
 
             if (this.view.SelectedEvent != null
                 && this.NumberLists.ContainsKey(this.view.SelectedEvent.ConferencePin)
@@ -201,30 +201,30 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             {
                 foreach (var item in this.NumberLists[this.view.SelectedEvent.ConferencePin].Numbers)
                 {
-                    iViewUpcomingEventDetail1.NumberListDetail.Add(new KeyValuePair<string, string>(item.Number, item.Description));
+                    ownEventDetailView.NumberListDetail.Add(new KeyValuePair<string, string>(item.Number, item.Description));
                 }
             }
         }
 
         /// <summary>
         /// Number match is case-sensitive substring; description match ignores case via ToUpper. An
-        /// empty search text matches every entry. Requires AddViewNumberListDetail1 to have run
-        /// first, since iViewUpcomingEventDetail1 is used directly.
+        /// empty search text matches every entry. Requires AddViewOwnUpcomingEventDetail to have run
+        /// first, since ownEventDetailView is used directly.
         /// </summary>
         public void SearchNumberList(string searchText)
         {
             if (this.view.SelectedEvent != null && this.NumberLists.ContainsKey(this.view.SelectedEvent.ConferencePin) && this.NumberLists[this.view.SelectedEvent.ConferencePin].Numbers != null)
             {
-                this.iViewUpcomingEventDetail1.NumberListDetail.Clear();
+                this.ownEventDetailView.NumberListDetail.Clear();
                 foreach (var item in this.NumberLists[this.view.SelectedEvent.ConferencePin].Numbers)
                 {
                     if (item.Number.Contains(searchText) || item.Description.ToUpper().Contains(searchText.ToUpper()))
                     {
-                        this.iViewUpcomingEventDetail1.NumberListDetail.Add(new KeyValuePair<string, string>(item.Number, item.Description));
+                        this.ownEventDetailView.NumberListDetail.Add(new KeyValuePair<string, string>(item.Number, item.Description));
                     }
                 }
 
-                this.iViewUpcomingEventDetail1.ReloadView();
+                this.ownEventDetailView.ReloadView();
             }
         }
 
@@ -233,14 +233,14 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             this.view.ShowOtherUpcomingViewDetail();
         }
 
-        public void AddViewNumberListDetail2(IViewUpcomingEventDetail2 iViewUpcomingEventDetail2)
+        public void AddViewOtherUpcomingEventDetail(IViewOtherUpcomingEventDetail otherEventDetailView)
         {
-            this.iViewUpcomingEventDetail2 = iViewUpcomingEventDetail2;
+            this.otherEventDetailView = otherEventDetailView;
             // The note is shown only for non-conference events. It falls back to ConferenceName
             // when the note is blank.
             if (this.view.SelectedEvent != null && !this.view.SelectedEvent.IsConferencingEvent())
             {
-                iViewUpcomingEventDetail2.Note = string.IsNullOrWhiteSpace(this.view.SelectedEvent.Note) ? this.view.SelectedEvent.ConferenceName : this.view.SelectedEvent.Note;
+                otherEventDetailView.Note = string.IsNullOrWhiteSpace(this.view.SelectedEvent.Note) ? this.view.SelectedEvent.ConferenceName : this.view.SelectedEvent.Note;
             }
         }
 
@@ -256,7 +256,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         /// </summary>
         public void JoinConference(string phone)
         {
-            if (this.iViewUpcomingEventDetail1 != null)
+            if (this.ownEventDetailView != null)
             {
                 var newphone = string.Empty;
                 var firstLetter = phone.Substring(0, 1);
@@ -278,10 +278,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                     phone = newphone;
                 }
                 
-                var result = this.iViewUpcomingEventDetail1.DialNumber(phone + ",," + this.view.SelectedEvent.ConferencePin + "#");
+                var result = this.ownEventDetailView.DialNumber(phone + ",," + this.view.SelectedEvent.ConferencePin + "#");
                 if (result.Length > 0)
                 {
-                    this.iViewUpcomingEventDetail1.ShowError(result);
+                    this.ownEventDetailView.ShowError(result);
                 }
             }
         }
@@ -292,29 +292,29 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         /// </summary>
         public void JoinConference()
         {
-            if (this.iViewUpcomingEventDetail2 != null)
+            if (this.otherEventDetailView != null)
             {
-                if (string.IsNullOrWhiteSpace(this.iViewUpcomingEventDetail2.PhoneNumber))
+                if (string.IsNullOrWhiteSpace(this.otherEventDetailView.PhoneNumber))
                 {
-                    iViewUpcomingEventDetail2.ShowError(OsSpecific.GetString("MSG_SPECIFY_CONF_NUM"));
+                    otherEventDetailView.ShowError(OsSpecific.GetString("MSG_SPECIFY_CONF_NUM"));
                     return;
                 }
 
-                if (string.IsNullOrWhiteSpace(iViewUpcomingEventDetail2.ConferencePin))
+                if (string.IsNullOrWhiteSpace(otherEventDetailView.ConferencePin))
                 {
-                    iViewUpcomingEventDetail2.ShowError(OsSpecific.GetString("MSG_SPECIFY_CONF_PIN"));
+                    otherEventDetailView.ShowError(OsSpecific.GetString("MSG_SPECIFY_CONF_PIN"));
                     return;
                 }
 
-                if (!this.iViewUpcomingEventDetail2.ConferencePin.EndsWith("#"))
+                if (!this.otherEventDetailView.ConferencePin.EndsWith("#"))
                 {
-                    this.iViewUpcomingEventDetail2.ConferencePin += "#";
+                    this.otherEventDetailView.ConferencePin += "#";
                 }
 
-                var result = this.iViewUpcomingEventDetail2.DialNumber(this.iViewUpcomingEventDetail2.PhoneNumber + ",," + this.iViewUpcomingEventDetail2.ConferencePin);
+                var result = this.otherEventDetailView.DialNumber(this.otherEventDetailView.PhoneNumber + ",," + this.otherEventDetailView.ConferencePin);
                 if (result.Length > 0)
                 {
-                    this.iViewUpcomingEventDetail2.ShowError(result);
+                    this.otherEventDetailView.ShowError(result);
                 }
             }
         }

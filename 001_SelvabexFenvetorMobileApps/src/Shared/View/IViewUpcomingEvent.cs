@@ -21,7 +21,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.View
         /// </summary>
         CalendarEvent SelectedEvent { get; set; }
         void ReloadTable();
-        void ShowDetailView1();
+        void ShowOwnUpcomingViewDetail();
         void ShowOtherUpcomingViewDetail();
         void ShowDtmfProfileView(BlDtmfProfile blDtmfProfile);
         void ShowError(string error);

@@ -15,8 +15,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
     {
         IViewUpcomingEvent view;
         EnUser user;
-        IViewUpcomingEventDetail1 iViewUpcomingEventDetail1;
-        IViewUpcomingEventDetail2 iViewUpcomingEventDetail2;
+        IViewOwnUpcomingEventDetail ownEventDetailView;
+        IViewOtherUpcomingEventDetail otherEventDetailView;
         Dictionary<string, ConferenceNumberList> NumberLists = new Dictionary<string, ConferenceNumberList>();
         ResponseCode actionResult = ResponseCode.NotEvaluatedYet;
         string actionMessage = "";
@@ -97,10 +97,10 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
 
         /// <summary>
-        /// This must run before AfterAskToShowDetailView1, which only reads the actionResult and
+        /// This must run before AfterAskToShowOwnUpcomingViewDetail, which only reads the actionResult and
         /// actionMessage set here.
         /// </summary>
-        public void AskToShowDetailView1()
+        public void AskToShowOwnUpcomingViewDetail()
         {
             if (view.SelectedEvent.IsConferencingEvent())
             {
@@ -114,7 +114,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 }
 
                 // actionResult is an out parameter here and becomes the status that
-                // AfterAskToShowDetailView1 reads.
+                // AfterAskToShowOwnUpcomingViewDetail reads.
                 ConferenceNumberList numberList = user.GetConferenceNumberListByPin(view.SelectedEvent.ConferencePin, out actionResult);
                 if (actionResult == ResponseCode.Success)
                 {
@@ -145,11 +145,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
 
 
-        public void AfterAskToShowDetailView1()
+        public void AfterAskToShowOwnUpcomingViewDetail()
         {
             if (actionResult == ResponseCode.Success)
             {
-                view.ShowDetailView1();
+                view.ShowOwnUpcomingViewDetail();
             }
             else
             {
@@ -158,17 +158,17 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         }
 
 
-        public void AddViewNumberListDetail1(IViewUpcomingEventDetail1 iViewUpcomingEventDetail1)
+        public void AddViewOwnUpcomingEventDetail(IViewOwnUpcomingEventDetail ownEventDetailView)
         {
-            this.iViewUpcomingEventDetail1 = iViewUpcomingEventDetail1;
-            iViewUpcomingEventDetail1.NumberListDetail = new List<KeyValuePair<string, string>>();
+            this.ownEventDetailView = ownEventDetailView;
+            ownEventDetailView.NumberListDetail = new List<KeyValuePair<string, string>>();
             // The numbers are shown only if the PIN is already cached, which is done by
-            // AskToShowDetailView1. Otherwise the list stays empty.
+            // AskToShowOwnUpcomingViewDetail. Otherwise the list stays empty.
             if (view.SelectedEvent != null && NumberLists.ContainsKey(view.SelectedEvent.ConferencePin) && NumberLists[view.SelectedEvent.ConferencePin].Numbers != null)
             {
                 foreach (ConferenceNumber number in NumberLists[view.SelectedEvent.ConferencePin].Numbers)
                 {
-                    iViewUpcomingEventDetail1.NumberListDetail.Add(new KeyValuePair<string, string>(number.Number, number.Description));
+                    ownEventDetailView.NumberListDetail.Add(new KeyValuePair<string, string>(number.Number, number.Description));
                 }
             }
 
@@ -180,15 +180,15 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
             // they are.
             if (view.SelectedEvent != null && NumberLists.ContainsKey(view.SelectedEvent.ConferencePin) && NumberLists[view.SelectedEvent.ConferencePin].Numbers != null)
             {
-                iViewUpcomingEventDetail1.NumberListDetail.Clear();
+                ownEventDetailView.NumberListDetail.Clear();
                 foreach (ConferenceNumber number in NumberLists[view.SelectedEvent.ConferencePin].Numbers)
                 {
                     // Numbers are matched by exact substring. Descriptions are matched ignoring
                     // case by upper-casing both sides.
                     if (number.Number.Contains(searchText) || number.Description.ToUpper().Contains(searchText.ToUpper()))
-                        iViewUpcomingEventDetail1.NumberListDetail.Add(new KeyValuePair<string, string>(number.Number, number.Description));
+                        ownEventDetailView.NumberListDetail.Add(new KeyValuePair<string, string>(number.Number, number.Description));
                 }
-                iViewUpcomingEventDetail1.ReloadView();
+                ownEventDetailView.ReloadView();
             }
 
 
@@ -200,21 +200,21 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         }
 
 
-        public void AddViewNumberListDetail2(IViewUpcomingEventDetail2 iViewUpcomingEventDetail2)
+        public void AddViewOtherUpcomingEventDetail(IViewOtherUpcomingEventDetail otherEventDetailView)
         {
-            this.iViewUpcomingEventDetail2 = iViewUpcomingEventDetail2;
+            this.otherEventDetailView = otherEventDetailView;
             // Saved dial-in information is loaded only for events that are not conference calls.
             // Conference events get their numbers from the PIN lookup instead.
             if (view.SelectedEvent != null && view.SelectedEvent.IsConferencingEvent() == false)
             {
 
-                iViewUpcomingEventDetail2.Note = string.IsNullOrWhiteSpace(view.SelectedEvent.Note) ? OsSpecific.GetString("MSG_NO_INFO_AVAIABLE") : view.SelectedEvent.Note;
+                otherEventDetailView.Note = string.IsNullOrWhiteSpace(view.SelectedEvent.Note) ? OsSpecific.GetString("MSG_NO_INFO_AVAIABLE") : view.SelectedEvent.Note;
 
                 CalendarEventExtraInfo calendarEventExtraInfo = user.GetCalendarEventExtraInfo(view.SelectedEvent.Id);
                 if (calendarEventExtraInfo != null)
                 {
-                    iViewUpcomingEventDetail2.PhoneNumber = calendarEventExtraInfo.Phone;
-                    iViewUpcomingEventDetail2.ConferencePin = calendarEventExtraInfo.Pin;
+                    otherEventDetailView.PhoneNumber = calendarEventExtraInfo.Phone;
+                    otherEventDetailView.ConferencePin = calendarEventExtraInfo.Pin;
 
                 }
 
@@ -232,7 +232,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         public void JoinConference(string phone)
         {
-            if (iViewUpcomingEventDetail1 != null)
+            if (ownEventDetailView != null)
             {
                 string phoneWithOnlyNumber = string.Empty;
 
@@ -256,36 +256,36 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
                 // Each comma is a dial pause that lets the bridge answer before the PIN is sent.
                 // The trailing "#" ends PIN entry.
-                string error = iViewUpcomingEventDetail1.DialNumber(phone + ",," + view.SelectedEvent.ConferencePin + "#");
+                string error = ownEventDetailView.DialNumber(phone + ",," + view.SelectedEvent.ConferencePin + "#");
                 if (error.Length > 0)
                 {
-                    iViewUpcomingEventDetail1.ShowError(error);
+                    ownEventDetailView.ShowError(error);
                 }
             }
         }
 
         public void JoinConference()
         {
-            if (iViewUpcomingEventDetail2 != null)
+            if (otherEventDetailView != null)
             {
-                if (string.IsNullOrWhiteSpace(iViewUpcomingEventDetail2.PhoneNumber))
+                if (string.IsNullOrWhiteSpace(otherEventDetailView.PhoneNumber))
                 {
-                    iViewUpcomingEventDetail2.ShowError(OsSpecific.GetString("MSG_SPECIFY_CONF_NUM"));
+                    otherEventDetailView.ShowError(OsSpecific.GetString("MSG_SPECIFY_CONF_NUM"));
                     return;
                 }
-                if (string.IsNullOrWhiteSpace(iViewUpcomingEventDetail2.ConferencePin))
+                if (string.IsNullOrWhiteSpace(otherEventDetailView.ConferencePin))
                 {
-                    iViewUpcomingEventDetail2.ShowError(OsSpecific.GetString("MSG_SPECIFY_CONF_PIN"));
+                    otherEventDetailView.ShowError(OsSpecific.GetString("MSG_SPECIFY_CONF_PIN"));
                     return;
                 }
                 // The "#" is added only if it is missing, so the PIN is never doubled when the
                 // user already typed one.
-                if (iViewUpcomingEventDetail2.ConferencePin.EndsWith("#") == false)
-                    iViewUpcomingEventDetail2.ConferencePin += "#";
-                string error = iViewUpcomingEventDetail2.DialNumber(iViewUpcomingEventDetail2.PhoneNumber + ",," + iViewUpcomingEventDetail2.ConferencePin);
+                if (otherEventDetailView.ConferencePin.EndsWith("#") == false)
+                    otherEventDetailView.ConferencePin += "#";
+                string error = otherEventDetailView.DialNumber(otherEventDetailView.PhoneNumber + ",," + otherEventDetailView.ConferencePin);
                 if (error.Length > 0)
                 {
-                    iViewUpcomingEventDetail2.ShowError(error);
+                    otherEventDetailView.ShowError(error);
                 }
             }
         }
@@ -293,39 +293,39 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
 
         public void SaveCalenderEventExtraInfo()
         {
-            if (iViewUpcomingEventDetail2 != null)
+            if (otherEventDetailView != null)
             {
-                if (string.IsNullOrWhiteSpace(iViewUpcomingEventDetail2.PhoneNumber))
+                if (string.IsNullOrWhiteSpace(otherEventDetailView.PhoneNumber))
                 {
-                    iViewUpcomingEventDetail2.ShowError(OsSpecific.GetString("MSG_SPECIFY_CONF_NUM"));
+                    otherEventDetailView.ShowError(OsSpecific.GetString("MSG_SPECIFY_CONF_NUM"));
                     return;
                 }
-                if (string.IsNullOrWhiteSpace(iViewUpcomingEventDetail2.ConferencePin))
+                if (string.IsNullOrWhiteSpace(otherEventDetailView.ConferencePin))
                 {
-                    iViewUpcomingEventDetail2.ShowError(OsSpecific.GetString("MSG_SPECIFY_CONF_PIN"));
+                    otherEventDetailView.ShowError(OsSpecific.GetString("MSG_SPECIFY_CONF_PIN"));
                     return;
                 }
                 // The "#" is normalised before saving, so a stored PIN already ends in "#" when it
                 // is loaded back.
-                if (iViewUpcomingEventDetail2.ConferencePin.EndsWith("#") == false)
-                    iViewUpcomingEventDetail2.ConferencePin += "#";
+                if (otherEventDetailView.ConferencePin.EndsWith("#") == false)
+                    otherEventDetailView.ConferencePin += "#";
 
                 CalendarEventExtraInfo calendarEventExtraInfo = new CalendarEventExtraInfo();
                 calendarEventExtraInfo.CalenderEventId = view.SelectedEvent.Id;
                 // The event's end time is stored alongside the phone number and PIN.
                 calendarEventExtraInfo.EndDateTime = view.SelectedEvent.EndTime;
-                calendarEventExtraInfo.Phone = iViewUpcomingEventDetail2.PhoneNumber;
-                calendarEventExtraInfo.Pin = iViewUpcomingEventDetail2.ConferencePin;
+                calendarEventExtraInfo.Phone = otherEventDetailView.PhoneNumber;
+                calendarEventExtraInfo.Pin = otherEventDetailView.ConferencePin;
 
                 if (user.AddCalendarEventExtraInfo(calendarEventExtraInfo))
                 {
                     // Success is also reported through ShowError, which is the only message
                     // channel this view offers.
-                    iViewUpcomingEventDetail2.ShowError(OsSpecific.GetString("MSG_CAL_EXTRA_INFO_SAVED"));
+                    otherEventDetailView.ShowError(OsSpecific.GetString("MSG_CAL_EXTRA_INFO_SAVED"));
                 }
                 else
                 {
-                    iViewUpcomingEventDetail2.ShowError(OsSpecific.GetString("MSG_SAVED_FAILED"));
+                    otherEventDetailView.ShowError(OsSpecific.GetString("MSG_SAVED_FAILED"));
                 }
 
 

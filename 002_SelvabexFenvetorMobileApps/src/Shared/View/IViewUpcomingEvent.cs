@@ -25,7 +25,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.View
 
 		void ReloadTable();
 
-		void ShowDetailView1();
+		void ShowOwnUpcomingViewDetail();
 
 		void ShowOtherUpcomingViewDetail();
 

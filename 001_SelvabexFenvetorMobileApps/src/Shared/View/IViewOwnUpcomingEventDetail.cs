@@ -5,7 +5,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.View
     /// <summary>
     /// Contract for event detail that lists label and number pairs to dial.
     /// </summary>
-    public interface IViewUpcomingEventDetail1
+    public interface IViewOwnUpcomingEventDetail
     {
         List<KeyValuePair<string, string>> NumberListDetail { get; set; }
         void ReloadView();

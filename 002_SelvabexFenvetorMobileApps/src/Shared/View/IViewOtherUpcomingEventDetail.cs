@@ -5,7 +5,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.View
 	/// <summary>
 	/// Screen contract for an event's number, PIN and note.
 	/// </summary>
-	public interface IViewUpcomingEventDetail2
+	public interface IViewOtherUpcomingEventDetail
 	{
 
 		String PhoneNumber{ get; set; }

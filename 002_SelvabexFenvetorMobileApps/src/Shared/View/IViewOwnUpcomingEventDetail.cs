@@ -5,7 +5,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.View
 	/// <summary>
 	/// Screen contract for a list of numbers and their labels for an event.
 	/// </summary>
-	public interface IViewUpcomingEventDetail1
+	public interface IViewOwnUpcomingEventDetail
 	{
 
 		/// <summary>

@@ -3,7 +3,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.View
     /// <summary>
     /// Contract for event detail with one phone number, conference PIN and note.
     /// </summary>
-    public interface IViewUpcomingEventDetail2
+    public interface IViewOtherUpcomingEventDetail
     {
         string PhoneNumber { get; set; }
         string ConferencePin { get; set; }
