@@ -46,13 +46,13 @@ namespace Selvabex.Fenvetor.PublicApi.Contracts.v11.Request
 		{
 			// Schedules and participants are flattened into space-separated text before the
 			// summary is built.
-			string text = "";
-			string text2 = "";
+			string schedulesText = "";
+			string participantsText = "";
 			if (Schedules != null)
 			{
 				foreach (DateTime schedule in Schedules)
 				{
-					text = text + schedule.ToString() + " ";
+					schedulesText = schedulesText + schedule.ToString() + " ";
 				}
 			}
 			if (ConferenceUsers != null)
@@ -63,13 +63,13 @@ namespace Selvabex.Fenvetor.PublicApi.Contracts.v11.Request
 					// be logged.
 					if (conferenceUser != null)
 					{
-						text2 = text2 + conferenceUser.ToString() + " ";
+						participantsText = participantsText + conferenceUser.ToString() + " ";
 					}
 				}
 			}
 			// Null nested objects print as "null"; an empty or null list prints nothing after its
 			// label.
-			return base.ToString() + ", Name: " + Name + ", EntryType: " + EntryType.ToString() + ", Recurring: " + Recurring.ToString() + ", RecurrenceInfo: " + ((RecurrenceInfo == null) ? "null" : RecurrenceInfo.ToString()) + ", Schedules: " + text + ", RecurrenceString: " + RecurrenceString + ", StarTTime: " + StarTTime.ToString() + ", Duration: " + Duration.ToString() + ", RoomSize: " + RoomSize.ToString() + ", Settings: " + ((Settings == null) ? "null" : Settings.ToString()) + ", AutoDialoutSettings: " + ((AutoDialoutSettings == null) ? "null" : AutoDialoutSettings.ToString()) + ", ConferenceUsers: " + text2 + ", SendInviteMail: " + SendInviteMail.ToString() + ", MailSettings: " + ((MailSettings == null) ? "null" : MailSettings.ToString()) + ", SendInviteSms: " + SendInviteSms.ToString();
+			return base.ToString() + ", Name: " + Name + ", EntryType: " + EntryType.ToString() + ", Recurring: " + Recurring.ToString() + ", RecurrenceInfo: " + ((RecurrenceInfo == null) ? "null" : RecurrenceInfo.ToString()) + ", Schedules: " + schedulesText + ", RecurrenceString: " + RecurrenceString + ", StarTTime: " + StarTTime.ToString() + ", Duration: " + Duration.ToString() + ", RoomSize: " + RoomSize.ToString() + ", Settings: " + ((Settings == null) ? "null" : Settings.ToString()) + ", AutoDialoutSettings: " + ((AutoDialoutSettings == null) ? "null" : AutoDialoutSettings.ToString()) + ", ConferenceUsers: " + participantsText + ", SendInviteMail: " + SendInviteMail.ToString() + ", MailSettings: " + ((MailSettings == null) ? "null" : MailSettings.ToString()) + ", SendInviteSms: " + SendInviteSms.ToString();
 		}
 	}
 }

@@ -15,16 +15,16 @@ namespace Selvabex.Fenvetor.PublicApi.Contracts.v11.Request
 
 		public override string ToString()
 		{
-			string text = "";
+			string contactsText = "";
 			if (Contacts != null)
 			{
 				foreach (ConferenceParticipant contact in Contacts)
 				{
 					// No null check here, so a null entry in Contacts makes ToString throw.
-					text = text + contact.ToString() + " ,";
+					contactsText = contactsText + contact.ToString() + " ,";
 				}
 			}
-			return base.ToString() + ", ConferenceId: " + ConferenceId + ", Contacts: " + text;
+			return base.ToString() + ", ConferenceId: " + ConferenceId + ", Contacts: " + contactsText;
 		}
 	}
 }

@@ -42,15 +42,13 @@ namespace Selvabex.Fenvetor.PublicApi.Contracts.v11.Request
 
 		public override string ToString()
 		{
-			// In this method text holds the participants and text2 holds the schedules, the
-			// reverse of the create request.
-			string text = "";
-			string text2 = "";
+			string participantsText = "";
+			string schedulesText = "";
 			if (Schedules != null)
 			{
 				foreach (DateTime schedule in Schedules)
 				{
-					text2 = text2 + schedule.ToString() + " ";
+					schedulesText = schedulesText + schedule.ToString() + " ";
 				}
 			}
 			if (ConferenceUsers != null)
@@ -60,12 +58,12 @@ namespace Selvabex.Fenvetor.PublicApi.Contracts.v11.Request
 					// Null participants are skipped so that logging cannot throw on them.
 					if (conferenceUser != null)
 					{
-						text = text + conferenceUser.ToString() + " ";
+						participantsText = participantsText + conferenceUser.ToString() + " ";
 					}
 				}
 			}
 			// The start time is logged under the label "StartTs".
-			return base.ToString() + ", ConferenceId: " + ConferenceId + ", Name: " + Name + ", StartTs: " + StartTime.ToString() + ", Recurring: " + Recurring.ToString() + ", RecurrenceInfo: " + ((RecurrenceInfo == null) ? "null" : RecurrenceInfo.ToString()) + ", Schedules: " + text2 + ", RecurrenceString: " + RecurrenceString + ", Duration: " + Duration.ToString() + ", RoomSize: " + RoomSize.ToString() + ", Settings: " + ((Settings == null) ? "null" : Settings.ToString()) + ", MailSettings: " + ((MailSettings == null) ? "null" : MailSettings.ToString()) + ", AutoDialoutSettings: " + ((AutoDialoutSettings == null) ? "null" : AutoDialoutSettings.ToString()) + ", ConferenceUsers: " + text + ", SendInviteMail: " + SendInviteMail.ToString() + ", SendInviteSms: " + SendInviteSms.ToString();
+			return base.ToString() + ", ConferenceId: " + ConferenceId + ", Name: " + Name + ", StartTs: " + StartTime.ToString() + ", Recurring: " + Recurring.ToString() + ", RecurrenceInfo: " + ((RecurrenceInfo == null) ? "null" : RecurrenceInfo.ToString()) + ", Schedules: " + schedulesText + ", RecurrenceString: " + RecurrenceString + ", Duration: " + Duration.ToString() + ", RoomSize: " + RoomSize.ToString() + ", Settings: " + ((Settings == null) ? "null" : Settings.ToString()) + ", MailSettings: " + ((MailSettings == null) ? "null" : MailSettings.ToString()) + ", AutoDialoutSettings: " + ((AutoDialoutSettings == null) ? "null" : AutoDialoutSettings.ToString()) + ", ConferenceUsers: " + participantsText + ", SendInviteMail: " + SendInviteMail.ToString() + ", SendInviteSms: " + SendInviteSms.ToString();
 		}
 	}
 }

@@ -28,17 +28,17 @@ namespace Selvabex.Fenvetor.PublicApi.Contracts.v11.Request
 
 		public override string ToString()
 		{
-			string text = "";
+			string participantsText = "";
 			if (ConferenceUsers != null)
 			{
 				foreach (ConferenceParticipant conferenceUser in ConferenceUsers)
 				{
 					// A null participant entry throws here, because unlike the create and edit
 					// requests this loop has no null check.
-					text = text + conferenceUser.ToString() + " ";
+					participantsText = participantsText + conferenceUser.ToString() + " ";
 				}
 			}
-			return base.ToString() + ", ConferenceId: " + ConferenceId + ", ScheduleId: " + ScheduleId + ", Name: " + Name + ", StartTime: " + StartTime.ToString() + ", Duration: " + Duration.ToString() + ", ConferenceUsers: " + text + ", SendInviteMail: " + SendInviteMail.ToString() + ", SendInviteSms: " + SendInviteSms.ToString();
+			return base.ToString() + ", ConferenceId: " + ConferenceId + ", ScheduleId: " + ScheduleId + ", Name: " + Name + ", StartTime: " + StartTime.ToString() + ", Duration: " + Duration.ToString() + ", ConferenceUsers: " + participantsText + ", SendInviteMail: " + SendInviteMail.ToString() + ", SendInviteSms: " + SendInviteSms.ToString();
 		}
 	}
 }

@@ -24,30 +24,30 @@ namespace Selvabex.Fenvetor.PublicApi.Contracts.v11.Request
 		{
 			// These builders are filled but never used in the result; only the list counts are
 			// logged.
-			StringBuilder stringBuilder = new StringBuilder();
-			StringBuilder stringBuilder2 = new StringBuilder();
-			StringBuilder stringBuilder3 = new StringBuilder();
+			StringBuilder newContactsText = new StringBuilder();
+			StringBuilder deletedContactsText = new StringBuilder();
+			StringBuilder newGroupsText = new StringBuilder();
 			if (NewContacts != null)
 			{
 				foreach (ConferenceParticipant newContact in NewContacts)
 				{
 					// A null entry in NewContacts throws here even though the text built from it
 					// is discarded.
-					stringBuilder.Append(newContact.ToString() + "######");
+					newContactsText.Append(newContact.ToString() + "######");
 				}
 			}
 			if (DeletedContacts != null)
 			{
 				foreach (ConferenceParticipant deletedContact in DeletedContacts)
 				{
-					stringBuilder2.Append(deletedContact.ToString() + "######");
+					deletedContactsText.Append(deletedContact.ToString() + "######");
 				}
 			}
 			if (NewGroups != null)
 			{
 				foreach (ConferenceContactGroup newGroup in NewGroups)
 				{
-					stringBuilder3.Append(newGroup.ToString() + "######");
+					newGroupsText.Append(newGroup.ToString() + "######");
 				}
 			}
 			// Each list is shown as a count, or as "null" when it is absent, with each count on
