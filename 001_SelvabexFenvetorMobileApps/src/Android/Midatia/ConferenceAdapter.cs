@@ -218,21 +218,21 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         /// Same confirm-then-run flow as delete, but it changes the conference PINs. It reuses the
         /// delete dialog title.
         /// </summary>
-        void showDailogForChangeParticipant (ConferenceInfo Cof)
+        void showDailogForChangeParticipant (ConferenceInfo conference)
         {
             AlertDialog.Builder builder = new AlertDialog.Builder (context);
             builder.SetCancelable (false);
             builder.SetPositiveButton (Resource.String.Ok, delegate(object sender, DialogClickEventArgs e) { 
                 StatusDialog processLogin = new StatusDialog (context,
                                                               () => {
-                        dashboardBL.ChangePins(Cof);
+                        dashboardBL.ChangePins(conference);
                  },
                                                               (bool networkError, int errorMessage) => {
                         if (errorMessage>0){
                             Alert.ShowError (context,context.GetString (errorMessage));
                             return;
                         } else {
-                            dashboardBL.AfterChangePins(Cof);
+                            dashboardBL.AfterChangePins(conference);
                         }
                 }, context.GetString (Resource.String.loading_progress)
 				       );

@@ -294,8 +294,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                     showFragment(fragment, Resource.String.DialTitle);
                     break;
                 case 1:
-                    CallMeFragment fragment1 = new CallMeFragment(this);
-                    showFragment(fragment1, Resource.String.CallMe);
+                    CallMeFragment callMeFragment = new CallMeFragment(this);
+                    showFragment(callMeFragment, Resource.String.CallMe);
                     break;
             }
             

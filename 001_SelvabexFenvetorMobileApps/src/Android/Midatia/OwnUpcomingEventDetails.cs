@@ -68,9 +68,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         }
         return "";
       }
-      catch (Exception eae)
+      catch (Exception ex)
       {
-        return eae.ToString();
+        return ex.ToString();
       }
     }
 

@@ -52,14 +52,14 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             SettingsModel s = PbxPreferenceSetting[position];
             View view = convertView;
 
-            TextView t;
-            TextView t1;
+            TextView heading;
+            TextView subHeading;
             CheckBox isDefault;
             if (view == null)
             {
                 view = context.LayoutInflater.Inflate(Resource.Layout.simple_pbxpreference_row, null);
-                t = view.FindViewById<TextView> (Resource.Id.Heading);
-                t1 = view.FindViewById<TextView> (Resource.Id.SubHeading);
+                heading = view.FindViewById<TextView> (Resource.Id.Heading);
+                subHeading = view.FindViewById<TextView> (Resource.Id.SubHeading);
                 isDefault = view.FindViewById<CheckBox> (Resource.Id.isDefault);
                 // The click handler reads the row index from Tag at click time, because a recycled
                 // view is rebound to another position later.
@@ -75,8 +75,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             }
             else
             {
-                t = view.FindViewById<TextView>(Resource.Id.Heading);
-                t1 = view.FindViewById<TextView>(Resource.Id.SubHeading);
+                heading = view.FindViewById<TextView>(Resource.Id.Heading);
+                subHeading = view.FindViewById<TextView>(Resource.Id.SubHeading);
                 isDefault = view.FindViewById<CheckBox>(Resource.Id.isDefault);
                 isDefault.Tag = position;
                 var statusIcon = view.FindViewById<ImageView>(Resource.Id.statusIcon);
@@ -104,16 +104,16 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
                     isDefault.Visibility = ViewStates.Visible;
                 }
             }
-            t.Text = s.Heading;
+            heading.Text = s.Heading;
 
-            t1.Text = s.SubHeading;
+            subHeading.Text = s.SubHeading;
 
             // Set after the Tag update so a recycled row shows this item's state, not the previous
             // one's.
             isDefault.Checked = s.Status;
 			
-			CustomisePropertyOfControl.SetCustomiseNormalFont (t);
-			CustomisePropertyOfControl.SetCustomiseNormalFont (t1);
+			CustomisePropertyOfControl.SetCustomiseNormalFont (heading);
+			CustomisePropertyOfControl.SetCustomiseNormalFont (subHeading);
 
             return view;
         }

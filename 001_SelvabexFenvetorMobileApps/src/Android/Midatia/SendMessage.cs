@@ -421,9 +421,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             // An "smsto:" address with no number lets the user pick recipients in the messaging
             // app.
             global::Android.Net.Uri smsUri = global::Android.Net.Uri.Parse("smsto:");
-            Intent smitent = new Intent(Intent.ActionSendto, smsUri);
-            smitent.PutExtra("sms_body", smsInvite);
-            StartActivity(smitent);
+            Intent smsIntent = new Intent(Intent.ActionSendto, smsUri);
+            smsIntent.PutExtra("sms_body", smsInvite);
+            StartActivity(smsIntent);
         }
 
         public void ShowMessage(string message)

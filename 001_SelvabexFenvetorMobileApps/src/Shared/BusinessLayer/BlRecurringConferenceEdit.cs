@@ -208,7 +208,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 // minutes gives an old end of 10:30.
                 if (actionResult == ResponseCode.Ok)
                 {
-                    String string1 = conference.Name + " | " + OsSpecific.GetString("PARTICIPNAT_PASSCODE") + ": " + conference.ParticipantPin + "#";
+                    String inviteTitle = conference.Name + " | " + OsSpecific.GetString("PARTICIPNAT_PASSCODE") + ": " + conference.ParticipantPin + "#";
                     List<ConferenceDtmfBinding> cc = null;
                     // cc stays null when no participant DTMF profile was loaded.
                     if (partiProfile != null)
@@ -217,7 +217,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                     }
                     view.UpdateCalenderInvite(ConferenceLastScheduleDate,
                         ConferenceLastScheduleDate.AddMinutes(conferenceLastDuration),
-                        view.StartDateTime, view.StartDateTime.AddMinutes(view.Duration), inviteTitleLast, string1, BrandingSpecific.GetMailTemplate(conference, conference.Name, user, conference.StartTime, conference.Duration, conferenceNumberListUrl, cc));
+                        view.StartDateTime, view.StartDateTime.AddMinutes(view.Duration), inviteTitleLast, inviteTitle, BrandingSpecific.GetMailTemplate(conference, conference.Name, user, conference.StartTime, conference.Duration, conferenceNumberListUrl, cc));
                     view.CloseView();
                 }
             }
