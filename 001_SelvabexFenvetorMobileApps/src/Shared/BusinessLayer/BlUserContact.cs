@@ -364,7 +364,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
         }
         #endregion
 
-        #region Add Contationluding mobile contact
+        #region Add contact including mobile contact
         public void AddView(IViewUserContactsAdd view)
         {
             viewUserContactAdd = view;
