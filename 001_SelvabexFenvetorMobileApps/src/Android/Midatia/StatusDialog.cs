@@ -33,7 +33,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         private Context context;
         private SelvabexProgressDialog progressDialog;
         /// <summary>
-        /// 0 means success, any other value a failure code from RunInBackground.
+        /// WebExceptionStatus.Success means success, any other value a failure code from
+        /// RunInBackground.
         /// </summary>
         private long Result;
         public static ResumeCallBack ResumeProcessBar;
@@ -65,7 +66,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         }
         /// <summary>
         /// Maps exceptions to codes: a WebException gives its WebExceptionStatus as a number,
-        /// anything else gives 16, success gives 0.
+        /// anything else gives WebExceptionStatus.UnknownError, success gives
+        /// WebExceptionStatus.Success.
         /// </summary>
         protected override long RunInBackground(params object[] @params)
         {
@@ -79,11 +81,11 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             }
             catch (System.Exception)
             {
-                // 16 is not one of the three network statuses below, so it always shows the
-                // application error message.
-                return 16;
+                // UnknownError is not one of the three network statuses below, so it always shows
+                // the application error message.
+                return (long)WebExceptionStatus.UnknownError;
             }
-            return 0;
+            return (long)WebExceptionStatus.Success;
         }
 
 
@@ -113,7 +115,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             if (!SharedObjects.isPause)
             {
 
-                if (Result == 0)
+                if (Result == (long)WebExceptionStatus.Success)
                 {
                     // On success the callback runs before the dialog is dismissed and orientation
                     // restored.
