@@ -13,6 +13,7 @@ using Selvabex.Fenvetor.Mobile.Apps.Shared.Common;
 using Android.Provider;
 using Java.Util;
 using Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer;
+using Selvabex.Fenvetor.PublicApi.Contracts.v11;
 
 namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 {
@@ -170,9 +171,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            // The edit menu appears for every room type but 0 (reservation-less), which cannot be
+            // The edit menu appears for every room type but ReservationLess, which cannot be
             // edited. Conf must be set by the time the menu is built, or this throws.
-            if (this.Conf.RoomType != 0)
+            if (this.Conf.RoomType != ConferenceRoomType.ReservationLess)
             {
                 this.MenuInflater.Inflate(Resource.Menu.EditJoinConference, menu);
             }
