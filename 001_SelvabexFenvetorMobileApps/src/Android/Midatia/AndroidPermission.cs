@@ -31,7 +31,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
         {
             // Runtime permission prompts exist only from API 23; below that, permissions come from
             // install time.
-            if ((int)Build.VERSION.SdkInt >= 23)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
             { return true; }
             return false;
         }
