@@ -166,7 +166,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
             ActionBar.Tab obj = (ActionBar.Tab)sender;
 
-            switch ((int)obj.Position)
+            switch (obj.Position)
             {
                 case 0:
                     {
