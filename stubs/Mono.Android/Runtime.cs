@@ -506,7 +506,7 @@ namespace Android.Runtime
                 case "ScrollView": case "HorizontalScrollView": case "NestedScrollView": return new ScrollView(c);
                 case "DrawerLayout": return new Android.Support.V4.Widget.DrawerLayout(c);
                 case "FrameLayout": return new FrameLayout(c);
-                default: return e.HasElements ? (View)new FrameLayout(c) : new View(c);
+                default: return e.HasElements ? new FrameLayout(c) : new View(c);
             }
         }
     }
