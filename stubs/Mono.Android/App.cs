@@ -44,7 +44,7 @@ namespace Android.App
         internal Menu OptionsMenu;
         internal bool OptionsMenuShown;
 
-        public Activity() { window = new FrameLayout(this) { Id = 0x01020002 }; }
+        public Activity() { window = new FrameLayout(this) { Id = Android.Resource.Id.Content }; }
 
         internal void Attach(Intent startIntent)
         {
@@ -448,7 +448,7 @@ namespace Android.App
         public Dialog(Context context)
         {
             Context = context;
-            Root = new FrameLayout(context) { Id = 0x01020002 };
+            Root = new FrameLayout(context) { Id = Android.Resource.Id.Content };
         }
 
         internal Activity Owner { get { return Context as Activity; } }

@@ -290,8 +290,8 @@ namespace Android.Runtime
             lock (gate)
             {
                 ids.Clear(); names.Clear(); strings.Clear(); arrays.Clear(); colors.Clear(); Permissions.Clear();
-                foreach (var (n, v) in new[] { ("home", 0x0102002c), ("content", 0x01020002), ("button1", 0x01020019), ("button2", 0x0102001a),
-                    ("button3", 0x0102001b), ("message", 0x0102000b), ("list", 0x0102000a), ("title", 0x01020016), ("summary", 0x01020010),
+                foreach (var (n, v) in new[] { ("home", Android.Resource.Id.Home), ("content", Android.Resource.Id.Content), ("button1", 0x01020019), ("button2", 0x0102001a),
+                    ("button3", 0x0102001b), ("message", 0x0102000b), ("list", Android.Resource.Id.List), ("title", 0x01020016), ("summary", 0x01020010),
                     ("checkbox", 0x01020001), ("text1", 0x01020014), ("alertTitle", 0x01020300), ("date", 0x01020301), ("time", 0x01020302),
                     ("select_dialog_listview", 0x01020303), ("progress_message", 0x01020304) })
                     Add("id", n, v);

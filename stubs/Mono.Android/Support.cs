@@ -175,7 +175,7 @@ namespace Android.Preferences
             }
             if (list == null)
             {
-                list = new ListView(this) { Id = 0x0102000a };
+                list = new ListView(this) { Id = Android.Resource.Id.List };
                 adapter = new PreferenceAdapter(this, preferences);
                 list.Adapter = adapter;
                 list.ItemClick += (s, e) => preferences[e.Position].OnClick();
