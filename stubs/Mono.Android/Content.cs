@@ -517,7 +517,7 @@ CREATE TABLE IF NOT EXISTS events (_id INTEGER PRIMARY KEY AUTOINCREMENT, calend
 
         public static void AddEvent(string title, DateTime start, DateTime end, string description)
         {
-            var epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            var epoch = DateTime.UnixEpoch;
             lock (gate)
                 using (var con = new SqliteConnection(connectionString))
                 {
