@@ -86,7 +86,7 @@ namespace FenvetorServer
                     }
                     if (answer == null)
                     {
-                        resp.StatusCode = 404;
+                        resp.StatusCode = (int)HttpStatusCode.NotFound;
                         Log?.Invoke("POST " + name + " -> unknown");
                         return;
                     }
@@ -105,7 +105,7 @@ namespace FenvetorServer
                     Log?.Invoke("GET " + path + " -> " + (target ?? "unknown"));
                     if (target == null)
                     {
-                        resp.StatusCode = 404;
+                        resp.StatusCode = (int)HttpStatusCode.NotFound;
                     }
                     else
                     {
@@ -114,13 +114,13 @@ namespace FenvetorServer
                 }
                 else
                 {
-                    resp.StatusCode = 404;
+                    resp.StatusCode = (int)HttpStatusCode.NotFound;
                 }
             }
             catch (Exception ex)
             {
                 Log?.Invoke("error: " + ex.Message);
-                try { resp.StatusCode = 500; } catch { }
+                try { resp.StatusCode = (int)HttpStatusCode.InternalServerError; } catch { }
             }
             finally
             {
