@@ -41,8 +41,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
             // The business object is handed over through a shared static slot and cleared at once,
             // so a second activity cannot pick up the same instance; if the slot is empty on entry
             // the screen closes.
-            blConferenceLog = (BlConferenceLog)Selvabex.Fenvetor.Mobile.Apps.Android.Midatia.SharedObjects.ConferenceLog;
-            Selvabex.Fenvetor.Mobile.Apps.Android.Midatia.SharedObjects.ConferenceLog = null;
+            blConferenceLog = (BlConferenceLog)SharedObjects.ConferenceLog;
+            SharedObjects.ConferenceLog = null;
             if (blConferenceLog == null)
             {
                 Finish();

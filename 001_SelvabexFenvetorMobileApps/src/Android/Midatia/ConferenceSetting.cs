@@ -54,8 +54,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 
             // Same hand-off as the other screens: take the shared business object and clear the
             // slot.
-            editScheduleBl = (BlScheduleEditConference)Selvabex.Fenvetor.Mobile.Apps.Android.Midatia.SharedObjects.EditScheduleBl;
-            Selvabex.Fenvetor.Mobile.Apps.Android.Midatia.SharedObjects.EditScheduleBl = null;
+            editScheduleBl = (BlScheduleEditConference)SharedObjects.EditScheduleBl;
+            SharedObjects.EditScheduleBl = null;
             if (editScheduleBl == null)
             {
                 Finish();
