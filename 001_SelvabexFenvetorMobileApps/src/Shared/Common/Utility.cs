@@ -105,8 +105,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Common
 
 		public static bool IsValidEmail(string email)
 		{
-			RegexUtilities utilities = new RegexUtilities();
-			return utilities.IsValidEmail(email);
+			return new RegexUtilities().IsValidEmail(email);
 		}
 
 		public static string GetContactId(ConferenceParticipant contact)

@@ -1031,8 +1031,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
 
             try
             {
-                ResUserGetPbxCallCdrByDateRange response = WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserGetPbxCallCdrByDateRange", request, typeof(ResUserGetPbxCallCdrByDateRange)) as ResUserGetPbxCallCdrByDateRange;
-                return response;
+                return WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserGetPbxCallCdrByDateRange", request, typeof(ResUserGetPbxCallCdrByDateRange)) as ResUserGetPbxCallCdrByDateRange;
             }
             catch (Exception ex)
             {
@@ -1051,8 +1050,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
 
             try
             {
-                ResUserGetPbxCallRecordingCdrByDateRange response = WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserGetPbxCallRecordingCdrByDateRange", request, typeof(ResUserGetPbxCallRecordingCdrByDateRange)) as ResUserGetPbxCallRecordingCdrByDateRange;
-                return response;
+                return WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserGetPbxCallRecordingCdrByDateRange", request, typeof(ResUserGetPbxCallRecordingCdrByDateRange)) as ResUserGetPbxCallRecordingCdrByDateRange;
             }
             catch (Exception ex)
             {
@@ -1091,8 +1089,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
 
             try
             {
-                ResUserGetPbxVoiceMailCdrByDateRange response = WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserGetPbxVoiceMailCdrByDateRange", request, typeof(ResUserGetPbxVoiceMailCdrByDateRange)) as ResUserGetPbxVoiceMailCdrByDateRange;
-                return response;
+                return WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserGetPbxVoiceMailCdrByDateRange", request, typeof(ResUserGetPbxVoiceMailCdrByDateRange)) as ResUserGetPbxVoiceMailCdrByDateRange;
             }
             catch (Exception ex)
             {
@@ -1134,8 +1131,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
             request.PasswordMD5 = DAL.userData.Password;
             try
             {
-                ResUserGetPbxSettings response = WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserGetPbxSettings", request, typeof(ResUserGetPbxSettings)) as ResUserGetPbxSettings;
-                return response;
+                return WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserGetPbxSettings", request, typeof(ResUserGetPbxSettings)) as ResUserGetPbxSettings;
             }
             catch (Exception ex)
             {
@@ -1154,8 +1150,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
 
             try
             {
-                ResUserGetACD response = WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserGetACD", request, typeof(ResUserGetACD)) as ResUserGetACD;
-                return response;
+                return WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserGetACD", request, typeof(ResUserGetACD)) as ResUserGetACD;
             }
             catch (Exception ex)
             {
@@ -1174,8 +1169,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
 
             try
             {
-                ResUserGetSipDetail response = WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserGetSipDetail", request, typeof(ResUserGetSipDetail)) as ResUserGetSipDetail;
-                return response;
+                return WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserGetSipDetail", request, typeof(ResUserGetSipDetail)) as ResUserGetSipDetail;
             }
             catch (Exception ex)
             {
@@ -1194,8 +1188,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
 
             try
             {
-                ResUserGetPbxExtension response = WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserGetPbxExtension", request, typeof(ResUserGetPbxExtension)) as ResUserGetPbxExtension;
-                return response;
+                return WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserGetPbxExtension", request, typeof(ResUserGetPbxExtension)) as ResUserGetPbxExtension;
             }
             catch (Exception ex)
             {
@@ -1214,8 +1207,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
 
             try
             {
-                ResUserSetPbxSettings response = WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserSetPbxSettings", request, typeof(ResUserSetPbxSettings)) as ResUserSetPbxSettings;
-                return response;
+                return WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserSetPbxSettings", request, typeof(ResUserSetPbxSettings)) as ResUserSetPbxSettings;
             }
             catch (Exception ex)
             {
@@ -1234,8 +1226,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
 
             try
             {
-                ResUserResetPbxPassword response = WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserResetPbxPassword", request, typeof(ResUserResetPbxPassword)) as ResUserResetPbxPassword;
-                return response;
+                return WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/UserResetPbxPassword", request, typeof(ResUserResetPbxPassword)) as ResUserResetPbxPassword;
             }
             catch (Exception ex)
             {
@@ -1276,8 +1267,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
             request.PasswordMD5 = DAL.userData.Password;
             try
             {
-                ResConferenceGetDtmfProfile response = WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/ConferenceGetDtmfProfile", request, typeof(ResConferenceGetDtmfProfile)) as ResConferenceGetDtmfProfile;
-                return response;
+                return WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/ConferenceGetDtmfProfile", request, typeof(ResConferenceGetDtmfProfile)) as ResConferenceGetDtmfProfile;
             }
             catch (Exception ex)
             {
@@ -1302,8 +1292,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
             request.AnonymousAuthToken = DAL.AnonymousAuthToken;
             try
             {
-                ResConferenceGetDtmfProfileByPinAnonymous response = WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/ConferenceGetDtmfProfileByPinAnonymous", request, typeof(ResConferenceGetDtmfProfileByPinAnonymous)) as ResConferenceGetDtmfProfileByPinAnonymous;
-                return response;
+                return WebRequestHelper.MakeWebRequestZip(ServerAddress + "/v11/Request/ConferenceGetDtmfProfileByPinAnonymous", request, typeof(ResConferenceGetDtmfProfileByPinAnonymous)) as ResConferenceGetDtmfProfileByPinAnonymous;
             }
             catch (Exception ex)
             {

@@ -87,8 +87,7 @@ namespace Selvabex.Fenvetor.PublicApi.Contracts
                         }
                     }
 
-                    string sResult = System.Text.Encoding.UTF8.GetString(bResult);
-                    return sResult;
+                    return System.Text.Encoding.UTF8.GetString(bResult);
 
 
                 }
@@ -310,8 +309,7 @@ namespace Selvabex.Fenvetor.PublicApi.Contracts
         {
             using (System.IO.Compression.GZipStream gzip = new System.IO.Compression.GZipStream(compressedMs, System.IO.Compression.CompressionMode.Decompress))
             {
-                object obj = XmlDeserialize(type, gzip);
-                return obj;
+                return XmlDeserialize(type, gzip);
             }
         }
 
@@ -332,8 +330,7 @@ namespace Selvabex.Fenvetor.PublicApi.Contracts
                 bs.CopyTo(resultMs);
                 BinaryFormatter bf = new BinaryFormatter();
                 resultMs.Position = 0;
-                object obj = bf.Deserialize(resultMs);
-                return obj;
+                return bf.Deserialize(resultMs);
             }
         }
      }
