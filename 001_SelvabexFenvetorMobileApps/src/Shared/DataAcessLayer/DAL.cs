@@ -1016,7 +1016,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                 {
                     throw ex;
                 }
-                return "" + ex;
+                return ex.ToString();
             }
         }
 
@@ -1078,7 +1078,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                 {
                     throw ex;
                 }
-                return "" + ex;
+                return ex.ToString();
             }
         }
 
@@ -1117,7 +1117,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                 {
                     throw ex;
                 }
-                return "" + ex;
+                return ex.ToString();
             }
         }
         #endregion
@@ -1655,7 +1655,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                 }
                 catch (Exception ex)
                 {
-                    retVal = "" + ex;
+                    retVal = ex.ToString();
                 }
 
                 try
