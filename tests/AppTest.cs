@@ -19,7 +19,7 @@ namespace Fenvetor.Tests
     [CollectionDefinition("app")]
     public class AppCollection : ICollectionFixture<ServerFixture> { }
 
-    /// <summary>A job test: a fresh phone (own data folder) driving the app against the server stand-in.</summary>
+    /// <summary>A test of the app: a fresh phone (own data folder) driving the app against the server stand-in.</summary>
     [Collection("app")]
     public abstract class AppTest : IDisposable
     {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Fenvetor.Tests
 {
-    /// <summary>J17 conference logs with participants, J18 conference recordings.</summary>
+    /// <summary>Conference logs with participants, and conference recordings.</summary>
     public class ConferenceLogTests : AppTest
     {
         const string Logs = "lay_conferencelogs_", Recs = "lay_confrecordinglog_";

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Fenvetor.Tests
 {
-    /// <summary>J7-J12 and the conference detail: list, schedule, edit, recurring occurrence, delete, new PINs.</summary>
+    /// <summary>The conference list, schedule, edit, recurring occurrence, delete, new PINs and the conference detail.</summary>
     public class ConferenceTests : AppTest
     {
         const string List = "lay_conference_dashboard_listview";

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Fenvetor.Tests
 {
-    /// <summary>J22 contacts and J23 groups. Each test signs in as its own copy of the sample user.</summary>
+    /// <summary>Contacts and groups. Each test signs in as its own copy of the sample user.</summary>
     public class ContactGroupTests : AppTest
     {
         UserRecord user;

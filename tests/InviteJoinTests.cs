@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Fenvetor.Tests
 {
-    /// <summary>J13 invite, J14 join / call me, J15 dial-out, J16 keypad (DTMF) profile.</summary>
+    /// <summary>Invite, join / call me, dial-out and the keypad (DTMF) profile.</summary>
     public class InviteJoinTests : AppTest
     {
         public InviteJoinTests(ServerFixture fixture) : base(fixture) { }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Fenvetor.Tests
 {
-    /// <summary>J24-J30: PBX call logs, directory, call recordings, voicemails, SIP account, preferences, ACD queues.</summary>
+    /// <summary>PBX call logs, directory, call recordings, voicemails, SIP account, preferences and ACD queues.</summary>
     public class PbxTests : AppTest
     {
         const string Dir = "lay_pbxdirectory_listview", Sip = "lay_pbxsipaccountdetails_grouplistview", Prefs = "lay_user_pbxpreferences_prefListView";

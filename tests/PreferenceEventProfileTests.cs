@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Fenvetor.Tests
 {
-    /// <summary>J19 conference preferences, J20 upcoming events, J21 audio profiles.</summary>
+    /// <summary>Conference preferences, upcoming events and audio profiles.</summary>
     public class PreferenceEventProfileTests : AppTest
     {
         const string Invite = "Conference PIN: 333444#\nMIDATIA Conferencing Service";
