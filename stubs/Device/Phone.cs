@@ -122,7 +122,7 @@ namespace Fenvetor.Device
             Act(() =>
             {
                 var top = Top();
-                var layout = Views(top.Window).OfType<DrawerLayout>().FirstOrDefault() ?? throw new DeviceException("no drawer on this screen");
+                var layout = Views(top.ContentRoot).OfType<DrawerLayout>().FirstOrDefault() ?? throw new DeviceException("no drawer on this screen");
                 var drawer = layout.Drawers.FirstOrDefault() ?? throw new DeviceException("no drawer on this screen");
                 layout.OpenDrawer(drawer);
                 DeviceHost.RunFrame();
@@ -343,9 +343,9 @@ namespace Fenvetor.Device
                         sb.Append("tabs: ").Append(string.Join("  ", Enumerable.Range(0, bar.TabCount).Select(i => (bar.GetTabAt(i) == bar.SelectedTab ? "*" : "") + "[" + i + "] \"" + bar.GetTabAt(i).Text + "\""))).Append('\n');
                 }
                 sb.Append("views:\n");
-                foreach (var d in Views(a.Window).OfType<DrawerLayout>())
+                foreach (var d in Views(a.ContentRoot).OfType<DrawerLayout>())
                     foreach (var dr in d.Drawers) sb.Append("  (drawer ").Append(Name(dr) ?? "").Append(d.IsDrawerOpen(dr) ? " open)\n" : " closed)\n");
-                RenderTree(sb, a.Window, "  ");
+                RenderTree(sb, a.ContentRoot, "  ");
                 var items = a.OptionsMenuItems;
                 if (items.Count > 0) sb.Append("menu: ").Append(string.Join("  ", items.Select(ItemText))).Append('\n');
                 foreach (var d in DeviceHost.Dialogs.Where(d => d.IsShowing && (d.Owner == null || d.Owner == a)))
@@ -495,7 +495,7 @@ namespace Fenvetor.Device
             if (d != null) roots.Add(d.ContentRoot);
             else
             {
-                roots.Add(a.Window);
+                roots.Add(a.ContentRoot);
                 var bar = a.ActionBarIfAny;
                 if (bar != null && bar.ShowsCustomView && bar.CustomView != null) roots.Add(bar.CustomView);
             }

@@ -58,7 +58,7 @@ namespace Android.App
         public void SetTitle(int titleId) { Title = GetString(titleId); }
         public bool IsFinishing { get; private set; }
         /// <summary>The window's content root (android:id/content).</summary>
-        public View Window { get { return window; } }
+        public View ContentRoot { get { return window; } }
 
         public virtual ActionBar ActionBar { get { return noTitle ? null : actionBar ?? (actionBar = new ActionBar(this)); } }
         internal ActionBar ActionBarIfAny { get { return noTitle ? null : actionBar; } }
