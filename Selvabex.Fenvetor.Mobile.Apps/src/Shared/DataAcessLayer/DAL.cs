@@ -381,13 +381,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
                             {
                                 Thread readContactGroupThread = new Thread(delegate()
                                 {
-                                    try
-                                    {
-                                        currentUser.LoadContactsGroups();
-                                    }
-                                    catch
-                                    {
-                                    }
+                                    currentUser.LoadContactsGroups();
                                 });
                                 readContactGroupThread.Start();
 
@@ -397,8 +391,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.DataAcessLayer
 
                                 allContacts = new List<ConferenceParticipant>(currentUser.ConfContacts);
                                 // This inner try covers the merge and sync. An exception while
-                                // loading groups or reading phone contacts is caught by the
-                                // outer try, as in IsAuthenticated.
+                                // reading phone contacts is caught by the outer try, as in
+                                // IsAuthenticated; LoadContactsGroups catches its own.
                                 try
                                 {
                                     foreach (ConferenceParticipant contact in phoneContacts)
