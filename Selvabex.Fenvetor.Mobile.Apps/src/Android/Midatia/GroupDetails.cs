@@ -68,9 +68,8 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 			SetCustomFont ();
 
 			// Business Layer Object
-			if (SharedObjects.EditScheduleBl != null)
-				retainedBl=(BlUserContactsGroups)SharedObjects.EditScheduleBl;
-			blUserContactsGroups=retainedBl;
+			blUserContactsGroups=(BlUserContactsGroups)SharedObjects.EditScheduleBl ?? retainedBl;
+			retainedBl=blUserContactsGroups;
 			SharedObjects.EditScheduleBl = null;
 			// Add Model View
 			blUserContactsGroups.AddUserConferenceGroupDetailView(this); 
@@ -115,6 +114,12 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android.Midatia
 				groupDetailsListView.Adapter=groupDetailsAdapter;
 				groupName.Text=userGroup.Name;
 			}
+		}
+		protected override void OnDestroy()
+		{
+			if (IsFinishing)
+				retainedBl=null;
+			base.OnDestroy();
 		}
 		private void SetCustomFont()
 		{
