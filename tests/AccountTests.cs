@@ -81,6 +81,19 @@ namespace Fenvetor.Tests
         }
 
         [Fact]
+        public void SignInAgainAfterAFailedSettingsLoadListsEachConferenceOnce()
+        {
+            var own = OwnUser(u => u.ConferenceSettings = null);
+            Start();
+            LogIn(own.LoginEmail, Password);
+            Expect("Could not load your conference settings. Error:");
+            lock (Fixture.Server.Data) own.ConferenceSettings = new Selvabex.Fenvetor.PublicApi.Contracts.v11.ConferenceSettings();
+            LogIn(own.LoginEmail, Password);
+            if (Screen().Contains("SyncContact")) Phone.Tap("btnSkip");
+            Assert.Contains("ListView (4 rows)", Screen());
+        }
+
+        [Fact]
         public void ExpiredPasswordShowsItsMessageThenOnlyChangePasswordWhichRenewsIt()
         {
             string email = NewUser();

@@ -176,6 +176,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             userConfsResp = DAL.RequestGetAllUserUpComingConference(Id, Email, password);
             if (userConfsResp != null && userConfsResp.Code == ResponseCode.success)
             {
+                Conferences.Clear();
                 foreach (Conference conf in userConfsResp.Conferences)
                 {      
                     conf.StartTime = Common.Utility.GetLocalTime(conf.StartTime);

@@ -187,6 +187,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.Entity
             conferenceResponse = DAL.RequestGetAllUserUpComingConference(this.Id, this.Email, this.password);
             if (conferenceResponse != null && conferenceResponse.Code == ResponseCode.Ok)
             {
+                Conferences.Clear();
                 foreach (Conference c in conferenceResponse.Conferences)
                 {
                     c.StartTime = Utility.GetLocalTime(c.StartTime);
