@@ -201,6 +201,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 actionMessage = OsSpecific.GetString("MSG_INVITE_DURATION_INVALID");
                 return;
             }
+            actionResult = ResponseCode.Ok;
             if (conference.NumberList == null)
             {
                 actionResult = conference.LoadNumberList();
@@ -211,8 +212,7 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Shared.BusinessLayer
                 }
             }
             // Only this branding needs the DTMF profile; otherwise actionResult keeps the
-            // number-list result, or the value from an earlier call when the list was already
-            // loaded.
+            // number-list result, or Ok when the list was already loaded.
             if (BrandingSpecific.isMidaTiaBranding ())
             {
                 actionResult = LoadDtmfProfile();
