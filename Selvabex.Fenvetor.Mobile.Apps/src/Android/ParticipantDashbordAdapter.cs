@@ -74,14 +74,12 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
             View view = convertView;
             if (view == null) // no view to re-use, create new
             {
-                // Layout and view ids here are raw resource numbers and must match the generated
-                // resource ids.
-                view = context.LayoutInflater.Inflate(2130903159, null);
+                view = context.LayoutInflater.Inflate(Resource.Layout.OurDashboardAdapterView, null);
             }
-            view.FindViewById<ImageView>(2131493250).SetImageResource(dashboardResource.ImageResourceId);
-            view.FindViewById<TextView>(2131493251).Text = dashboardResource.ImageResourceDisplayName;
+            view.FindViewById<ImageView>(Resource.Id.imgDashboadImage).SetImageResource(dashboardResource.ImageResourceId);
+            view.FindViewById<TextView>(Resource.Id.txtDashboadName).Text = dashboardResource.ImageResourceDisplayName;
 
-            CustomisePropertyOfControl.SetCustomiseNormalFont(view.FindViewById<TextView>(2131493251));
+            CustomisePropertyOfControl.SetCustomiseNormalFont(view.FindViewById<TextView>(Resource.Id.txtDashboadName));
             return view;
         }
         #endregion

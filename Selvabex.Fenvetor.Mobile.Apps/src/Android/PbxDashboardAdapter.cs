@@ -103,11 +103,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 				view = activity.LayoutInflater.Inflate(Resource.Layout.OurDashboardAdapterView, null);
 			}
 			view.FindViewById<ImageView>(Resource.Id.imgDashboadImage).SetImageResource(dashboardResource.ImageResourceId);
-			// The text view is looked up by a raw resource number, which must match the generated
-			// id inside OurDashboardAdapterView.
-			view.FindViewById<TextView>(2131493270).Text = dashboardResource.ImageResourceDisplayName;
+			view.FindViewById<TextView>(Resource.Id.txtDashboadName).Text = dashboardResource.ImageResourceDisplayName;
 
-			CustomisePropertyOfControl.SetCustomiseNormalFont(view.FindViewById<TextView>(2131493270));
+			CustomisePropertyOfControl.SetCustomiseNormalFont(view.FindViewById<TextView>(Resource.Id.txtDashboadName));
 			return view;
 		}
 		#endregion

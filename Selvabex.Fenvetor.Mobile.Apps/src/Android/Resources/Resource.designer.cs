@@ -1073,6 +1073,9 @@ namespace Selvabex.Fenvetor.Mobile.Apps.Android
 			// aapt resource value: 0x7F09010B
 			public const int txtContactNumber = 2131296523;
 			
+			// aapt resource value: 0x7F090134
+			public const int txtDashboadName = 2131296564;
+			
 			// aapt resource value: 0x7F09010C
 			public const int txtDescription = 2131296524;
 			
